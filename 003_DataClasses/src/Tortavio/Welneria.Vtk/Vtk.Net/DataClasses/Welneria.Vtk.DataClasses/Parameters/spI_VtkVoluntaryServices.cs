@@ -1,0 +1,312 @@
+namespace Welneria.Vtk.DataClasses.Parameters
+{
+  using System;
+  using System.Data.SqlClient;
+  using Welneria.Vtk.Kernel;
+
+  [Serializable]
+  public class spI_VtkVoluntaryServices : System.MarshalByRefObject, System.IDisposable, IErrorInformation
+  {
+
+    public string StoredProcedureName
+    {
+      get{ return "spI_VtkVoluntaryServices"; }
+    }
+
+    #region Disposers and their helpers
+    /// <summary>
+    /// IDisposable.Dispose: public entry-point used by implementors of the interface. Implentation dictated by the IDisposable interface spec.
+    /// </summary>
+    public void Dispose()
+    {
+      Dispose(true);
+      // GC shouldn't finalize as we've already released unmanaged resources.
+      System.GC.SuppressFinalize(this);
+    }
+
+    /// <summary>
+    /// Private Dispose: disposes of unmanaged resources ONLY IF "Disposing" is true (rather than being invoked by GC).
+    /// </summary>
+    /// <param name="Disposing">Has the method been by GC, or explicitly be caller?</param>
+    protected void Dispose(bool Disposing)
+    {
+      if (Disposing)
+      {
+        _InternalRETURN_VALUE = null;
+        _InternalInstitutionFK = null;
+        _InternalServiceTitle = null;
+        _InternalMailStop = null;
+        _InternalTypeFK = null;
+        _InternalIsOwnVAVSCommittee = null;
+        _InternalPrimaryPhone = null;
+        _InternalSecondaryPhone = null;
+        _InternalFaxNumber = null;
+        _InternalOperatingCosts = null;
+        _InternalStaffCosts = null;
+        _InternalLastUpdated = null;
+        _InternalVer = null;
+        _InternalChiefManager = null;
+
+        // Release remaining references (attempt to lettuce aggressive GC) for Exception, Strings and SqlParameters members
+        sqlException = null;
+        otherException = null;
+        connectionString = null;
+        sqlTransaction = null;
+
+      }
+    }
+
+    /// <summary>
+    /// Because we've no unmanaged resources, this method will never get called. However - we've used the most lax fallback setting here to do a final clean-up in case we DO have them.
+    /// </summary>
+    protected void Finalize()
+    {
+      Dispose(false); // Execute Dispose BUT ONLY DISPOSE OF UNMANAGED resources
+    }
+    #endregion
+
+    #region Instance Methods
+    public string StoredProcedure{ get { return "spI_VtkVoluntaryServices"; }}
+    public ErrorSourceEnum ErrorSource{get{return this.errorSource;}}
+
+    /// <summary>
+    /// Invoke this method to reset the status of the parameters object.
+    /// </summary>
+    public void Reset()
+    {
+      this._InternalRETURN_VALUE = null;
+      this._InternalInstitutionFK = null;
+      this._InternalServiceTitle = null;
+      this._InternalMailStop = null;
+      this._InternalTypeFK = null;
+      this._InternalIsOwnVAVSCommittee = null;
+      this._InternalPrimaryPhone = null;
+      this._InternalSecondaryPhone = null;
+      this._InternalFaxNumber = null;
+      this._InternalOperatingCosts = null;
+      this._InternalStaffCosts = null;
+      this._InternalLastUpdated = null;
+      this._InternalVer = null;
+      this._InternalChiefManager = null;
+      this.errorSource = Welneria.Vtk.DataClasses.Parameters.ErrorSourceEnum.Err0_NoError;
+      this.sqlException = null;
+      this.otherException = null;
+    }
+    #endregion
+
+    #region Accessors
+    /// <value>
+    ///   Gets or sets the SqlTransaction to be used when calling the stored procedure
+    /// </value>
+    public SqlTransaction SqlTransaction
+    {
+        get{return this.sqlTransaction;}
+        set{this.sqlTransaction = value;}
+    }
+
+    /// <value>
+    /// Gets or sets the SqlConnection status
+    /// </value>
+    public SqlConnection SqlConnection
+    {
+        get{return this.sqlConnection;}
+        set{this.sqlConnection = value;}
+    }
+
+    /// <value>
+    /// Gets the type of Sql Exception that may have occured:
+    ///    e.g. Duplicate Key, Referential Integrity etc.
+    /// </value>
+    public SqlException SqlException
+    {
+        get{return this.sqlException;}
+    }
+
+    /// <value>
+    /// Gets the type of CLR Exception that may have occured:
+    /// e.g. NullReference, IndexOutOfRange etc.
+    /// </value>
+    public Exception OtherException
+    {
+      get{return this.otherException;}
+    }
+
+    /// <value>
+    /// Gets or sets the ConnectionString that will be used to 
+    /// connect to the database
+    /// </value>
+    public string ConnectionString
+    {
+        get{return this.connectionString;}
+        set{this.connectionString = value;}
+    }
+
+    /// <value>
+    /// Amount of time DB Server is given to respond before Timeout.
+    /// </value>
+    public int CommandTimeOut
+    {
+      get{return this.commandTimeOut;}
+      set
+      {
+        this.commandTimeOut = value;
+        if(this.commandTimeOut <= 0)
+          this.commandTimeOut = 30; /* microsoft default timeout */
+      }
+    }
+
+    /// <value>
+    /// Gets the _RETURN_VALUE (Input & Output Parameter) Value, respectively
+    /// </value>
+    public object _RETURN_VALUE{get { return this._InternalRETURN_VALUE; }}
+    internal void setRETURN_VALUE(object value){this._InternalRETURN_VALUE = value;}
+
+    /// <value>
+    /// Gets or Sets the _InstitutionFK (Input Parameter) Value, respectively
+    /// </value>
+    public object _InstitutionFK
+    {
+      get { return this._InternalInstitutionFK; }
+      set { this._InternalInstitutionFK = value; }
+    }
+
+    /// <value>
+    /// Gets or Sets the _ServiceTitle (Input Parameter) Value, respectively
+    /// </value>
+    public object _ServiceTitle
+    {
+      get { return this._InternalServiceTitle; }
+      set { this._InternalServiceTitle = value; }
+    }
+
+    /// <value>
+    /// Gets or Sets the _MailStop (Input Parameter) Value, respectively
+    /// </value>
+    public object _MailStop
+    {
+      get { return this._InternalMailStop; }
+      set { this._InternalMailStop = value; }
+    }
+
+    /// <value>
+    /// Gets or Sets the _TypeFK (Input Parameter) Value, respectively
+    /// </value>
+    public object _TypeFK
+    {
+      get { return this._InternalTypeFK; }
+      set { this._InternalTypeFK = value; }
+    }
+
+    /// <value>
+    /// Gets or Sets the _IsOwnVAVSCommittee (Input Parameter) Value, respectively
+    /// </value>
+    public object _IsOwnVAVSCommittee
+    {
+      get { return this._InternalIsOwnVAVSCommittee; }
+      set { this._InternalIsOwnVAVSCommittee = value; }
+    }
+
+    /// <value>
+    /// Gets or Sets the _PrimaryPhone (Input Parameter) Value, respectively
+    /// </value>
+    public object _PrimaryPhone
+    {
+      get { return this._InternalPrimaryPhone; }
+      set { this._InternalPrimaryPhone = value; }
+    }
+
+    /// <value>
+    /// Gets or Sets the _SecondaryPhone (Input Parameter) Value, respectively
+    /// </value>
+    public object _SecondaryPhone
+    {
+      get { return this._InternalSecondaryPhone; }
+      set { this._InternalSecondaryPhone = value; }
+    }
+
+    /// <value>
+    /// Gets or Sets the _FaxNumber (Input Parameter) Value, respectively
+    /// </value>
+    public object _FaxNumber
+    {
+      get { return this._InternalFaxNumber; }
+      set { this._InternalFaxNumber = value; }
+    }
+
+    /// <value>
+    /// Gets or Sets the _OperatingCosts (Input Parameter) Value, respectively
+    /// </value>
+    public object _OperatingCosts
+    {
+      get { return this._InternalOperatingCosts; }
+      set { this._InternalOperatingCosts = value; }
+    }
+
+    /// <value>
+    /// Gets or Sets the _StaffCosts (Input Parameter) Value, respectively
+    /// </value>
+    public object _StaffCosts
+    {
+      get { return this._InternalStaffCosts; }
+      set { this._InternalStaffCosts = value; }
+    }
+
+    /// <value>
+    /// Gets or Sets the _LastUpdated (Input Parameter) Value, respectively
+    /// </value>
+    public object _LastUpdated
+    {
+      get { return this._InternalLastUpdated; }
+      set { this._InternalLastUpdated = value; }
+    }
+
+    /// <value>
+    /// Gets or Sets the _Ver (Input Parameter) Value, respectively
+    /// </value>
+    public object _Ver
+    {
+      get { return this._InternalVer; }
+      set { this._InternalVer = value; }
+    }
+
+    /// <value>
+    /// Gets or Sets the _ChiefManager (Input Parameter) Value, respectively
+    /// </value>
+    public object _ChiefManager
+    {
+      get { return this._InternalChiefManager; }
+      set { this._InternalChiefManager = value; }
+    }
+
+    #endregion
+
+    #region Instance Members
+
+    /* Instance Member Variables */
+    internal ErrorSourceEnum errorSource = Welneria.Vtk.DataClasses.Parameters.ErrorSourceEnum.Err0_NoError;
+    internal SqlException sqlException;
+    internal Exception otherException;
+    private SqlTransaction sqlTransaction = null;
+    private SqlConnection sqlConnection = null;
+    private string connectionString;
+    private int commandTimeOut = 30;
+
+
+    /* Internal Members Backing the Instance Variables */
+    private object _InternalRETURN_VALUE;
+    private object _InternalInstitutionFK;
+    private object _InternalServiceTitle;
+    private object _InternalMailStop;
+    private object _InternalTypeFK;
+    private object _InternalIsOwnVAVSCommittee;
+    private object _InternalPrimaryPhone;
+    private object _InternalSecondaryPhone;
+    private object _InternalFaxNumber;
+    private object _InternalOperatingCosts;
+    private object _InternalStaffCosts;
+    private object _InternalLastUpdated;
+    private object _InternalVer;
+    private object _InternalChiefManager;
+    #endregion
+  }
+}

@@ -1,0 +1,182 @@
+namespace Welneria.Vtk.DataClasses.Parameters {
+  using System;
+  using System.Data.SqlClient;
+
+  [Serializable]
+  public class spD_VtkVoluntaryStationParameters : MarshalByRefObject, IDisposable,
+                                                   IErrorInformation {
+    internal SqlException sqlException = null;
+    internal Exception otherException = null;
+    private string connectionString;
+    private object _InternalRETURN_VALUE;
+    private object _InternalInstitutionFK;
+    private object _InternalDefaultLanguageFK;
+    private object _InternalAlternateLanguageFK;
+    private object _InternalVer;
+
+    public string StoredProcedureName {
+      get {
+        return "spD_VtkVoluntaryStationParameters";
+      }
+    }
+
+    public void Dispose() {
+      Dispose(true);
+      GC.SuppressFinalize(this);
+    }
+
+    protected void Dispose(bool Disposing) {
+      if (Disposing) {
+        _InternalRETURN_VALUE = null;
+        _InternalInstitutionFK = null;
+        _InternalDefaultLanguageFK = null;
+        _InternalAlternateLanguageFK = null;
+        _InternalVer = null;
+        sqlException = null;
+        otherException = null;
+        connectionString = null;
+        sqlTransaction = null;
+      }
+    }
+
+    protected void Finalize() {
+      Dispose(false);
+    }
+
+    #region C# 2.0 workaround for accessing StoredProcedureName property from inner class
+    public string StoredProcedure {
+      get {
+        return "spD_VtkVoluntaryStationParameters";
+      }
+    }
+    #endregion
+
+    #region IErrorInformation Members
+
+    public ErrorSourceEnum ErrorSource {
+      get { return errorSource; }
+    }
+
+    #endregion
+
+    #region IErrorInformation Members
+
+    /// <summary>
+    /// Clears all parameters, and error information.
+    /// </summary>
+    public void Reset() {
+      _InternalRETURN_VALUE = null;
+      _InternalInstitutionFK = null;
+      _InternalDefaultLanguageFK = null;
+      _InternalAlternateLanguageFK = null;
+      _InternalVer = null;
+      errorSource = ErrorSourceEnum.Err0_NoError;
+      sqlException = null;
+      otherException = null;
+    }
+
+    #endregion
+
+    public SqlTransaction SqlTransaction {
+      get {
+        return sqlTransaction;
+      }
+      set {
+        sqlTransaction = value;
+      }
+    }
+
+    public SqlConnection SqlConnection {
+      get {
+        return sqlConnection;
+      }
+      set {
+        sqlConnection = value;
+      }
+    }
+
+    public SqlException SqlException {
+      get {
+        return sqlException;
+      }
+    }
+
+    public Exception OtherException {
+      get {
+        return otherException;
+      }
+    }
+
+    public string ConnectionString {
+      get {
+        return connectionString;
+      }
+      set {
+        connectionString = value;
+      }
+    }
+
+    public int CommandTimeOut {
+      get {
+        return commandTimeOut;
+      }
+      set {
+        commandTimeOut = value;
+        if (commandTimeOut <= 0) {
+          commandTimeOut = 30;
+        }
+      }
+    }
+
+    public object _RETURN_VALUE {
+      get {
+        return _InternalRETURN_VALUE;
+      }
+    }
+
+    internal void setRETURN_VALUE(object value) {
+      _InternalRETURN_VALUE = value;
+    }
+
+    public object _InstitutionFK {
+      get {
+        return _InternalInstitutionFK;
+      }
+      set {
+        _InternalInstitutionFK = value;
+      }
+    }
+
+    public object _DefaultLanguageFK {
+      get {
+        return _InternalDefaultLanguageFK;
+      }
+      set {
+        _InternalDefaultLanguageFK = value;
+      }
+    }
+
+    public object _AlternateLanguageFK {
+      get {
+        return _InternalAlternateLanguageFK;
+      }
+      set {
+        _InternalAlternateLanguageFK = value;
+      }
+    }
+
+    public object _Ver {
+      get {
+        return _InternalVer;
+      }
+      set {
+        _InternalVer = value;
+      }
+    }
+
+    internal ErrorSourceEnum errorSource = ErrorSourceEnum.Err0_NoError;
+    private SqlTransaction sqlTransaction = null;
+    private SqlConnection sqlConnection = null;
+    private int commandTimeOut = 30;
+  }
+}

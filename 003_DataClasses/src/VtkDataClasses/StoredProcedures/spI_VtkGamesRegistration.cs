@@ -1,0 +1,311 @@
+using System;
+using System.Data;
+using System.Data.SqlClient;
+using Welneria.Vtk.DataClasses.Parameters;
+
+namespace Welneria.Vtk.DataClasses.StoredProcedures
+{
+	/// <summary>
+	/// Description of spI_VtkGamesRegistration.
+	/// </summary>
+	[Serializable()]
+	public class spI_VtkGamesRegistration: IDisposable
+	{
+		string ConnectionString = "";
+
+		public void Dispose() 
+		{
+			Dispose(true);
+			GC.SuppressFinalize(this);
+		}
+
+		protected void Dispose(bool Disposing)
+		{
+			if (Disposing)
+			{
+			}
+		}
+
+		protected void Finalize()
+		{
+			Dispose(false);
+		}
+
+		private bool InitializeConnection(ref Welneria.Vtk.DataClasses.Parameters.spI_VtkGamesRegistration Parameters, out SqlConnection SqlConnection, out SqlCommand SqlCommand)
+		{
+			try
+			{
+				if (Parameters.SqlConnection == null)
+				{
+					string S;
+
+					if (string.IsNullOrEmpty(Parameters.ConnectionString)) {
+						if (ConnectionString == "") {
+							S = Information.GetConnectionStringFromRegistry();
+						} else {
+							S = ConnectionString;
+						}
+					} else {
+						S = Parameters.ConnectionString;
+					}
+					if (S == "") {
+						throw new ArgumentException("The connection string cannot be empty.", "ConnectionString");
+					}
+					Parameters.errorSource = ErrorSourceEnum.Err3_ConnectionOpening;
+					SqlConnection = new SqlConnection(S);
+					SqlConnection.Open();
+					SqlCommand = SqlConnection.CreateCommand();
+				}
+				else
+				{
+					SqlConnection = null;
+					SqlCommand = Parameters.SqlConnection.CreateCommand();
+				}
+				SqlCommand.Transaction = Parameters.SqlTransaction;
+				SqlCommand.CommandTimeout = Parameters.CommandTimeOut;
+				SqlCommand.CommandType = CommandType.StoredProcedure;
+				SqlCommand.CommandText = "spI_VtkGamesRegistration";
+				return true;
+			}
+			catch (SqlException SqlE)
+			{
+				SqlConnection = null;
+				SqlCommand = null;
+				Parameters.sqlException = SqlE;
+				return false;
+			}
+			catch (Exception E)
+			{
+				SqlConnection = null;
+				SqlCommand = null;
+				Parameters.otherException = E;
+				return false;
+			}
+		}
+
+		private bool DeclareParameters(ref Welneria.Vtk.DataClasses.Parameters.spI_VtkGamesRegistration Parameters, ref SqlCommand SqlCommand)
+		{
+			try
+			{
+				SqlParameter SqlParameter;
+				SqlParameter = new SqlParameter("@RETURN_VALUE", System.Data.SqlDbType.Int, 4);
+				SqlParameter.Direction = ParameterDirection.ReturnValue;
+				SqlParameter.IsNullable = true;
+				SqlParameter.Value = System.DBNull.Value;
+				SqlCommand.Parameters.Add(SqlParameter);
+
+				SqlParameter = new SqlParameter("@Id", System.Data.SqlDbType.Int, 4);
+				SqlParameter.SourceColumn = "Id";
+				SqlParameter.Direction = ParameterDirection.InputOutput;
+				if (Parameters._Id == null ) {
+					SqlParameter.IsNullable = true;
+					SqlParameter.Value = System.DBNull.Value;
+				} else {
+					SqlParameter.Value = Parameters._Id;
+				}
+				SqlCommand.Parameters.Add(SqlParameter);
+
+				SqlParameter = new SqlParameter("@VolunteerStationProfilesFK", System.Data.SqlDbType.Int, 4);
+				SqlParameter.SourceColumn = "VolunteerStationProfilesFK";
+				SqlParameter.Direction = ParameterDirection.Input;
+				if (Parameters._VolunteerStationProfilesFK == null ) {
+					SqlParameter.IsNullable = true;
+					SqlParameter.Value = System.DBNull.Value;
+				} else {
+					SqlParameter.Value = Parameters._VolunteerStationProfilesFK;
+				}
+				SqlCommand.Parameters.Add(SqlParameter);
+
+				SqlParameter = new SqlParameter("@VAEmployeeStatusFK", System.Data.SqlDbType.Int, 4);
+				SqlParameter.SourceColumn = "VAEmployeeStatusFK";
+				SqlParameter.Direction = ParameterDirection.Input;
+				if (Parameters._VAEmployeeStatusFK == null ) {
+					SqlParameter.IsNullable = true;
+					SqlParameter.Value = System.DBNull.Value;
+				} else {
+					SqlParameter.Value = Parameters._VAEmployeeStatusFK;
+				}
+				SqlCommand.Parameters.Add(SqlParameter);
+
+				SqlParameter = new SqlParameter("@GameScheduleFK", System.Data.SqlDbType.Int, 4);
+				SqlParameter.SourceColumn = "GameScheduleFK";
+				SqlParameter.Direction = ParameterDirection.Input;
+				if (Parameters._GameScheduleFK == null ) {
+					SqlParameter.IsNullable = true;
+					SqlParameter.Value = System.DBNull.Value;
+				} else {
+					SqlParameter.Value = Parameters._GameScheduleFK;
+				}
+				SqlCommand.Parameters.Add(SqlParameter);
+
+				SqlParameter = new SqlParameter("@ShirtSizeFK", System.Data.SqlDbType.Int, 4);
+				SqlParameter.SourceColumn = "ShirtSizeFK";
+				SqlParameter.Direction = ParameterDirection.Input;
+				if (Parameters._ShirtSizeFK == null ) {
+					SqlParameter.IsNullable = true;
+					SqlParameter.Value = System.DBNull.Value;
+				} else {
+					SqlParameter.Value = Parameters._ShirtSizeFK;
+				}
+				SqlCommand.Parameters.Add(SqlParameter);
+
+				SqlParameter = new SqlParameter("@TransportationStatus", System.Data.SqlDbType.Bit, 1);
+				SqlParameter.SourceColumn = "TransportationStatus";
+				SqlParameter.Direction = ParameterDirection.Input;
+				if (Parameters._TransportationStatus == null ) {
+					SqlParameter.IsNullable = true;
+					SqlParameter.Value = System.DBNull.Value;
+				} else {
+					SqlParameter.Value = Parameters._TransportationStatus;
+				}
+				SqlCommand.Parameters.Add(SqlParameter);
+
+				SqlParameter = new SqlParameter("@TransportationStation", System.Data.SqlDbType.VarChar, 4);
+				SqlParameter.SourceColumn = "TransportationStation";
+				SqlParameter.Direction = ParameterDirection.Input;
+				if (Parameters._TransportationStation == null ) {
+					SqlParameter.IsNullable = true;
+					SqlParameter.Value = System.DBNull.Value;
+				} else {
+					SqlParameter.Value = Parameters._TransportationStation;
+				}
+				SqlCommand.Parameters.Add(SqlParameter);
+
+				SqlParameter = new SqlParameter("@LodgingCode", System.Data.SqlDbType.VarChar, 50);
+				SqlParameter.SourceColumn = "LodgingCode";
+				SqlParameter.Direction = ParameterDirection.Input;
+				if (Parameters._LodgingCode == null ) {
+					SqlParameter.IsNullable = true;
+					SqlParameter.Value = System.DBNull.Value;
+				} else {
+					SqlParameter.Value = Parameters._LodgingCode;
+				}
+				SqlCommand.Parameters.Add(SqlParameter);
+
+				SqlParameter = new SqlParameter("@FirstTimeParticipant", System.Data.SqlDbType.Bit, 1);
+				SqlParameter.SourceColumn = "FirstTimeParticipant";
+				SqlParameter.Direction = ParameterDirection.Input;
+				if (Parameters._FirstTimeParticipant == null ) {
+					SqlParameter.IsNullable = true;
+					SqlParameter.Value = System.DBNull.Value;
+				} else {
+					SqlParameter.Value = Parameters._FirstTimeParticipant;
+				}
+				SqlCommand.Parameters.Add(SqlParameter);
+
+				SqlParameter = new SqlParameter("@StartDate", System.Data.SqlDbType.SmallDateTime, 16);
+				SqlParameter.SourceColumn = "StartDate";
+				SqlParameter.Direction = ParameterDirection.Input;
+				if (Parameters._StartDate == null ) {
+					SqlParameter.IsNullable = true;
+					SqlParameter.Value = System.DBNull.Value;
+				} else {
+					SqlParameter.Value = Parameters._StartDate;
+				}
+				SqlCommand.Parameters.Add(SqlParameter);
+
+				SqlParameter = new SqlParameter("@EndDate", System.Data.SqlDbType.SmallDateTime, 16);
+				SqlParameter.SourceColumn = "EndDate";
+				SqlParameter.Direction = ParameterDirection.Input;
+				if (Parameters._EndDate == null ) {
+					SqlParameter.IsNullable = true;
+					SqlParameter.Value = System.DBNull.Value;
+				} else {
+					SqlParameter.Value = Parameters._EndDate;
+				}
+				SqlCommand.Parameters.Add(SqlParameter);
+
+				SqlParameter = new SqlParameter("@Ver", System.Data.SqlDbType.Int, 4);
+				SqlParameter.SourceColumn = "Ver";
+				SqlParameter.Direction = ParameterDirection.Input;
+				if (Parameters._Ver == null ) {
+					SqlParameter.IsNullable = true;
+					SqlParameter.Value = System.DBNull.Value;
+				} else {
+					SqlParameter.Value = Parameters._Ver;
+				}
+				SqlCommand.Parameters.Add(SqlParameter);
+				return true;
+			}
+			catch (SqlException SqlE)
+			{
+				Parameters.sqlException = SqlE;
+				return false;
+			}
+			catch (Exception E)
+			{
+				Parameters.otherException = E;
+				return false;
+			}
+		}
+
+		private bool RetrieveParameters(ref Welneria.Vtk.DataClasses.Parameters.spI_VtkGamesRegistration Parameters, ref SqlCommand SqlCommand)
+		{
+			try
+			{
+				if (SqlCommand.Parameters["@RETURN_VALUE"].Value != System.DBNull.Value) Parameters.setRETURN_VALUE(SqlCommand.Parameters["@RETURN_VALUE"].Value); else
+				Parameters.setRETURN_VALUE(null);
+				if (SqlCommand.Parameters["@Id"].Value != System.DBNull.Value) Parameters._Id = SqlCommand.Parameters["@Id"].Value; else
+				Parameters._Id = null;
+				return true;
+			}
+			catch (SqlException SqlE)
+			{
+				Parameters.sqlException = SqlE;
+				return false;
+			}
+			catch (Exception E)
+			{
+				Parameters.otherException = E;
+				return false;
+			}
+		}
+        
+		public bool Execute(ref Welneria.Vtk.DataClasses.Parameters.spI_VtkGamesRegistration Parameters)
+		{
+			SqlConnection SqlConnection = null;
+			SqlCommand SqlCommand = null;
+			bool Success = false;
+			
+			try
+			{
+				Parameters.errorSource = ErrorSourceEnum.Err1_ConnectionInitialization;
+				Success = InitializeConnection(ref Parameters, out SqlConnection,out SqlCommand);
+				if (!Success) {
+					return false;
+				}
+				Parameters.errorSource = ErrorSourceEnum.Err2_ParametersSetting;
+				Success = DeclareParameters(ref Parameters, ref SqlCommand);
+				if (!Success) {
+					return false;
+				}
+				Parameters.errorSource = ErrorSourceEnum.Err4_QueryExecution;
+				SqlCommand.ExecuteNonQuery();
+				Parameters.errorSource = ErrorSourceEnum.Err5_ParametersRetrieval;
+				Success = RetrieveParameters(ref Parameters, ref SqlCommand);				
+			}
+			catch (SqlException SqlE)
+			{
+				Parameters.sqlException = SqlE;
+				Success = false;
+			}
+			catch (Exception E)
+			{
+				Parameters.otherException = E;
+				Success = false;
+				Parameters.errorSource = ErrorSourceEnum.Err6_Other;
+			}
+			finally
+			{
+				if (SqlCommand != null) ((System.ComponentModel.Component)SqlCommand).Dispose();
+				if (Parameters.SqlTransaction == null) {
+					if ((SqlConnection != null)) {
+						if (SqlConnection.State == ConnectionState.Open) SqlConnection.Close();
+					}
+				}
+				if (Success) Parameters.errorSource = ErrorSourceEnum.Err0_NoError;
+			}
+			return Success;
+		}
+	}
+}

@@ -1,0 +1,198 @@
+namespace Welneria.Vtk.DataClasses.StoredProcedures {
+  using System;
+  using System.Data;
+  using System.Data.SqlClient;
+  using Welneria.Vtk.DataClasses.Parameters;
+  public class spD_VtkOccasionalVolunteerTimeSheets : IDisposable {
+  
+    string ConnectionString = "";
+
+    public void Dispose() {
+      Dispose(true);
+      GC.SuppressFinalize(this);
+    }
+
+    protected void Dispose(bool Disposing) {
+      if (Disposing) {
+      }
+    }
+
+    protected void Finalize(){
+      Dispose(false);
+    }
+
+    private bool InitializeConnection(ref Welneria.Vtk.DataClasses.Parameters.spD_VtkOccasionalVolunteerTimeSheets Parameters, out SqlConnection SqlConnection, out SqlCommand SqlCommand){
+      try{ 
+        if (Parameters.SqlConnection == null){
+          string WorkingConnectionString; 
+          // A - Use the normal connection string from the Registry (the global var that the calling context has maybe fill at the beginning
+          // B - Appy the connection string specified with the Parameters (it will eventually override the 1)
+          if (Parameters.ConnectionString == "") 
+            if (ConnectionString == "")
+              WorkingConnectionString = Information.GetConnectionStringFromRegistry(); 
+            else WorkingConnectionString = ConnectionString;
+          else WorkingConnectionString = Parameters.ConnectionString;
+          if (WorkingConnectionString == "") throw(new ArgumentException("The connection string cannot be empty.","ConnectionString"));
+          Parameters.errorSource = ErrorSourceEnum.Err3_ConnectionOpening; 
+          SqlConnection  = new SqlConnection(WorkingConnectionString);
+          SqlConnection.Open();
+          SqlCommand = SqlConnection.CreateCommand();
+        }
+        else {
+          SqlConnection = null;
+          SqlCommand = Parameters.SqlConnection.CreateCommand();
+        }
+        SqlCommand.Transaction    = Parameters.SqlTransaction;
+        SqlCommand.CommandTimeout = Parameters.CommandTimeOut;
+        SqlCommand.CommandType = CommandType.StoredProcedure;
+        SqlCommand.CommandText = "spD_VtkOccasionalVolunteerTimeSheets";
+        return true;
+      }
+      catch (SqlException Exception){
+        SqlConnection = null; SqlCommand = null;
+        Parameters.sqlException = Exception;
+        return false;
+      }
+      catch (Exception Exception){
+        SqlConnection = null; SqlCommand = null;
+        Parameters.otherException = Exception;
+        return false;
+      }
+    }
+
+    private bool DeclareParameters(ref Welneria.Vtk.DataClasses.Parameters.spD_VtkOccasionalVolunteerTimeSheets Parameters, ref SqlCommand SqlCommand){
+      try{
+        SqlParameter AReturnValue = new SqlParameter("@RETURN_VALUE", SqlDbType.Int,4);
+        AReturnValue.Direction = ParameterDirection.ReturnValue;
+        AReturnValue.IsNullable = true;
+        AReturnValue.Value = DBNull.Value;
+        SqlCommand.Parameters.Add(AReturnValue);
+
+        SqlParameter AnId = new SqlParameter("@Id", SqlDbType.Int, 4);
+        AnId.SourceColumn = "Id";
+        AnId.Direction = ParameterDirection.Input;
+        if (Parameters._Id != null){
+          AnId.Value = Parameters._Id;
+        }
+        else{
+          AnId.IsNullable = true;
+          AnId.Value = DBNull.Value;
+        }
+        SqlCommand.Parameters.Add(AnId);
+
+        SqlParameter AStationFK = new SqlParameter("@StationFK", SqlDbType.Int, 4);
+        AStationFK.SourceColumn = "StationFK";
+        AStationFK.Direction = ParameterDirection.Input;
+        if (Parameters._StationFK != null){
+          AStationFK.Value = Parameters._StationFK;
+        }
+        else{
+          AStationFK.IsNullable = true;
+          AStationFK.Value = DBNull.Value;
+        }
+        SqlCommand.Parameters.Add(AStationFK);
+
+        SqlParameter AnOrganizationFK = new SqlParameter("@OrganizationFK", SqlDbType.Int, 4);
+        AnOrganizationFK.SourceColumn = "OrganizationFK";
+        AnOrganizationFK.Direction = ParameterDirection.Input;
+        if (Parameters._OrganizationFK != null){
+          AnOrganizationFK.Value = Parameters._OrganizationFK;
+        }
+        else{
+          AnOrganizationFK.IsNullable = true;
+          AnOrganizationFK.Value = DBNull.Value;
+        }
+        SqlCommand.Parameters.Add(AnOrganizationFK);
+
+        SqlParameter AServiceAssignmentFK = new SqlParameter("@ServiceAssignmentFK", SqlDbType.Int, 4);
+        AServiceAssignmentFK.SourceColumn = "ServiceAssignmentFK";
+        AServiceAssignmentFK.Direction = ParameterDirection.Input;
+        if (Parameters._ServiceAssignmentFK != null){
+          AServiceAssignmentFK.Value = Parameters._ServiceAssignmentFK;
+        }
+        else{
+          AServiceAssignmentFK.IsNullable = true;
+          AServiceAssignmentFK.Value = DBNull.Value;
+        }
+        SqlCommand.Parameters.Add(AServiceAssignmentFK);
+
+        SqlParameter AVer = new SqlParameter("@Ver", SqlDbType.Int, 4);
+        AVer.SourceColumn = "Ver";
+        AVer.Direction = ParameterDirection.Input;
+        if (Parameters._Ver != null){
+          AVer.Value = Parameters._Ver;
+        }
+        else{
+          AVer.IsNullable = true;
+          AVer.Value = DBNull.Value;
+        }
+        SqlCommand.Parameters.Add(AVer);
+        return true;
+      }
+      catch (System.Data.SqlClient.SqlException Exception){
+        Parameters.sqlException = Exception;
+        return false;
+      }
+      catch (Exception Exception){
+        Parameters.otherException = Exception;
+        return false;
+      }
+    }
+
+    private bool RetrieveParameters(ref Welneria.Vtk.DataClasses.Parameters.spD_VtkOccasionalVolunteerTimeSheets Parameters, ref SqlCommand SqlCommand){
+      try{
+        if (SqlCommand.Parameters["@RETURN_VALUE"].Value != DBNull.Value) 
+          Parameters.setRETURN_VALUE(SqlCommand.Parameters["@RETURN_VALUE"].Value);
+        else 
+          Parameters.setRETURN_VALUE(null);
+
+        return true;
+      }
+      catch (SqlException Exception){
+        Parameters.sqlException = Exception;
+        return false;
+      }
+      catch (Exception Exception){
+        Parameters.otherException = Exception;
+        return false;
+      }
+    }
+
+    public bool Execute(ref Welneria.Vtk.DataClasses.Parameters.spD_VtkOccasionalVolunteerTimeSheets Parameters){
+      SqlConnection SqlConnection = null;
+      SqlCommand SqlCommand = null;
+      bool ReturnedValue = false;
+
+      try{
+        Parameters.errorSource = ErrorSourceEnum.Err1_ConnectionInitialization;
+        ReturnedValue = InitializeConnection(ref Parameters,out SqlConnection, out SqlCommand);
+        if (!ReturnedValue) return false;
+
+        Parameters.errorSource = ErrorSourceEnum.Err2_ParametersSetting;
+        ReturnedValue = DeclareParameters(ref Parameters, ref SqlCommand);
+        if (!ReturnedValue) return false;
+
+        Parameters.errorSource = ErrorSourceEnum.Err4_QueryExecution;
+        SqlCommand.ExecuteNonQuery();
+
+        Parameters.errorSource = ErrorSourceEnum.Err5_ParametersRetrieval;
+        ReturnedValue = RetrieveParameters(ref Parameters,ref SqlCommand);
+      }
+      catch (SqlException Exception){  
+        Parameters.sqlException = Exception;
+        ReturnedValue = false;
+      }
+      catch (Exception Exception){  
+        Parameters.otherException = Exception;
+        ReturnedValue = false;
+        Parameters.errorSource = ErrorSourceEnum.Err6_Other;
+      }
+      finally{ 
+        if (SqlCommand != null) SqlCommand.Dispose();
+        if ((Parameters.SqlTransaction == null) && (SqlConnection != null) && (SqlConnection.State == ConnectionState.Open)) SqlConnection.Close();
+        if (ReturnedValue) Parameters.errorSource = ErrorSourceEnum.Err0_NoError;
+      }
+      return ReturnedValue;
+    }
+  }
+}

@@ -1,0 +1,210 @@
+namespace Welneria.Vtk.DataClasses.Parameters {
+    using System;
+    using System.Data.SqlClient;
+
+    #pragma warning disable 1591
+
+    [Serializable()]
+    public class spU_VtkParkingSticker: MarshalByRefObject, IDisposable, Welneria.Vtk.DataClasses.Parameters.IErrorInformation {
+        internal ErrorSourceEnum errorSource = ErrorSourceEnum.Err0_NoError;
+        internal SqlException sqlException;
+        internal System.Exception otherException;
+        private SqlTransaction sqlTransaction = null;
+        private SqlConnection sqlConnection = null;
+        private int commandTimeOut = 30;
+        private string connectionString;
+        private object _InternalRETURN_VALUE;
+        private object _InternalId;
+        private object _InternalStationProfileFK;
+        private object _InternalStickerNumber;
+        private object _InternalStateFK;
+        private object _InternalLicensePlate;
+        private object _InternalVer;
+        private object _InternalConsiderNull;
+
+        public string StoredProcedureName {
+            get {
+                return "spU_VtkParkingSticker";
+            }
+        }
+        
+        public void Dispose() {
+            this.Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+        
+        protected void Dispose(bool Disposing) {
+            if (Disposing) {
+                this._InternalRETURN_VALUE = null;
+                this._InternalId = null;
+                this._InternalStationProfileFK = null;
+                this._InternalStickerNumber = null;
+                this._InternalStateFK = null;
+                this._InternalLicensePlate = null;
+                this._InternalVer = null;
+                this._InternalConsiderNull = null;
+                this.sqlException = null;
+                this.otherException = null;
+                this.connectionString= null;
+                this.sqlTransaction= null;
+            }
+        }
+        
+        protected void Finalize() {
+            this.Dispose(false);
+        }
+
+        public string StoredProcedure {
+            get {
+                return "spU_VtkParkingSticker";
+            }
+        }
+
+        public ErrorSourceEnum ErrorSource {
+            get {
+                return this.errorSource;
+            }
+        }
+        
+        public void Reset() {
+            this._InternalRETURN_VALUE = null;
+            this._InternalId = null;
+            this._InternalStationProfileFK = null;
+            this._InternalStickerNumber = null;
+            this._InternalStateFK = null;
+            this._InternalLicensePlate = null;
+            this._InternalVer = null;
+            this._InternalConsiderNull = null;
+            this.errorSource = ErrorSourceEnum.Err0_NoError;
+            this.sqlException = null;
+            this.otherException = null;
+        }
+
+        public SqlTransaction SqlTransaction {
+            get {
+                return this.sqlTransaction;
+            }
+            set {
+                this.sqlTransaction = value;
+            }
+        }
+        
+        public SqlConnection SqlConnection {
+            get {
+                return this.sqlConnection;
+            }
+            set {
+                this.sqlConnection= value;
+            }
+        }
+        
+        public SqlException SqlException {
+            get {
+                return this.sqlException;
+            }
+        }
+        
+        public System.Exception OtherException {
+            get {
+                return this.otherException;
+            }
+        }
+        
+        public string ConnectionString {
+            get {
+                return this.connectionString;
+            }
+            set {
+                this.connectionString= value;
+            }
+        }
+        
+        public Int32 CommandTimeOut {
+            get {
+                return this.commandTimeOut;
+            }
+            set {
+                this.commandTimeOut = value;
+                if ((this.commandTimeOut <= 0)) {
+                    this.commandTimeOut = 30;
+                }
+            }
+        }
+
+        public object _RETURN_VALUE {
+            get {
+                return this._InternalRETURN_VALUE;
+            }
+        }
+        
+		internal void setRETURN_VALUE(object value)
+		{
+			this._InternalRETURN_VALUE = value;
+		}
+
+        public object _Id {
+            get {
+                return this._InternalId;
+            }
+            set {
+                this._InternalId = value;
+            }
+        }
+        
+        public object _StationProfileFK {
+            get {
+                return this._InternalStationProfileFK;
+            }
+            set {
+                this._InternalStationProfileFK = value;
+            }
+        }
+        
+        public object _StickerNumber {
+            get {
+                return this._InternalStickerNumber;
+            }
+            set {
+                this._InternalStickerNumber = value;
+            }
+        }
+        
+        public object _StateFK {
+            get {
+                return this._InternalStateFK;
+            }
+            set {
+                this._InternalStateFK = value;
+            }
+        }
+        
+        public object _LicensePlate {
+            get {
+                return this._InternalLicensePlate;
+            }
+            set {
+                this._InternalLicensePlate = value;
+            }
+        }
+        
+        public object _Ver {
+            get {
+                return this._InternalVer;
+            }
+            set {
+                this._InternalVer = value;
+            }
+        }
+        
+        public object _ConsiderNull {
+            get {
+                return this._InternalConsiderNull;
+            }
+            set {
+                this._InternalConsiderNull = value;
+            }
+        }
+    }
+
+    #pragma warning restore 1591
+}

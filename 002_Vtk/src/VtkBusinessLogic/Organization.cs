@@ -407,7 +407,7 @@ namespace Welneria.Vtk.Common
 		public static DataSet GetOrganizationsQuickList(int StationId)
 		{
 			int rowCount=0;
-            return ApplicationConnection.ExecuteQuery("VtkAllOrganizationsForSiteQuery " + StationId.ToString(), "AllOrganizations", ref rowCount);
+            return ApplicationConnection.ExecuteQuery("VtkAllOrganizationsForSiteQuery " + StationId.ToString(), "AllOrganizations", out rowCount);
 		}
 
 		internal void SetVersion(int version)

@@ -1,7 +1,6 @@
 using System;
 using System.Data.SqlClient;
 
-using Welneria.Common.VTK;
 using Welneria.Vtk.DataClasses.Parameters;
 
 namespace Welneria.Vtk.DataClasses.StoredProcedures

@@ -98,7 +98,7 @@ namespace Welneria.Vtk.DataClasses
 		{
 			int								retVal									= 0;
 
-			spI_VtkVolunteerHours			spParam									= new spI_VtkVolunteerHours();
+			Parameters.spI_VtkVolunteerHours			spParam									= new Parameters.spI_VtkVolunteerHours();
 
 			DoBeginTransaction();
 			spParam.SqlTransaction			= (SqlTransaction) appCon.Transaction;

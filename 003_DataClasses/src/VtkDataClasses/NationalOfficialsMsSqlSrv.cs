@@ -175,7 +175,7 @@ namespace Welneria.Vtk.DataClasses
 		public int Insert()
 		{  
 		
-			spI_VtkVoluntaryNationalOfficials spParam = new spI_VtkVoluntaryNationalOfficials();
+			Parameters.spI_VtkVoluntaryNationalOfficials spParam = new Parameters.spI_VtkVoluntaryNationalOfficials();
 
 			DoBeginTransaction();
 			spParam.SqlTransaction = (System.Data.SqlClient.SqlTransaction)appCon.Transaction;
@@ -240,7 +240,7 @@ namespace Welneria.Vtk.DataClasses
 			}
 			
 
-            spI_VtkVoluntaryNationalOfficials sp = new spI_VtkVoluntaryNationalOfficials();
+            StoredProcedures.spI_VtkVoluntaryNationalOfficials sp = new StoredProcedures.spI_VtkVoluntaryNationalOfficials();
             if (sp.Execute(ref spParam))
             {
                 if (spParam._RETURN_VALUE != null && spParam._Id != null)
@@ -261,7 +261,7 @@ namespace Welneria.Vtk.DataClasses
 		public void Update()
 		{
 			DataRow dr = dsRec.Tables[dsRecTableName].Rows[dsRecTableRow];
-			spU_VtkVoluntaryNationalOfficials spParam = new spU_VtkVoluntaryNationalOfficials();
+			Parameters.spU_VtkVoluntaryNationalOfficials spParam = new Parameters.spU_VtkVoluntaryNationalOfficials();
 			if( vnoObj.IsChanged && !vnoObj.IsNew )
 			{                           
 				if (IsSettingValueToNull(dr))
@@ -279,7 +279,7 @@ namespace Welneria.Vtk.DataClasses
 			DoBeginTransaction();
 			spParam.SqlTransaction = (System.Data.SqlClient.SqlTransaction)appCon.Transaction;
 			spParam.SqlConnection = (System.Data.SqlClient.SqlConnection)appCon.TransactionConnection;
-			spU_VtkVoluntaryNationalOfficials sp = new spU_VtkVoluntaryNationalOfficials();
+			StoredProcedures.spU_VtkVoluntaryNationalOfficials sp = new StoredProcedures.spU_VtkVoluntaryNationalOfficials();
             if (sp.Execute(ref spParam))
             {
                 DoCommitTransaction();
@@ -362,7 +362,7 @@ namespace Welneria.Vtk.DataClasses
 			return false;
 		}
 		
-		private void SetAllProperties(spU_VtkVoluntaryNationalOfficials spParam, DataRow dr)
+		private void SetAllProperties(Parameters.spU_VtkVoluntaryNationalOfficials spParam, DataRow dr)
 		{                             
 			spParam._Id = (int)vnoObj.id;
 			
@@ -424,7 +424,7 @@ namespace Welneria.Vtk.DataClasses
 			
 		}
 
-		private void SetChangedProperties(spU_VtkVoluntaryNationalOfficials spParam, DataRow dr)
+		private void SetChangedProperties(Parameters.spU_VtkVoluntaryNationalOfficials spParam, DataRow dr)
 		{                            
 			spParam._Id = (int)vnoObj.id;                        
 			spParam._LastName = (string)vnoObj.lastName;                        
@@ -522,7 +522,7 @@ namespace Welneria.Vtk.DataClasses
 			
 			if( vnoObj.id > 0 ) 
 			{
-				spD_VtkVoluntaryNationalOfficials spParam = new spD_VtkVoluntaryNationalOfficials();
+				Parameters.spD_VtkVoluntaryNationalOfficials spParam = new Parameters.spD_VtkVoluntaryNationalOfficials();
 				DoBeginTransaction();
 				spParam.SqlTransaction = (System.Data.SqlClient.SqlTransaction)appCon.Transaction;
 				spParam.SqlConnection = (System.Data.SqlClient.SqlConnection)appCon.TransactionConnection;
@@ -531,7 +531,7 @@ namespace Welneria.Vtk.DataClasses
                
 				spParam._Ver = (int)vnoObj.version;
                 
-				spD_VtkVoluntaryNationalOfficials sp = new spD_VtkVoluntaryNationalOfficials();
+				StoredProcedures.spD_VtkVoluntaryNationalOfficials sp = new StoredProcedures.spD_VtkVoluntaryNationalOfficials();
                 if (sp.Execute(ref spParam))
                 {
                     DoCommitTransaction();

@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using Welneria.Vtk.Kernel.Common;
-using Welneria.Vtk.Kernel.DAO;
 using Welneria.Vtk.DataClasses;
 
 namespace Welneria.Vtk.TimeKeeping

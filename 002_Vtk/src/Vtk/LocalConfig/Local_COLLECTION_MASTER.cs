@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Data.SqlClient;
-using Welneria.Fennodex.Utility.DBAccess;
 using Welneria.Fennodex.Utility;
 using Welneria.Vtk.DataClasses;
 using Welneria.Vtk.Kernel.Common;

@@ -113,8 +113,8 @@ namespace Welneria.Vtk.DataClasses
 
          DoBeginTransaction();
 
-         spParam.SqlTransaction = appCon.Transaction;
-         spParam.SqlConnection  = appCon.TransactionConnection;
+         spParam.SqlTransaction = (SqlTransaction)appCon.Transaction;
+         spParam.SqlConnection  = (SqlConnection)appCon.TransactionConnection;
 
          spParam._StationFK           = aoObj.stationId;
          spParam._OrganizationFK      = aoObj.organizationId;
@@ -161,8 +161,8 @@ namespace Welneria.Vtk.DataClasses
 
          DoBeginTransaction();
 
-         spParam.SqlTransaction = appCon.Transaction;
-         spParam.SqlConnection  = appCon.TransactionConnection;
+         spParam.SqlTransaction = (SqlTransaction)appCon.Transaction;
+         spParam.SqlConnection  = (SqlConnection)appCon.TransactionConnection;
 
          StoredProcedures.spU_VtkAffiliatedOrganizations sp = new StoredProcedures.spU_VtkAffiliatedOrganizations();
          if( ( sp.Execute(ref spParam) ) == true )
@@ -216,8 +216,8 @@ namespace Welneria.Vtk.DataClasses
             
             DoBeginTransaction();
             
-            spParam.SqlTransaction = appCon.Transaction;
-            spParam.SqlConnection  = appCon.TransactionConnection;
+            spParam.SqlTransaction = (SqlTransaction)appCon.Transaction;
+            spParam.SqlConnection  = (SqlConnection)appCon.TransactionConnection;
 
             spParam._Id          = aoObj.id;
          spParam._Ver             = aoObj.version;

@@ -3,9 +3,6 @@ using System.Data;
 using System.Data.SqlClient;
 using Welneria.Vtk.DataClasses;
 using Welneria.Vtk.DataClasses.Parameters;
-using Welneria.Vtk.AbstractClasses;
-using Welneria.Vtk.Configuration;
-using Welneria.Vtk.Exceptions;
 
 namespace Welneria.Vtk.DataClasses.StoredProcedures{
 

@@ -112,8 +112,8 @@ public class StaffTitleMsSqlSrv : Welneria.Vtk.Kernel.Common.MsSqlDataSrv, Welne
            
             //make the connection 
             base.DoBeginTransaction();
-            SP.SqlTransaction   = appCon.Transaction;
-            SP.SqlConnection    = appCon.TransactionConnection;
+            SP.SqlTransaction   = (SqlTransaction)appCon.Transaction;
+            SP.SqlConnection    = (SqlConnection)appCon.TransactionConnection;
        
        
             //assign values 
@@ -184,8 +184,8 @@ public class StaffTitleMsSqlSrv : Welneria.Vtk.Kernel.Common.MsSqlDataSrv, Welne
        
             //make the connection 
             base.DoBeginTransaction();  
-            SP.SqlTransaction   = appCon.Transaction;
-            SP.SqlConnection    = appCon.TransactionConnection;  
+            SP.SqlTransaction   = (SqlTransaction)appCon.Transaction;
+            SP.SqlConnection    = (SqlConnection)appCon.TransactionConnection;  
 
             StoredProcedures.spU_VtkStaffTitles spObj = new StoredProcedures.spU_VtkStaffTitles();
             
@@ -285,8 +285,8 @@ public class StaffTitleMsSqlSrv : Welneria.Vtk.Kernel.Common.MsSqlDataSrv, Welne
               
                 //get the connection setup     
                 base.DoBeginTransaction();
-                SP.SqlTransaction   = appCon.Transaction;
-                SP.SqlConnection    = appCon.TransactionConnection; 
+                SP.SqlTransaction   = (SqlTransaction)appCon.Transaction;
+                SP.SqlConnection    = (SqlConnection)appCon.TransactionConnection; 
         
                 //put in the values          
                 SP._Id = sttlObj.id;

@@ -148,8 +148,8 @@ namespace Welneria.Vtk.DataClasses
 			Parameters.spI_VtkOccasionalVolunteerTimeSheets spI_VtkOccasionalVolunteerTimeSheetsParam = new Parameters.spI_VtkOccasionalVolunteerTimeSheets();
 
 			base.DoBeginTransaction();
-			spI_VtkOccasionalVolunteerTimeSheetsParam.SqlTransaction = appCon.Transaction;
-			spI_VtkOccasionalVolunteerTimeSheetsParam.SqlConnection = appCon.TransactionConnection;
+			spI_VtkOccasionalVolunteerTimeSheetsParam.SqlTransaction = (SqlTransaction)appCon.Transaction;
+			spI_VtkOccasionalVolunteerTimeSheetsParam.SqlConnection = (SqlConnection)appCon.TransactionConnection;
 			// Setup and call (execute) the sp.
 
 			spI_VtkOccasionalVolunteerTimeSheetsParam._StationFK = ohrsObj.stationId;
@@ -217,8 +217,8 @@ namespace Welneria.Vtk.DataClasses
 
 
 			base.DoBeginTransaction();
-			spU_VtkOccasionalVolunteerTimeSheetsParam.SqlTransaction = appCon.Transaction;
-			spU_VtkOccasionalVolunteerTimeSheetsParam.SqlConnection = appCon.TransactionConnection;
+			spU_VtkOccasionalVolunteerTimeSheetsParam.SqlTransaction = (SqlTransaction)appCon.Transaction;
+			spU_VtkOccasionalVolunteerTimeSheetsParam.SqlConnection = (SqlConnection)appCon.TransactionConnection;
 
 			// Setup and call (execute) the sp.
 			StoredProcedures.spU_VtkOccasionalVolunteerTimeSheets spU_VtkOccasionalVolunteerTimeSheets = new StoredProcedures.spU_VtkOccasionalVolunteerTimeSheets();
@@ -335,8 +335,8 @@ namespace Welneria.Vtk.DataClasses
 				Parameters.spD_VtkOccasionalVolunteerTimeSheets spD_VtkOccasionalVolunteerTimeSheetsParam = new Parameters.spD_VtkOccasionalVolunteerTimeSheets();
 
 				base.DoBeginTransaction();
-				spD_VtkOccasionalVolunteerTimeSheetsParam.SqlTransaction = appCon.Transaction;
-				spD_VtkOccasionalVolunteerTimeSheetsParam.SqlConnection = appCon.TransactionConnection;
+				spD_VtkOccasionalVolunteerTimeSheetsParam.SqlTransaction = (SqlTransaction)appCon.Transaction;
+				spD_VtkOccasionalVolunteerTimeSheetsParam.SqlConnection = (SqlConnection)appCon.TransactionConnection;
 
 				spD_VtkOccasionalVolunteerTimeSheetsParam._Id = ohrsObj.id;
 				spD_VtkOccasionalVolunteerTimeSheetsParam._Ver = ohrsObj.version;

@@ -4,7 +4,6 @@ using System.Data.SqlClient;
 using Welneria.Vtk.DataClasses.Parameters;
 using Welneria.Vtk.DataClasses.StoredProcedures;
 using Welneria.Vtk.Kernel.Common;
-using Welneria.Vtk.Kernel.Exceptions;
 
 //-----------------------------------------------------------------
 namespace Welneria.Vtk.DataClasses //-------------------

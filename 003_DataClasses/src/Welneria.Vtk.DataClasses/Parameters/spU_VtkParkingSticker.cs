@@ -5,7 +5,7 @@ namespace Welneria.Vtk.DataClasses.Parameters {
     #pragma warning disable 1591
 
     [Serializable()]
-    public class spU_VtkParkingSticker: MarshalByRefObject, IDisposable, Welneria.Vtk.DataClasses.Parameters.IErrorInformation {
+    public class spU_VtkParkingSticker: MarshalByRefObject, IDisposable, Welneria.Vtk.DataClasses.IErrorInformation {
         internal ErrorSourceEnum errorSource = ErrorSourceEnum.Err0_NoError;
         internal SqlException sqlException;
         internal System.Exception otherException;

@@ -212,7 +212,7 @@ namespace Welneria.Vtk.DataClasses {
 		/// </summary>
 		/// <returns>The ID of the new record.</returns>
 		public int Insert() {
-			spI_VtkUsers spParam = new spI_VtkUsers();
+			Parameters.spI_VtkUsers spParam = new Parameters.spI_VtkUsers();
 
 			base.DoBeginTransaction();
 			spParam.SqlTransaction = (SqlTransaction) appCon.Transaction;
@@ -235,7 +235,7 @@ namespace Welneria.Vtk.DataClasses {
 			if (userObj.eMailAddress != String.Empty) spParam._EMailAddress = userObj.eMailAddress;
 			if (userObj.defaultInstitutionId != Int32.MinValue) spParam._DefaultInstitutionFK = userObj.defaultInstitutionId;
 
-			spI_VtkUsers sp = new spI_VtkUsers();
+			StoredProcedures.spI_VtkUsers sp = new StoredProcedures.spI_VtkUsers();
 			if (sp.Execute(ref spParam)) {
 				if (spParam._RETURN_VALUE != null && spParam._Id != null) userObj.id = (int)spParam._Id;
 				base.DoCommitTransaction();
@@ -256,7 +256,7 @@ namespace Welneria.Vtk.DataClasses {
 		public void Update() {
 			DataRow dr = dsRec.Tables[dsRecTableName].Rows[dsRecTableRow];
 
-			spU_VtkUsers spParam = new spU_VtkUsers();
+			Parameters.spU_VtkUsers spParam = new Parameters.spU_VtkUsers();
 
 			if (userObj.IsChanged && !userObj.IsNew) {
 				if (IsSettingValueToNull(dr)) {
@@ -277,7 +277,7 @@ namespace Welneria.Vtk.DataClasses {
 			spParam.SqlTransaction = (SqlTransaction) appCon.Transaction;
 			spParam.SqlConnection = (SqlConnection) appCon.TransactionConnection;
 
-			spU_VtkUsers sp = new spU_VtkUsers();
+			StoredProcedures.spU_VtkUsers sp = new StoredProcedures.spU_VtkUsers();
 			if (sp.Execute(ref spParam)) {
 				base.DoCommitTransaction();
 			} else {
@@ -307,7 +307,7 @@ namespace Welneria.Vtk.DataClasses {
 			return false;
 		}
 
-		private void SetAllProperties(spU_VtkUsers spParam, DataRow dr) {
+		private void SetAllProperties(Parameters.spU_VtkUsers spParam, DataRow dr) {
 			// required parameters
 			spParam._Id = userObj.id;
 			spParam._LastName = userObj.lastName;
@@ -327,7 +327,7 @@ namespace Welneria.Vtk.DataClasses {
 			if (userObj.defaultInstitutionId != Int32.MinValue) spParam._DefaultInstitutionFK = userObj.defaultInstitutionId;
 		}
 
-		private void SetChangedProperties(spU_VtkUsers spParam, DataRow dr) {
+		private void SetChangedProperties(Parameters.spU_VtkUsers spParam, DataRow dr) {
 			// required parameters
 			spParam._Id = userObj.id;
 			spParam._LastName = userObj.lastName;
@@ -414,7 +414,7 @@ namespace Welneria.Vtk.DataClasses {
 		/// </summary>
 		public void Delete() {
 			if (userObj.id > 0) {
-				spD_VtkUsers spParam = new spD_VtkUsers();
+				Parameters.spD_VtkUsers spParam = new Parameters.spD_VtkUsers();
 
 				base.DoBeginTransaction();
 				spParam.SqlTransaction = (SqlTransaction) appCon.Transaction;
@@ -422,7 +422,7 @@ namespace Welneria.Vtk.DataClasses {
 				spParam._Id = userObj.id;
 				spParam._Ver = userObj.version;
 
-				spD_VtkUsers sp = new spD_VtkUsers();
+				StoredProcedures.spD_VtkUsers sp = new StoredProcedures.spD_VtkUsers();
 				if (sp.Execute(ref spParam)) {
 					base.DoCommitTransaction();
 				} else {

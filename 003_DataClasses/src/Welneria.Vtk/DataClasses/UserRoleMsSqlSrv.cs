@@ -146,7 +146,7 @@ namespace Welneria.Vtk.DataClasses {
 		/// </summary>
 		/// <returns>The ID of the new record.</returns>
         public int Insert() {
-            spI_VtkUserRoles spParam = new spI_VtkUserRoles();
+            Parameters.spI_VtkUserRoles spParam = new Parameters.spI_VtkUserRoles();
 
 			base.DoBeginTransaction();
             spParam.SqlTransaction = (SqlTransaction)appCon.Transaction;
@@ -158,7 +158,7 @@ namespace Welneria.Vtk.DataClasses {
 			spParam._RoleFK = usroleObj.roleId;
 			spParam._Ver = usroleObj.version;
 
-            spI_VtkUserRoles sp = new spI_VtkUserRoles();
+            StoredProcedures.spI_VtkUserRoles sp = new StoredProcedures.spI_VtkUserRoles();
 			if (sp.Execute(ref spParam)) {
 				if (spParam._RETURN_VALUE != null && spParam._Id != null) usroleObj.id = (int)spParam._Id;
 				base.DoCommitTransaction();
@@ -179,7 +179,7 @@ namespace Welneria.Vtk.DataClasses {
 		public void Update() {
 			DataRow dr = dsRec.Tables[dsRecTableName].Rows[dsRecTableRow];
 
-            spU_VtkUserRoles spParam = new spU_VtkUserRoles();
+            Parameters.spU_VtkUserRoles spParam = new Parameters.spU_VtkUserRoles();
 
 			if (usroleObj.IsChanged && !usroleObj.IsNew) {
 				if (IsSettingValueToNull(dr)) {
@@ -200,7 +200,7 @@ namespace Welneria.Vtk.DataClasses {
             spParam.SqlTransaction = (SqlTransaction)appCon.Transaction;
             spParam.SqlConnection = (SqlConnection)appCon.TransactionConnection;
 
-            spU_VtkUserRoles sp = new spU_VtkUserRoles();
+            StoredProcedures.spU_VtkUserRoles sp = new StoredProcedures.spU_VtkUserRoles();
 			if (sp.Execute(ref spParam)) {
 				base.DoCommitTransaction();
 			} else {
@@ -221,7 +221,7 @@ namespace Welneria.Vtk.DataClasses {
 			return false;
 		}
 
-        private void SetAllProperties(spU_VtkUserRoles spParam, DataRow dr) {
+        private void SetAllProperties(Parameters.spU_VtkUserRoles spParam, DataRow dr) {
 			// required parameters
 			spParam._Id = usroleObj.id;
 			spParam._InstitutionFK = usroleObj.institutionId;
@@ -230,7 +230,7 @@ namespace Welneria.Vtk.DataClasses {
 			spParam._Ver = usroleObj.version;
 		}
 
-        private void SetChangedProperties(spU_VtkUserRoles spParam, DataRow dr) {
+        private void SetChangedProperties(Parameters.spU_VtkUserRoles spParam, DataRow dr) {
 			// required parameters
 			spParam._Id = usroleObj.id;
 			spParam._InstitutionFK = usroleObj.institutionId;
@@ -244,7 +244,7 @@ namespace Welneria.Vtk.DataClasses {
 		/// </summary>
 		public void Delete() {
 			if (usroleObj.id > 0) {
-                spD_VtkUserRoles spParam = new spD_VtkUserRoles();
+                Parameters.spD_VtkUserRoles spParam = new Parameters.spD_VtkUserRoles();
 
 				base.DoBeginTransaction();
                 spParam.SqlTransaction = (SqlTransaction)appCon.Transaction;
@@ -252,7 +252,7 @@ namespace Welneria.Vtk.DataClasses {
 				spParam._Id = usroleObj.id;
 				spParam._Ver = usroleObj.version;
 
-                spD_VtkUserRoles sp = new spD_VtkUserRoles();
+                StoredProcedures.spD_VtkUserRoles sp = new StoredProcedures.spD_VtkUserRoles();
 				if (sp.Execute(ref spParam)) {
 					base.DoCommitTransaction();
 				} else {

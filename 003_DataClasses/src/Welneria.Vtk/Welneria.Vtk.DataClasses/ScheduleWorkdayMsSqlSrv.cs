@@ -4,7 +4,6 @@ using System.Data.SqlClient;
 using Welneria.Vtk.Kernel.Common;
 using Welneria.Vtk.DataClasses.Parameters;
 using Welneria.Vtk.DataClasses.StoredProcedures;
-using Welneria.Vtk.DataClasses.Views;
 
 namespace Welneria.Vtk.DataClasses
 {

@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using Welneria.Vtk.Kernel.Common;
 using Welneria.Vtk.DataClasses;
-using Welneria.Vtk.DataClasses.Views;
 
 namespace Welneria.Vtk.DataClasses
 {

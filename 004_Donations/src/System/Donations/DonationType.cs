@@ -84,7 +84,7 @@ namespace Welneria.Vtk.Donations {
         /// </summary> 
         public static DataSet GetQuickList()
         {
-            return DonationType.GetQuickList(0);
+            return GetQuickList(0);
         }
         
         internal void SetVersion(int version)

@@ -8,11 +8,9 @@ using Welneria.Vtk.Kernel.Data;
 using Welneria.Vtk.Kernel.Common;
 
 using Welneria.Vtk.Common;
-using Welneria.Vtk.AccountManagement;
 using Welneria.Vtk.Kernel;
 
 using Welneria.Vtk.DataClasses;
-using Welneria.Vtk.DataClasses.Time;
 
 #endregion
 

@@ -261,7 +261,7 @@ namespace Welneria.Vtk.Common
 			return ApplicationConnection.ExecuteQuery(
 				"VtkInstitutionMealQuery " + InstitutionId.ToString(), 
 				"MealParams", 
-				ref TableIndex);
+				out TableIndex);
 		} 
 
 

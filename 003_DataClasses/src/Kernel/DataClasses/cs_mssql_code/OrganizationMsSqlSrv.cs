@@ -121,7 +121,7 @@ namespace Welneria.Vtk.DataClasses
         }
         public int Insert()
         {
-            spI_VtkVolunteerOrganizations myParams = new spI_VtkVolunteerOrganizations();
+            Parameters.spI_VtkVolunteerOrganizations myParams = new Parameters.spI_VtkVolunteerOrganizations();
             this.DoBeginTransaction();
             myParams.SqlTransaction = (SqlTransaction)appCon.Transaction;
             myParams.SqlConnection = (SqlConnection)appCon.TransactionConnection;
@@ -162,7 +162,7 @@ namespace Welneria.Vtk.DataClasses
         public void Update()
         {
             DataRow dr = dsRec.Tables[dsRecTableName].Rows[dsRecTableRow];
-            spU_VtkVolunteerOrganizations myParams = new spU_VtkVolunteerOrganizations();
+            Parameters.spU_VtkVolunteerOrganizations myParams = new Parameters.spU_VtkVolunteerOrganizations();
 
             if (orgObj.IsChanged && !orgObj.IsNew)
                 if (IsSettingValueToNull(dr))
@@ -216,7 +216,7 @@ namespace Welneria.Vtk.DataClasses
                 return true;
             return false;
         }
-        private void SetAllProperties(spU_VtkVolunteerOrganizations spParam, DataRow dr)
+        private void SetAllProperties(Parameters.spU_VtkVolunteerOrganizations spParam, DataRow dr)
         {
             spParam._Id = orgObj.id;
             spParam._Code = orgObj.code;
@@ -236,7 +236,7 @@ namespace Welneria.Vtk.DataClasses
             if (orgObj.annualJointReviewMonth != int.MinValue)
                 spParam._AnnualJointReviewMonth = orgObj.annualJointReviewMonth;
         }
-        private void SetChangedProperties(spU_VtkVolunteerOrganizations spParam, DataRow dr)
+        private void SetChangedProperties(Parameters.spU_VtkVolunteerOrganizations spParam, DataRow dr)
         {
             spParam._Id = orgObj.id;
             spParam._Code = orgObj.code;
@@ -268,7 +268,7 @@ namespace Welneria.Vtk.DataClasses
         {
             if (orgObj.id > 0)
             {
-                spD_VtkVolunteerOrganizations myParams = new spD_VtkVolunteerOrganizations();
+                Parameters.spD_VtkVolunteerOrganizations myParams = new Parameters.spD_VtkVolunteerOrganizations();
                 this.DoBeginTransaction();
                 myParams.SqlTransaction = (SqlTransaction)appCon.Transaction;
                 myParams.SqlConnection = (SqlConnection)appCon.TransactionConnection;

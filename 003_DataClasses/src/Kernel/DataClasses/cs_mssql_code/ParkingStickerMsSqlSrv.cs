@@ -91,7 +91,7 @@ namespace Welneria.Vtk.DataClasses
         }
         public int Insert()
         {
-            spI_VtkParkingSticker myParams = new spI_VtkParkingSticker();
+            Parameters.spI_VtkParkingSticker myParams = new Parameters.spI_VtkParkingSticker();
             this.DoBeginTransaction();
             myParams.SqlTransaction = (SqlTransaction)appCon.Transaction;
             myParams.SqlConnection = (SqlConnection)appCon.TransactionConnection;
@@ -124,7 +124,7 @@ namespace Welneria.Vtk.DataClasses
         public void Update()
         {
             DataRow dr = dsRec.Tables[dsRecTableName].Rows[dsRecTableRow];
-            spU_VtkParkingSticker myParams = new spU_VtkParkingSticker();
+            Parameters.spU_VtkParkingSticker myParams = new Parameters.spU_VtkParkingSticker();
 
             if (psObj.IsChanged && !psObj.IsNew)
                 if (IsSettingValueToNull(dr))
@@ -166,7 +166,7 @@ namespace Welneria.Vtk.DataClasses
                 return true;
             return false;
         }
-        private void SetAllProperties(spU_VtkParkingSticker spParam, DataRow dr)
+        private void SetAllProperties(Parameters.spU_VtkParkingSticker spParam, DataRow dr)
         {
             spParam._Id = psObj.id;
             spParam._StationProfileFK = psObj.stationProfileId;
@@ -178,7 +178,7 @@ namespace Welneria.Vtk.DataClasses
             if (psObj.licensePlate != String.Empty)
                 spParam._LicensePlate = psObj.licensePlate;
         }
-        private void SetChangedProperties(spU_VtkParkingSticker spParam, DataRow dr)
+        private void SetChangedProperties(Parameters.spU_VtkParkingSticker spParam, DataRow dr)
         {
             spParam._Id = psObj.id;
             spParam._StationProfileFK = psObj.stationProfileId;
@@ -198,7 +198,7 @@ namespace Welneria.Vtk.DataClasses
         {
             if (psObj.id > 0)
             {
-                spD_VtkParkingSticker myParams = new spD_VtkParkingSticker();
+                Parameters.spD_VtkParkingSticker myParams = new Parameters.spD_VtkParkingSticker();
                 this.DoBeginTransaction();
                 myParams.SqlTransaction = (SqlTransaction)appCon.Transaction;
                 myParams.SqlConnection = (SqlConnection)appCon.TransactionConnection;

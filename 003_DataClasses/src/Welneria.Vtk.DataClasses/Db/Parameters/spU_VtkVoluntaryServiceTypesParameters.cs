@@ -38,7 +38,7 @@ namespace Welneria.Vtk.DataClasses.StoredProcedures
                     }
                     else NewConnectionString = Parameters.ConnectionString;
                     if (NewConnectionString == "") throw new System.ArgumentException("The connection string cannot be empty.", "ConnectionString");
-                    Parameters.errorSource = Welneria.Vtk.DataClasses.Parameters.ErrorSourceEnum.Err3_ConnectionOpening;
+                    Parameters.errorSource = Welneria.Vtk.DataClasses.ErrorSourceEnum.Err3_ConnectionOpening;
                     SqlConnection = new SqlConnection(NewConnectionString);
                     SqlConnection.Open();
                     SqlCommand = SqlConnection.CreateCommand();
@@ -148,15 +148,15 @@ namespace Welneria.Vtk.DataClasses.StoredProcedures
             bool Result = false;
             try
             {
-                Parameters.errorSource = Welneria.Vtk.DataClasses.Parameters.ErrorSourceEnum.Err1_ConnectionInitialization;
+                Parameters.errorSource = Welneria.Vtk.DataClasses.ErrorSourceEnum.Err1_ConnectionInitialization;
                 Result = InitializeConnection(ref Parameters, out InternalSqlConnection, out InternalSqlCommand);
                 if (!Result) return false;
-                Parameters.errorSource = Welneria.Vtk.DataClasses.Parameters.ErrorSourceEnum.Err2_ParametersSetting;
+                Parameters.errorSource = Welneria.Vtk.DataClasses.ErrorSourceEnum.Err2_ParametersSetting;
                 Result = DeclareParameters(ref Parameters, ref InternalSqlCommand);
                 if (!Result) return false;
-                Parameters.errorSource = Welneria.Vtk.DataClasses.Parameters.ErrorSourceEnum.Err4_QueryExecution;
+                Parameters.errorSource = Welneria.Vtk.DataClasses.ErrorSourceEnum.Err4_QueryExecution;
                 InternalSqlCommand.ExecuteNonQuery();
-                Parameters.errorSource = Welneria.Vtk.DataClasses.Parameters.ErrorSourceEnum.Err5_ParametersRetrieval;
+                Parameters.errorSource = Welneria.Vtk.DataClasses.ErrorSourceEnum.Err5_ParametersRetrieval;
                 Result = RetrieveParameters(ref Parameters, ref InternalSqlCommand);
             }
             catch (SqlException ex)
@@ -168,14 +168,14 @@ namespace Welneria.Vtk.DataClasses.StoredProcedures
             {
                 Parameters.otherException = ex;
                 Result = false;
-                Parameters.errorSource = Welneria.Vtk.DataClasses.Parameters.ErrorSourceEnum.Err6_Other;
+                Parameters.errorSource = Welneria.Vtk.DataClasses.ErrorSourceEnum.Err6_Other;
             }
             finally
             {
                 if (InternalSqlCommand != null) InternalSqlCommand.Dispose();
                 if (Parameters.SqlTransaction == null && InternalSqlConnection != null && InternalSqlConnection.State == System.Data.ConnectionState.Open)
                     InternalSqlConnection.Close();
-                if (Result == true) Parameters.errorSource = Welneria.Vtk.DataClasses.Parameters.ErrorSourceEnum.Err0_NoError;
+                if (Result == true) Parameters.errorSource = Welneria.Vtk.DataClasses.ErrorSourceEnum.Err0_NoError;
             }
             return Result;
         }

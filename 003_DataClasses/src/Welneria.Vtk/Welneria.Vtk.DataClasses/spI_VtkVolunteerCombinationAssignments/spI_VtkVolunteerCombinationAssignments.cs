@@ -221,6 +221,7 @@ namespace Welneria.Vtk.DataClasses.Parameters
 	}
 }
 
+#if false // the StoredProcedures half is built from the Services_NS0 copy (CombinationCode VarChar 8, IsInactive Bit)
 namespace Welneria.Vtk.DataClasses.StoredProcedures 
 {
 	public class spI_VtkVolunteerCombinationAssignments : System.IDisposable 
@@ -538,3 +539,4 @@ namespace Welneria.Vtk.DataClasses.StoredProcedures
 
 	}
 }
+#endif

@@ -3,7 +3,6 @@ using System.Data;
 using System.Data.SqlClient;
 
 using Welneria.Vtk.Kernel.Common;
-using Welneria.Vtk.Kernel.Common.Helpers;
 using Welneria.Vtk.DataClasses.Parameters;
 
 namespace Welneria.Vtk.DataClasses

@@ -25,6 +25,7 @@ namespace Welneria.Vtk.TimeKeeping
 		private const string benefitingServiceCodeField = "Code";
 		private const string volunteerOrganizationOrganizationNameField = "OrganizationName";
 		private const string volunteerOrganizationCodeField = "Code";
+		private const string className = "OccasionalHours";
 		internal string voluntaryInstitutionNameOfInstitution;
 		internal string benefitingServiceServiceName;
 		internal string volunteerOrganizationOrganizationName;

@@ -127,7 +127,7 @@ namespace Welneria.Vtk.DataClasses
 
 		public int Insert()
 		{
-			spI_VtkVoluntaryServiceStaff spParam = new spI_VtkVoluntaryServiceStaff();
+			Parameters.spI_VtkVoluntaryServiceStaff spParam = new Parameters.spI_VtkVoluntaryServiceStaff();
 
 			// Start Transaction
 			this.DoBeginTransaction();
@@ -151,7 +151,7 @@ namespace Welneria.Vtk.DataClasses
 				spParam._ProgramFK = fennodexObj.programId;
 			if( fennodexObj.comment != string.Empty)
 				spParam._Comment = fennodexObj.comment;
-			spI_VtkVoluntaryServiceStaff proc = new spI_VtkVoluntaryServiceStaff();
+			StoredProcedures.spI_VtkVoluntaryServiceStaff proc = new StoredProcedures.spI_VtkVoluntaryServiceStaff();
 			if ( proc.Execute(ref spParam) )
 			{
 				if ( spParam._RETURN_VALUE != null && spParam._Id != null )
@@ -176,7 +176,7 @@ namespace Welneria.Vtk.DataClasses
 		{
 			DataRow drRec = dsRec.Tables[dsRecTableName].Rows[ dsRecTableRow];
 
-			spU_VtkVoluntaryServiceStaff spParam = new spU_VtkVoluntaryServiceStaff();
+			Parameters.spU_VtkVoluntaryServiceStaff spParam = new Parameters.spU_VtkVoluntaryServiceStaff();
              
 			if (fennodexObj.IsChanged && !fennodexObj.IsNew)
 				if (this.IsSettingValueToNull(drRec))
@@ -195,7 +195,7 @@ namespace Welneria.Vtk.DataClasses
 			// When the transaction is passed in the sqlCommand, the transaction and the save will be in the same actual transaction.
 			spParam.SqlTransaction = (SqlTransaction) this.appCon.Transaction;
 			spParam.SqlConnection = (SqlConnection) this.appCon.TransactionConnection;
-			spU_VtkVoluntaryServiceStaff proc = new spU_VtkVoluntaryServiceStaff();
+			StoredProcedures.spU_VtkVoluntaryServiceStaff proc = new StoredProcedures.spU_VtkVoluntaryServiceStaff();
 			if (proc.Execute(ref spParam))
 			{
 				this.DoCommitTransaction();
@@ -232,7 +232,7 @@ namespace Welneria.Vtk.DataClasses
 				return false;
 		}
         
-		private void SetAllProperties(spU_VtkVoluntaryServiceStaff spParam, DataRow dr)
+		private void SetAllProperties(Parameters.spU_VtkVoluntaryServiceStaff spParam, DataRow dr)
 		{
 			spParam._Id = fennodexObj.id;
 			spParam._UserFK = fennodexObj.userId;
@@ -249,7 +249,7 @@ namespace Welneria.Vtk.DataClasses
 				spParam._Comment = fennodexObj.comment;
 		}
 
-		private void SetChangedProperties(spU_VtkVoluntaryServiceStaff spParam, DataRow dr)
+		private void SetChangedProperties(Parameters.spU_VtkVoluntaryServiceStaff spParam, DataRow dr)
 		{
 			spParam._Id = fennodexObj.id;
 			spParam._UserFK = fennodexObj.userId;
@@ -306,7 +306,7 @@ namespace Welneria.Vtk.DataClasses
 		{
 			if( fennodexObj.id > 0 )
 			{
-				spD_VtkVoluntaryServiceStaff spParam = new spD_VtkVoluntaryServiceStaff();
+				Parameters.spD_VtkVoluntaryServiceStaff spParam = new Parameters.spD_VtkVoluntaryServiceStaff();
 				// Start Transaction
 				this.DoBeginTransaction();
 				// When the transaction is passed in the sqlCommand, the transaction and the save will be in the same actual transaction.
@@ -314,7 +314,7 @@ namespace Welneria.Vtk.DataClasses
 				spParam.SqlConnection = (SqlConnection) this.appCon.TransactionConnection;
 				spParam._Id = fennodexObj.id ;
 				spParam._Ver = fennodexObj.version ;
-				spD_VtkVoluntaryServiceStaff proc = new spD_VtkVoluntaryServiceStaff();
+				StoredProcedures.spD_VtkVoluntaryServiceStaff proc = new StoredProcedures.spD_VtkVoluntaryServiceStaff();
 				if( proc.Execute(ref spParam) )
 				{ 
 					this.DoCommitTransaction();

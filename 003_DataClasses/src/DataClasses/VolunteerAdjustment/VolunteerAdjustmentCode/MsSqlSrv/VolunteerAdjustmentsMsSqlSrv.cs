@@ -122,7 +122,7 @@ namespace Welneria.Vtk.DataClasses
 
 		public int Insert()
 		{
-            spI_VtkVolunteerAdjustments spParam = new spI_VtkVolunteerAdjustments();
+            Parameters.spI_VtkVolunteerAdjustments spParam = new Parameters.spI_VtkVolunteerAdjustments();
 
 			// Start Transaction
 			this.DoBeginTransaction();
@@ -138,7 +138,7 @@ namespace Welneria.Vtk.DataClasses
 			spParam._AdjustmentDescription = this.vaObj.AdjustmentDescription;
 			spParam._Ver = this.vaObj.version;
             
-			spI_VtkVolunteerAdjustments proc = new spI_VtkVolunteerAdjustments();
+			StoredProcedures.spI_VtkVolunteerAdjustments proc = new StoredProcedures.spI_VtkVolunteerAdjustments();
 			if ( proc.Execute(ref spParam) )
 			{
 				if ( spParam._RETURN_VALUE != null && spParam._Id != null )

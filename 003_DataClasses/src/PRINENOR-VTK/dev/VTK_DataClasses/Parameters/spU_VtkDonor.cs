@@ -4,7 +4,6 @@ namespace Welneria.Vtk.DataClasses.Parameters
 
     using System;
     using System.Data.SqlClient;
-    using Welneria.Vtk.DataClasses.Data;
 
     #endregion
 

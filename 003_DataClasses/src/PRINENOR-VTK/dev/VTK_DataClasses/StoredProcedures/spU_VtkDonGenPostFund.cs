@@ -6,7 +6,6 @@ namespace Welneria.Vtk.DataClasses.StoredProcedures
     using System.Data;
     using System.Data.SqlClient;
     using Welneria.Vtk.DataClasses.Parameters;
-    using Welneria.Vtk.DataClasses.Data;
 
     #endregion
 

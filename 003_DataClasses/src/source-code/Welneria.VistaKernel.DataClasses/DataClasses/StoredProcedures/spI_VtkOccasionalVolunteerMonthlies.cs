@@ -78,7 +78,7 @@ namespace Welneria.Vtk.DataClasses.StoredProcedures
 					string TempConnectionString;
 					if (Parameters.ConnectionString == "")
 						if (this.ConnectionString == "")
-							TempConnectionString = Welneria.Vtk.DataClasses.StoredProcedures.Information.GetConnectionStringFromRegistry();
+							TempConnectionString = Welneria.Vtk.DataClasses.Information.GetConnectionStringFromRegistry();
 						else
 							TempConnectionString = this.ConnectionString;
 					else

@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using Welneria.Vtk.Kernel.Common;
-using Welneria.Vtk.Kernel.Interfaces;
 
 namespace Welneria.Vtk.DataClasses
 {

@@ -74,7 +74,7 @@ namespace Welneria.Vtk.DataClasses.Parameters
       this._InternalScope = null;
       this._InternalInstitutionFK = null;
       this._InternalVer = null;
-      this.errorSource = Welneria.Vtk.DataClasses.Parameters.ErrorSourceEnum.Err0_NoError;
+      this.errorSource = Welneria.Vtk.DataClasses.ErrorSourceEnum.Err0_NoError;
       this.sqlException = null;
       this.otherException = null;
     }
@@ -206,7 +206,7 @@ namespace Welneria.Vtk.DataClasses.Parameters
     #region Instance Members
 
     /* Instance Member Variables */
-    internal ErrorSourceEnum errorSource = Welneria.Vtk.DataClasses.Parameters.ErrorSourceEnum.Err0_NoError;
+    internal ErrorSourceEnum errorSource = Welneria.Vtk.DataClasses.ErrorSourceEnum.Err0_NoError;
     internal SqlException sqlException;
     internal Exception otherException;
     private SqlTransaction sqlTransaction = null;

@@ -88,7 +88,7 @@ namespace Welneria.Vtk.DataClasses.Parameters
       this._InternalLastUpdated = null;
       this._InternalVer = null;
       this._InternalChiefManager = null;
-      this.errorSource = Welneria.Vtk.DataClasses.Parameters.ErrorSourceEnum.Err0_NoError;
+      this.errorSource = Welneria.Vtk.DataClasses.ErrorSourceEnum.Err0_NoError;
       this.sqlException = null;
       this.otherException = null;
     }
@@ -283,7 +283,7 @@ namespace Welneria.Vtk.DataClasses.Parameters
     #region Instance Members
 
     /* Instance Member Variables */
-    internal ErrorSourceEnum errorSource = Welneria.Vtk.DataClasses.Parameters.ErrorSourceEnum.Err0_NoError;
+    internal ErrorSourceEnum errorSource = Welneria.Vtk.DataClasses.ErrorSourceEnum.Err0_NoError;
     internal SqlException sqlException;
     internal Exception otherException;
     private SqlTransaction sqlTransaction = null;

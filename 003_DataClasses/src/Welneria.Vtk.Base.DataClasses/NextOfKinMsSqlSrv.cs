@@ -114,10 +114,10 @@ namespace Welneria.Vtk.DataClasses
 			DoBeginTransaction();
 			
 			// set the Sql Transaction 
-			spParam.SqlTransaction		= appCon.Transaction;
+			spParam.SqlTransaction		= (SqlTransaction)appCon.Transaction;
 
 			// set the Sql Connection 
-			spParam.SqlConnection		= appCon.TransactionConnection;
+			spParam.SqlConnection		= (SqlConnection)appCon.TransactionConnection;
 
 			// post required parameters
 			spParam._VolunteerFK		= nkObj.volunteerId	;
@@ -182,10 +182,10 @@ namespace Welneria.Vtk.DataClasses
 			// establish transactional integrity as a service
 			DoBeginTransaction();
 			// set the Sql Transaction 
-			spParam.SqlTransaction			= appCon.Transaction;
+			spParam.SqlTransaction			= (SqlTransaction)appCon.Transaction;
 
 			// set the Sql Connection 
-			spParam.SqlConnection			= appCon.TransactionConnection;
+			spParam.SqlConnection			= (SqlConnection)appCon.TransactionConnection;
 
 			// perform stored procedure
 			StoredProcedures.spU_VtkNextOfKin		storedProc	= new StoredProcedures.spU_VtkNextOfKin();
@@ -286,10 +286,10 @@ namespace Welneria.Vtk.DataClasses
 				// establish transactional integrity as a service
 				DoBeginTransaction();
 				// set the Sql Transaction 
-				spParam.SqlTransaction	= appCon.Transaction;
+				spParam.SqlTransaction	= (SqlTransaction)appCon.Transaction;
 				
 				// set the Sql Connection 
-				spParam.SqlConnection		= appCon.TransactionConnection;
+				spParam.SqlConnection		= (SqlConnection)appCon.TransactionConnection;
 
 				spParam._Id					= nkObj.id;
 				spParam._Ver					= nkObj.version;

@@ -1,0 +1,308 @@
+namespace Welneria.Vtk.DataClasses.Parameters
+{
+	using System;
+	using System.Data.SqlClient;
+
+	/// <summary>
+	/// Container/Parameters for the spU_VtkNextOfKin stored procedure. 
+	/// </summary>
+	[Serializable]
+	public class spU_VtkNextOfKin :MarshalByRefObject, IDisposable, IErrorInformation
+	{
+	/// <summary>
+	/// Gets the name of the stored procedure.
+	/// </summary>
+	public string StoredProcedureName
+	{
+		get { return "spU_VtkNextOfKin"; }	
+	}
+
+		#region Constructors, Destructors
+		/// <summary>
+		/// Puts all the system objects in the memory.
+		/// </summary>
+		public void Dispose()
+		{
+			this.Dispose(true);
+			System.GC.SuppressFinalize( this );
+		}
+		
+		/// <summary>
+		/// Puts all the system objects in the memory.
+		/// </summary>
+		/// <param name="Disposing">
+		/// Sent true to clear all the memory entities used to call the stored procedure.
+		/// </param>
+		protected void Dispose(bool Disposing)
+		{
+			if (Disposing)
+			{
+				this._InternalRETURN_VALUE = null;
+				this._InternalId = null;
+				this._InternalVolunteerFK = null;
+				this._InternalKinsName = null;
+				this._InternalRelationship = null;
+				this._InternalTelephone = null;
+				this._InternalAlternateTelephone = null;
+				this._InternalVer = null;
+			this._InternalConsiderNull = null;
+				this._InternalConsiderNull = null;
+				this.sqlException = null;
+				this.otherException = null;
+				this.connectionString = null;
+				this.sqlTransaction = null;
+			}
+		}
+		
+		/// <summary>
+		/// Destructor for the class with a call to the Dispose function.
+		/// </summary>
+		protected void Finalize()
+		{
+			this.Dispose(false);
+		}
+		#endregion
+
+		#region General functions and properties
+		/// <summary>
+		/// Name of the stored procedure.
+		/// </summary>
+		public string StoredProcedure
+		{
+			get
+			{
+				return "spU_VtkNextOfKin";
+			}
+		}
+
+		/// <summary>
+		/// Source of the last error that occurred, or ErrorSourceEnum.Err0_NoError if no errors occurred.
+		/// </summary>
+		public ErrorSourceEnum ErrorSource
+		{
+			get { return this.errorSource; }
+		}
+
+		/// <summary>
+		/// Resets all parameters in the container to initial values: Null.
+		/// </summary>
+		public void Reset()
+		{
+			this._InternalRETURN_VALUE = null;
+			this._InternalId = null;
+			this._InternalVolunteerFK = null;
+			this._InternalKinsName = null;
+			this._InternalRelationship = null;
+			this._InternalTelephone = null;
+			this._InternalAlternateTelephone = null;
+			this._InternalVer = null;
+			this._InternalConsiderNull = null;
+			this.errorSource = ErrorSourceEnum.Err0_NoError;
+			this.sqlException = null;
+			this.otherException = null;
+		}
+		#endregion
+
+		#region Common SqlParameters
+		/// <summary>
+		/// Declaration of the SqlTransaction object.
+		/// Note:
+		/// This allows it to make atomic transactions in the db.
+		/// </summary>
+		public SqlTransaction SqlTransaction
+		{
+			get { return this.sqlTransaction; }
+			set { this.sqlTransaction = value; }
+		}
+		
+		/// <summary>
+		/// Declaration of the SqlConnection object.
+		/// Note:
+		/// This allows to pass an already open connection to the call.
+		/// </summary>
+		public SqlConnection SqlConnection
+		{
+			get { return this.sqlConnection; }
+			set { this.sqlConnection = value; }
+		}
+
+		/// <summary>
+		/// Declaration of the SqlException object.
+		/// Note:
+		/// This allows to get the SqlException message, source, stacktrace.
+		/// </summary>
+		public SqlException SqlException
+		{
+			get { return this.sqlException; }
+		}
+	
+		/// <summary>
+		/// Declaration of the OtherException object.
+		/// Note:
+		/// This allows to get the OtherException message, source, stacktrace.
+		/// </summary>
+		public Exception OtherException
+		{
+			get { return this.otherException; }
+		}
+		
+		/// <summary>
+		/// Connection string to the database (used locally instead of visiting the registry).
+		/// </summary>
+		public string ConnectionString
+		{
+			get { return this.connectionString; }
+			set { this.connectionString = value; }
+		}
+		
+		/// <summary>
+		/// Command time out has a default value of 30 seconds.
+		/// </summary>
+		public int CommandTimeOut
+		{
+			get { return this.commandTimeOut; }
+			set
+			{
+				this.commandTimeOut = value;
+				if (this.commandTimeOut <= 0)
+					this.commandTimeOut = 30;
+			}
+		}
+		#endregion
+
+		#region Parameter properties
+
+		#region _RETURN_VALUE
+		/// <summary>
+		/// This property refers to the return value of the stored procedure.
+		/// </summary>
+		public object _RETURN_VALUE
+		{
+			get { return this._InternalRETURN_VALUE; }
+		}
+
+		/// <summary>
+		/// Private function to set the value of the stored procedure return value.
+		/// </summary>
+		internal void setRETURN_VALUE(object value)
+		{
+			this._InternalRETURN_VALUE = value;
+		}
+		#endregion
+
+		#region _Id
+		/// <summary>
+		/// This property refers to the parameter Id.
+		/// </summary>
+		public object _Id
+		{
+			get { return this._InternalId; }
+			set { this._InternalId = value; }
+		}
+		#endregion
+
+		#region _VolunteerFK
+		/// <summary>
+		/// This property refers to the parameter VolunteerFK.
+		/// </summary>
+		public object _VolunteerFK
+		{
+			get { return this._InternalVolunteerFK; }
+			set { this._InternalVolunteerFK = value; }
+		}
+		#endregion
+
+		#region _KinsName
+		/// <summary>
+		/// This property refers to the parameter KinsName.
+		/// </summary>
+		public object _KinsName
+		{
+			get { return this._InternalKinsName; }
+			set { this._InternalKinsName = value; }
+		}
+		#endregion
+
+		#region _Relationship
+		/// <summary>
+		/// This property refers to the parameter Relationship.
+		/// </summary>
+		public object _Relationship
+		{
+			get { return this._InternalRelationship; }
+			set { this._InternalRelationship = value; }
+		}
+		#endregion
+
+		#region _Telephone
+		/// <summary>
+		/// This property refers to the parameter Telephone.
+		/// </summary>
+		public object _Telephone
+		{
+			get { return this._InternalTelephone; }
+			set { this._InternalTelephone = value; }
+		}
+		#endregion
+
+		#region _AlternateTelephone
+		/// <summary>
+		/// This property refers to the parameter AlternateTelephone.
+		/// </summary>
+		public object _AlternateTelephone
+		{
+			get { return this._InternalAlternateTelephone; }
+			set { this._InternalAlternateTelephone = value; }
+		}
+		#endregion
+
+		#region _Ver
+		/// <summary>
+		/// This property refers to the parameter Ver.
+		/// </summary>
+		public object _Ver
+		{
+			get { return this._InternalVer; }
+			set { this._InternalVer = value; }
+		}
+		#endregion
+
+		#region _ConsiderNull
+		/// <summary>
+		/// This property refers to the parameter ConsiderNull.
+		/// </summary>
+		public object _ConsiderNull
+		{
+			get { return this._InternalConsiderNull; }
+			set { this._InternalConsiderNull = value; }
+		}
+		#endregion
+
+		#endregion
+
+		#region Internal properties
+		internal ErrorSourceEnum errorSource = ErrorSourceEnum.Err0_NoError;
+
+		internal SqlException	sqlException;
+		internal Exception		otherException;
+
+		// Stores the connection string at the local level,
+		// instead of getting it from the registry
+		private string connectionString;
+
+		private SqlTransaction sqlTransaction	= null;
+		private SqlConnection sqlConnection		= null;
+		private int commandTimeOut				= 30;
+
+		private System.Object _InternalRETURN_VALUE;
+		private System.Object _InternalId;
+		private System.Object _InternalVolunteerFK;
+		private System.Object _InternalKinsName;
+		private System.Object _InternalRelationship;
+		private System.Object _InternalTelephone;
+		private System.Object _InternalAlternateTelephone;
+		private System.Object _InternalVer;
+		private System.Object _InternalConsiderNull;
+		#endregion
+	}
+}

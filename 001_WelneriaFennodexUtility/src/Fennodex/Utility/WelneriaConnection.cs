@@ -272,7 +272,7 @@ namespace Welneria.Fennodex.Utility {
 
    if (iPasswordStart >= 0) 
 
-    iPasswordEnd = connectionString.IndexOf("];", iPasswordStart);
+    iPasswordEnd = connectionString.IndexOf("]", iPasswordStart);
 
    if( iPasswordEnd > 0 )
 

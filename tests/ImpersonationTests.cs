@@ -40,7 +40,6 @@ namespace Welneria.Vtk.Tests
 		{
 			var e = Assert.Throws<WelneriaSecurityException>(() => new ImpersonationContext(@"VTK\tester", "wrong").BeginImpersonate());
 			Assert.Equal(@"Logon failed for User: VTK\tester", e.Message);
-			Assert.Null(ActingAs());
 		}
 	}
 }

@@ -92,6 +92,395 @@ CREATE TABLE VtkVolunteerAwards (
 GO
 
 
+-- VtkVoluntaryStationParameters: the key InstitutionFK is given by the caller.
+CREATE PROCEDURE spI_VtkVoluntaryStationParameters
+	@InstitutionFK int, @IntroductoryText varchar(240), @IsRequireAlternateLanguage bit, @DefaultLanguageFK int,
+	@AlternateLanguageFK int, @NumberOfMeals int, @MealAuthorization varchar(1), @IsSaturdayMeal bit, @IsSundayMeal bit,
+	@IsHolidayMeal bit, @MealPrice money, @DurationForMeal1 int, @CutOffTimeForMeal1 varchar(4), @DurationForMeal2 int,
+	@CutOffTimeForMeal2 varchar(4), @VoluntarySignatureLine varchar(50), @DirectorSignatureLine varchar(50),
+	@ValueAmount money, @IsVALetterHead bit, @Ver int
+AS
+BEGIN
+	INSERT INTO VtkVoluntaryStationParameters (InstitutionFK, IntroductoryText, IsRequireAlternateLanguage, DefaultLanguageFK,
+		AlternateLanguageFK, NumberOfMeals, MealAuthorization, IsSaturdayMeal, IsSundayMeal, IsHolidayMeal, MealPrice,
+		DurationForMeal1, CutOffTimeForMeal1, DurationForMeal2, CutOffTimeForMeal2, VoluntarySignatureLine,
+		DirectorSignatureLine, ValueAmount, isVALetterHead, Ver)
+	VALUES (@InstitutionFK, @IntroductoryText, ISNULL(@IsRequireAlternateLanguage, 0), @DefaultLanguageFK,
+		@AlternateLanguageFK, ISNULL(@NumberOfMeals, 1), ISNULL(@MealAuthorization, 'L'), ISNULL(@IsSaturdayMeal, 0),
+		ISNULL(@IsSundayMeal, 0), ISNULL(@IsHolidayMeal, 0), @MealPrice, @DurationForMeal1, @CutOffTimeForMeal1,
+		@DurationForMeal2, @CutOffTimeForMeal2, @VoluntarySignatureLine, @DirectorSignatureLine, @ValueAmount,
+		ISNULL(@IsVALetterHead, 0), ISNULL(@Ver, 1))
+	RETURN 0
+END
+GO
+
+CREATE PROCEDURE spU_VtkVoluntaryStationParameters
+	@InstitutionFK int, @IntroductoryText nvarchar(240), @IsRequireAlternateLanguage bit, @DefaultLanguageFK int,
+	@AlternateLanguageFK int, @NumberOfMeals int, @MealAuthorization nvarchar(1), @IsSaturdayMeal bit, @IsSundayMeal bit,
+	@IsHolidayMeal bit, @MealPrice money, @DurationForMeal1 int, @CutOffTimeForMeal1 nvarchar(4), @DurationForMeal2 int,
+	@CutOffTimeForMeal2 nvarchar(4), @VoluntarySignatureLine nvarchar(50), @DirectorSignatureLine nvarchar(50),
+	@ValueAmount money, @IsVALetterHead bit, @Ver int, @ConsiderNull bit
+AS
+BEGIN
+	IF @ConsiderNull = 1
+		UPDATE VtkVoluntaryStationParameters SET IntroductoryText = @IntroductoryText,
+			IsRequireAlternateLanguage = ISNULL(@IsRequireAlternateLanguage, 0), DefaultLanguageFK = @DefaultLanguageFK,
+			AlternateLanguageFK = @AlternateLanguageFK, NumberOfMeals = ISNULL(@NumberOfMeals, 1),
+			MealAuthorization = ISNULL(@MealAuthorization, 'L'), IsSaturdayMeal = ISNULL(@IsSaturdayMeal, 0),
+			IsSundayMeal = ISNULL(@IsSundayMeal, 0), IsHolidayMeal = ISNULL(@IsHolidayMeal, 0), MealPrice = @MealPrice,
+			DurationForMeal1 = @DurationForMeal1, CutOffTimeForMeal1 = @CutOffTimeForMeal1, DurationForMeal2 = @DurationForMeal2,
+			CutOffTimeForMeal2 = @CutOffTimeForMeal2, VoluntarySignatureLine = @VoluntarySignatureLine,
+			DirectorSignatureLine = @DirectorSignatureLine, ValueAmount = @ValueAmount, isVALetterHead = ISNULL(@IsVALetterHead, 0),
+			Ver = ISNULL(@Ver, Ver)
+		WHERE InstitutionFK = @InstitutionFK
+	ELSE
+		UPDATE VtkVoluntaryStationParameters SET IntroductoryText = ISNULL(@IntroductoryText, IntroductoryText),
+			IsRequireAlternateLanguage = ISNULL(@IsRequireAlternateLanguage, IsRequireAlternateLanguage),
+			DefaultLanguageFK = ISNULL(@DefaultLanguageFK, DefaultLanguageFK), AlternateLanguageFK = ISNULL(@AlternateLanguageFK, AlternateLanguageFK),
+			NumberOfMeals = ISNULL(@NumberOfMeals, NumberOfMeals), MealAuthorization = ISNULL(@MealAuthorization, MealAuthorization),
+			IsSaturdayMeal = ISNULL(@IsSaturdayMeal, IsSaturdayMeal), IsSundayMeal = ISNULL(@IsSundayMeal, IsSundayMeal),
+			IsHolidayMeal = ISNULL(@IsHolidayMeal, IsHolidayMeal), MealPrice = ISNULL(@MealPrice, MealPrice),
+			DurationForMeal1 = ISNULL(@DurationForMeal1, DurationForMeal1), CutOffTimeForMeal1 = ISNULL(@CutOffTimeForMeal1, CutOffTimeForMeal1),
+			DurationForMeal2 = ISNULL(@DurationForMeal2, DurationForMeal2), CutOffTimeForMeal2 = ISNULL(@CutOffTimeForMeal2, CutOffTimeForMeal2),
+			VoluntarySignatureLine = ISNULL(@VoluntarySignatureLine, VoluntarySignatureLine),
+			DirectorSignatureLine = ISNULL(@DirectorSignatureLine, DirectorSignatureLine), ValueAmount = ISNULL(@ValueAmount, ValueAmount),
+			isVALetterHead = ISNULL(@IsVALetterHead, isVALetterHead), Ver = ISNULL(@Ver, Ver)
+		WHERE InstitutionFK = @InstitutionFK
+	RETURN 0
+END
+GO
+
+CREATE PROCEDURE spD_VtkVoluntaryStationParameters
+	@InstitutionFK int, @DefaultLanguageFK int, @AlternateLanguageFK int, @Ver int
+AS
+BEGIN
+	DELETE FROM VtkVoluntaryStationParameters WHERE InstitutionFK = @InstitutionFK
+	RETURN 0
+END
+GO
+
+-- Meal ticket parameters of an institution; callers read the columns by position (Column1..Column10).
+CREATE PROCEDURE VtkInstitutionMealQuery
+	@InstitutionId int
+AS
+BEGIN
+	SELECT NumberOfMeals, MealAuthorization, IsSaturdayMeal, IsSundayMeal, IsHolidayMeal, MealPrice,
+		DurationForMeal1, CutOffTimeForMeal1, DurationForMeal2, CutOffTimeForMeal2
+	FROM VtkVoluntaryStationParameters WHERE InstitutionFK = @InstitutionId
+END
+GO
+
+-- VtkVolunteerOrganizations
+CREATE PROCEDURE spI_VtkVolunteerOrganizations
+	@Id int OUTPUT, @Code varchar(3), @OrganizationName varchar(35), @Abbreviation varchar(6), @IsInactive bit,
+	@Scope varchar(1), @StationFK int, @IsOnNationalAdvisoryCommittee bit, @IsNACExecutiveMember bit,
+	@NACMembershipStatusFK int, @AnnualJointReviewMonth int, @Ver int
+AS
+BEGIN
+	INSERT INTO VtkVolunteerOrganizations (Code, OrganizationName, Abbreviation, IsInactive, Scope, StationFK,
+		IsOnNationalAdvisoryCommittee, IsNACExecutiveMember, NACMembershipStatusFK, AnnualJointReviewMonth, Ver)
+	VALUES (@Code, @OrganizationName, @Abbreviation, ISNULL(@IsInactive, 0), @Scope, @StationFK,
+		ISNULL(@IsOnNationalAdvisoryCommittee, 0), ISNULL(@IsNACExecutiveMember, 0), @NACMembershipStatusFK,
+		@AnnualJointReviewMonth, ISNULL(@Ver, 1))
+	SET @Id = SCOPE_IDENTITY()
+	RETURN 0
+END
+GO
+
+CREATE PROCEDURE spU_VtkVolunteerOrganizations
+	@Id int, @Code varchar(3), @OrganizationName varchar(35), @Abbreviation varchar(6), @IsInactive bit,
+	@Scope varchar(1), @StationFK int, @IsOnNationalAdvisoryCommittee bit, @IsNACExecutiveMember bit,
+	@NACMembershipStatusFK int, @AnnualJointReviewMonth int, @Ver int, @ConsiderNull bit
+AS
+BEGIN
+	IF @ConsiderNull = 1
+		UPDATE VtkVolunteerOrganizations SET Code = @Code, OrganizationName = @OrganizationName, Abbreviation = @Abbreviation,
+			IsInactive = ISNULL(@IsInactive, 0), Scope = @Scope, StationFK = @StationFK,
+			IsOnNationalAdvisoryCommittee = ISNULL(@IsOnNationalAdvisoryCommittee, 0), IsNACExecutiveMember = ISNULL(@IsNACExecutiveMember, 0),
+			NACMembershipStatusFK = @NACMembershipStatusFK, AnnualJointReviewMonth = @AnnualJointReviewMonth, Ver = ISNULL(@Ver, Ver)
+		WHERE Id = @Id
+	ELSE
+		UPDATE VtkVolunteerOrganizations SET Code = ISNULL(@Code, Code), OrganizationName = ISNULL(@OrganizationName, OrganizationName),
+			Abbreviation = ISNULL(@Abbreviation, Abbreviation), IsInactive = ISNULL(@IsInactive, IsInactive), Scope = ISNULL(@Scope, Scope),
+			StationFK = ISNULL(@StationFK, StationFK),
+			IsOnNationalAdvisoryCommittee = ISNULL(@IsOnNationalAdvisoryCommittee, IsOnNationalAdvisoryCommittee),
+			IsNACExecutiveMember = ISNULL(@IsNACExecutiveMember, IsNACExecutiveMember),
+			NACMembershipStatusFK = ISNULL(@NACMembershipStatusFK, NACMembershipStatusFK),
+			AnnualJointReviewMonth = ISNULL(@AnnualJointReviewMonth, AnnualJointReviewMonth), Ver = ISNULL(@Ver, Ver)
+		WHERE Id = @Id
+	RETURN 0
+END
+GO
+
+CREATE PROCEDURE spD_VtkVolunteerOrganizations
+	@Id int, @StationFK int, @NACMembershipStatusFK int, @Ver int
+AS
+BEGIN
+	DELETE FROM VtkVolunteerOrganizations WHERE Id = @Id
+	RETURN 0
+END
+GO
+
+-- Duplicates of another organization: @Scope 'N' looks among the national ones, 'L' among the station's local ones.
+CREATE PROCEDURE VtkOrganizationExistsQuery
+	@OrganizationName nvarchar(35), @Code nvarchar(3), @Abbreviation nvarchar(6), @Scope nvarchar(1), @StationFK int,
+	@OrganizationId int, @IsOrganizationNameExisting bit OUTPUT, @IsCodeExisting bit OUTPUT, @IsAbbreviationExisting bit OUTPUT
+AS
+BEGIN
+	SET @IsOrganizationNameExisting = 0
+	SET @IsCodeExisting = 0
+	SET @IsAbbreviationExisting = 0
+	IF (SELECT COUNT(*) FROM VtkVolunteerOrganizations WHERE Id <> @OrganizationId AND Scope = @Scope
+		AND (@Scope = 'N' OR StationFK = @StationFK) AND OrganizationName = @OrganizationName) > 0
+		SET @IsOrganizationNameExisting = 1
+	IF (SELECT COUNT(*) FROM VtkVolunteerOrganizations WHERE Id <> @OrganizationId AND Scope = @Scope
+		AND (@Scope = 'N' OR StationFK = @StationFK) AND Code = @Code) > 0
+		SET @IsCodeExisting = 1
+	IF ISNULL(@Abbreviation, '') <> '' AND (SELECT COUNT(*) FROM VtkVolunteerOrganizations WHERE Id <> @OrganizationId
+		AND Scope = @Scope AND (@Scope = 'N' OR StationFK = @StationFK) AND Abbreviation = @Abbreviation) > 0
+		SET @IsAbbreviationExisting = 1
+	RETURN 0
+END
+GO
+
+-- The organizations a site may use: the national ones and its own local ones.
+CREATE PROCEDURE VtkAllOrganizationsForSiteQuery
+	@StationId int
+AS
+BEGIN
+	SELECT Id ID, OrganizationName Name, Code Code, OrganizationName + ' (' + Code + ')' AS DisplayName, Abbreviation Abbreviation,
+		IsInactive IsInactive, Scope Scope, StationFK StationId
+	FROM VtkVolunteerOrganizations WHERE Scope = 'N' OR StationFK = @StationId
+	ORDER BY OrganizationName
+END
+GO
+
+-- VtkBenefitingServices
+CREATE PROCEDURE spI_VtkBenefitingServices
+	@Id int OUTPUT, @Code nvarchar(4), @ServiceName nvarchar(35), @Subdivision nvarchar(30), @Abbreviation nvarchar(7),
+	@Scope nvarchar(1), @StationFK int, @Ver int
+AS
+BEGIN
+	INSERT INTO VtkBenefitingServices (Code, ServiceName, Subdivision, Abbreviation, Scope, StationFK, Ver)
+	VALUES (@Code, @ServiceName, ISNULL(@Subdivision, ''), @Abbreviation, @Scope, @StationFK, ISNULL(@Ver, 1))
+	SET @Id = SCOPE_IDENTITY()
+	RETURN 0
+END
+GO
+
+CREATE PROCEDURE spU_VtkBenefitingServices
+	@Id int, @Code nvarchar(4), @ServiceName nvarchar(35), @Subdivision nvarchar(30), @Abbreviation nvarchar(7),
+	@Scope nvarchar(1), @StationFK int, @Ver int, @ConsiderNull bit
+AS
+BEGIN
+	IF @ConsiderNull = 1
+		UPDATE VtkBenefitingServices SET Code = @Code, ServiceName = @ServiceName, Subdivision = ISNULL(@Subdivision, ''),
+			Abbreviation = @Abbreviation, Scope = @Scope, StationFK = @StationFK, Ver = ISNULL(@Ver, Ver)
+		WHERE Id = @Id
+	ELSE
+		UPDATE VtkBenefitingServices SET Code = ISNULL(@Code, Code), ServiceName = ISNULL(@ServiceName, ServiceName),
+			Subdivision = ISNULL(@Subdivision, Subdivision), Abbreviation = ISNULL(@Abbreviation, Abbreviation),
+			Scope = ISNULL(@Scope, Scope), StationFK = ISNULL(@StationFK, StationFK), Ver = ISNULL(@Ver, Ver)
+		WHERE Id = @Id
+	RETURN 0
+END
+GO
+
+CREATE PROCEDURE spD_VtkBenefitingServices
+	@Id int, @StationFK int, @Ver int
+AS
+BEGIN
+	DELETE FROM VtkBenefitingServices WHERE Id = @Id
+	RETURN 0
+END
+GO
+
+-- Duplicates of another service: @Scope 'N' looks among the national ones, 'L' among the station's local ones.
+CREATE PROCEDURE VtkServiceExistsQuery
+	@ServiceId int, @ServiceName nvarchar(35), @Subdivision nvarchar(30), @Code nvarchar(4), @Abbreviation nvarchar(6),
+	@Scope nvarchar(1), @StationFK int, @IsFullNameExisting bit OUTPUT, @IsCodeExisting bit OUTPUT, @IsAbbreviationExisting bit OUTPUT
+AS
+BEGIN
+	SET @IsFullNameExisting = 0
+	SET @IsCodeExisting = 0
+	SET @IsAbbreviationExisting = 0
+	IF (SELECT COUNT(*) FROM VtkBenefitingServices WHERE Id <> @ServiceId AND Scope = @Scope
+		AND (@Scope = 'N' OR StationFK = @StationFK) AND ServiceName = @ServiceName AND Subdivision = ISNULL(@Subdivision, '')) > 0
+		SET @IsFullNameExisting = 1
+	IF (SELECT COUNT(*) FROM VtkBenefitingServices WHERE Id <> @ServiceId AND Scope = @Scope
+		AND (@Scope = 'N' OR StationFK = @StationFK) AND Code = @Code) > 0
+		SET @IsCodeExisting = 1
+	IF ISNULL(@Abbreviation, '') <> '' AND (SELECT COUNT(*) FROM VtkBenefitingServices WHERE Id <> @ServiceId
+		AND Scope = @Scope AND (@Scope = 'N' OR StationFK = @StationFK) AND Abbreviation = @Abbreviation) > 0
+		SET @IsAbbreviationExisting = 1
+	RETURN 0
+END
+GO
+
+-- Games service codes (6xx), optionally narrowed by a pattern on the abbreviation ('%': all of them).
+CREATE PROCEDURE spS_GamesServiceCodes
+	@GameTypeCode nvarchar(5) = '%'
+AS
+BEGIN
+	SELECT Id ID, ServiceName ServiceName, Code Code, ServiceName + ' (' + Code + ')' AS DisplayName, Abbreviation Abbreviation,
+		Subdivision Subdivision, Scope Scope, StationFK StationId
+	FROM VtkBenefitingServices WHERE Code LIKE '6%' AND ISNULL(Abbreviation, '') LIKE ISNULL(@GameTypeCode, '%')
+	ORDER BY Code
+END
+GO
+
+-- VtkVolunteerScheduleWorkdays
+CREATE PROCEDURE spI_VtkVolunteerScheduleWorkdays
+	@Id int OUTPUT, @Code varchar(1), @Days varchar(40), @AppearsAs varchar(8), @Ver int
+AS
+BEGIN
+	INSERT INTO VtkVolunteerScheduleWorkdays (Code, Days, AppearsAs, Ver) VALUES (@Code, @Days, @AppearsAs, ISNULL(@Ver, 1))
+	SET @Id = SCOPE_IDENTITY()
+	RETURN 0
+END
+GO
+
+CREATE PROCEDURE spU_VtkVolunteerScheduleWorkdays
+	@Id int, @Code varchar(1), @Days varchar(40), @AppearsAs varchar(8), @Ver int, @ConsiderNull bit
+AS
+BEGIN
+	IF @ConsiderNull = 1
+		UPDATE VtkVolunteerScheduleWorkdays SET Code = @Code, Days = @Days, AppearsAs = @AppearsAs, Ver = ISNULL(@Ver, Ver)
+		WHERE Id = @Id
+	ELSE
+		UPDATE VtkVolunteerScheduleWorkdays SET Code = ISNULL(@Code, Code), Days = ISNULL(@Days, Days),
+			AppearsAs = ISNULL(@AppearsAs, AppearsAs), Ver = ISNULL(@Ver, Ver)
+		WHERE Id = @Id
+	RETURN 0
+END
+GO
+
+CREATE PROCEDURE spD_VtkVolunteerScheduleWorkdays
+	@Id int, @Ver int
+AS
+BEGIN
+	DELETE FROM VtkVolunteerScheduleWorkdays WHERE Id = @Id
+	RETURN 0
+END
+GO
+
+-- Returns how many schedule workdays have the code.
+CREATE PROCEDURE spS_ScheduleWorkdayExists
+	@Code varchar(1)
+AS
+BEGIN
+	RETURN (SELECT COUNT(*) FROM VtkVolunteerScheduleWorkdays WHERE Code = @Code)
+END
+GO
+
+-- VtkAffiliatedOrganizations
+CREATE PROCEDURE spI_VtkAffiliatedOrganizations
+	@Id int OUTPUT, @StationFK int, @OrganizationFK int, @Ver int
+AS
+BEGIN
+	INSERT INTO VtkAffiliatedOrganizations (StationFK, OrganizationFK, Ver) VALUES (@StationFK, @OrganizationFK, ISNULL(@Ver, 1))
+	SET @Id = SCOPE_IDENTITY()
+	RETURN 0
+END
+GO
+
+CREATE PROCEDURE spU_VtkAffiliatedOrganizations
+	@Id int, @StationFK int, @OrganizationFK int, @Ver int, @ConsiderNull bit
+AS
+BEGIN
+	IF @ConsiderNull = 1
+		UPDATE VtkAffiliatedOrganizations SET StationFK = @StationFK, OrganizationFK = @OrganizationFK, Ver = ISNULL(@Ver, Ver)
+		WHERE Id = @Id
+	ELSE
+		UPDATE VtkAffiliatedOrganizations SET StationFK = ISNULL(@StationFK, StationFK), OrganizationFK = ISNULL(@OrganizationFK, OrganizationFK),
+			Ver = ISNULL(@Ver, Ver)
+		WHERE Id = @Id
+	RETURN 0
+END
+GO
+
+CREATE PROCEDURE spD_VtkAffiliatedOrganizations
+	@Id int, @StationFK int, @OrganizationFK int, @Ver int
+AS
+BEGIN
+	DELETE FROM VtkAffiliatedOrganizations WHERE Id = @Id
+	RETURN 0
+END
+GO
+
+-- VtkVolunteerAwards
+CREATE PROCEDURE spI_VtkVolunteerAwards
+	@Id int OUTPUT, @AwardName varchar(45), @AwardCode varchar(2), @RequiredHours int, @AwardType varchar(1), @Ver int, @AwardHours int
+AS
+BEGIN
+	INSERT INTO VtkVolunteerAwards (AwardName, AwardCode, RequiredHours, AwardHours, AwardType, Ver)
+	VALUES (@AwardName, @AwardCode, @RequiredHours, @AwardHours, @AwardType, ISNULL(@Ver, 1))
+	SET @Id = SCOPE_IDENTITY()
+	RETURN 0
+END
+GO
+
+CREATE PROCEDURE spU_VtkVolunteerAwards
+	@Id int, @AwardName varchar(45), @AwardCode varchar(2), @RequiredHours int, @AwardType varchar(1), @Ver int,
+	@ConsiderNull bit, @AwardHours int
+AS
+BEGIN
+	IF @ConsiderNull = 1
+		UPDATE VtkVolunteerAwards SET AwardName = @AwardName, AwardCode = @AwardCode, RequiredHours = @RequiredHours,
+			AwardHours = @AwardHours, AwardType = @AwardType, Ver = ISNULL(@Ver, Ver)
+		WHERE Id = @Id
+	ELSE
+		UPDATE VtkVolunteerAwards SET AwardName = ISNULL(@AwardName, AwardName), AwardCode = ISNULL(@AwardCode, AwardCode),
+			RequiredHours = ISNULL(@RequiredHours, RequiredHours), AwardHours = ISNULL(@AwardHours, AwardHours),
+			AwardType = ISNULL(@AwardType, AwardType), Ver = ISNULL(@Ver, Ver)
+		WHERE Id = @Id
+	RETURN 0
+END
+GO
+
+CREATE PROCEDURE spD_VtkVolunteerAwards
+	@Id int, @Ver int
+AS
+BEGIN
+	DELETE FROM VtkVolunteerAwards WHERE Id = @Id
+	RETURN 0
+END
+GO
+
+CREATE PROCEDURE VtkAwardExistsQuery
+	@AwardName nvarchar(45), @AwardCode nvarchar(2), @AwardId int, @IsAwardNameExisting bit OUTPUT, @IsAwardCodeExisting bit OUTPUT
+AS
+BEGIN
+	SET @IsAwardNameExisting = 0
+	SET @IsAwardCodeExisting = 0
+	IF (SELECT COUNT(*) FROM VtkVolunteerAwards WHERE Id <> @AwardId AND AwardName = @AwardName) > 0
+		SET @IsAwardNameExisting = 1
+	IF (SELECT COUNT(*) FROM VtkVolunteerAwards WHERE Id <> @AwardId AND AwardCode = @AwardCode) > 0
+		SET @IsAwardCodeExisting = 1
+	RETURN 0
+END
+GO
+
+-- Awards a station's volunteers have earned since their last award: one row per volunteer and award whose required hours
+-- lie above the hours of the last award and within the hours served. @AdultYouthBoth 'A' or 'Y' narrows the award type
+-- (NULL or 'B': both); terminated volunteers (terminated on or before @EndDate) only with @IncludeTerminated = 1.
+CREATE PROCEDURE spQ_VtkPotentialAwardsListingEdit
+	@StationId int, @AdultYouthBoth nvarchar(1), @IncludeTerminated int, @EndDate datetime
+AS
+BEGIN
+	SELECT SP.Id StationProfileId, SP.VolunteerFK VolunteerId, V.FullNameForReports VolunteerName, SP.TotalHoursServed TotalHoursServed,
+		SP.HoursLastAward HoursLastAward, SP.DateLastAward DateLastAward, A.Id AwardId, A.AwardName AwardName, A.AwardCode AwardCode,
+		A.RequiredHours RequiredHours, A.AwardHours AwardHours, A.AwardType AwardType
+	FROM VtkVolunteerStationProfiles SP
+		INNER JOIN VtkVolunteers V ON SP.VolunteerFK = V.Id
+		INNER JOIN VtkVolunteerAwards A ON A.RequiredHours > ISNULL(SP.HoursLastAward, 0) AND A.RequiredHours <= ISNULL(SP.TotalHoursServed, 0)
+	WHERE SP.StationFK = @StationId
+		AND (@AdultYouthBoth IS NULL OR @AdultYouthBoth = 'B' OR A.AwardType = @AdultYouthBoth)
+		AND (@IncludeTerminated = 1 OR SP.TerminationDate IS NULL OR SP.TerminationDate > @EndDate)
+	ORDER BY V.FullNameForReports, A.RequiredHours
+END
+GO
+
 -- ==== 010 services directory ====
 
 -- ==== 004 donations ====

@@ -24,7 +24,7 @@ namespace Welneria.Vtk.Common
 		public override ReturnStatus Validate()
 		{
 			this.returnStatus.Clear();
-			if (returnStatus.Status == ReturnStatusIndicator.Success) returnStatus = ValidateCode(this.Code);
+			if (returnStatus.Status == ReturnStatusIndicator.Success && isNew) returnStatus = ValidateCode(this.Code);
 			if (returnStatus.Status == ReturnStatusIndicator.Success) returnStatus = ValidateDays(this.Days);
 			if (returnStatus.Status == ReturnStatusIndicator.Success) returnStatus = ValidateAppearsAs(this.AppearsAs);
 			return returnStatus;

@@ -217,6 +217,7 @@ namespace Welneria.Vtk.DataClasses //-------------------
             base.DoBeginTransaction();
             spParam.SqlTransaction = (SqlTransaction)appCon.Transaction;
             spParam.SqlConnection = (SqlConnection)appCon.TransactionConnection;
+            spParam._InstitutionFK = spObj.id;
             spParam._Ver = spObj.version;
 
             if (spObj.introductoryText != string.Empty) spParam._IntroductoryText = spObj.introductoryText;

@@ -48,6 +48,211 @@ AS
 	DELETE FROM VtkNACStatuses WHERE Id = @Id
 GO
 
+CREATE TABLE VtkMealsProvided (
+	Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	DateOfMeal datetime NOT NULL,
+	InstitutionFK int NOT NULL,
+	VolunteerFK int NULL,
+	NumberOfMeals int NOT NULL,
+	IsUnscheduled bit NULL DEFAULT 0,
+	NameOfUnscheduled varchar(50) NULL,
+	HowAdded varchar(1) NOT NULL,
+	IsReprinted bit NULL DEFAULT 0,
+	TimeLastPrinted datetime NULL,
+	IsRemovedFromList bit NULL DEFAULT 0,
+	Ver int NULL
+)
+GO
+
+CREATE PROCEDURE spI_VtkMealsProvided
+	@Id int OUTPUT,
+	@DateOfMeal datetime,
+	@InstitutionFK int,
+	@VolunteerFK int,
+	@NumberOfMeals int,
+	@IsUnscheduled bit,
+	@NameOfUnscheduled varchar(50),
+	@HowAdded varchar(1),
+	@IsReprinted bit,
+	@TimeLastPrinted datetime,
+	@IsRemovedFromList bit,
+	@Ver int
+AS
+	INSERT INTO VtkMealsProvided (DateOfMeal, InstitutionFK, VolunteerFK, NumberOfMeals, IsUnscheduled, NameOfUnscheduled,
+		HowAdded, IsReprinted, TimeLastPrinted, IsRemovedFromList, Ver)
+	VALUES (@DateOfMeal, @InstitutionFK, @VolunteerFK, @NumberOfMeals, @IsUnscheduled, @NameOfUnscheduled,
+		@HowAdded, @IsReprinted, @TimeLastPrinted, @IsRemovedFromList, @Ver)
+	SET @Id = SCOPE_IDENTITY()
+GO
+
+CREATE PROCEDURE spU_VtkMealsProvided
+	@Id int,
+	@DateOfMeal datetime,
+	@InstitutionFK int,
+	@VolunteerFK int,
+	@NumberOfMeals int,
+	@IsUnscheduled bit,
+	@NameOfUnscheduled varchar(50),
+	@HowAdded varchar(1),
+	@IsReprinted bit,
+	@TimeLastPrinted datetime,
+	@IsRemovedFromList bit,
+	@Ver int,
+	@ConsiderNull bit = 1
+AS
+	UPDATE VtkMealsProvided SET
+		DateOfMeal = CASE WHEN @ConsiderNull = 1 THEN @DateOfMeal ELSE ISNULL(@DateOfMeal, DateOfMeal) END,
+		InstitutionFK = CASE WHEN @ConsiderNull = 1 THEN @InstitutionFK ELSE ISNULL(@InstitutionFK, InstitutionFK) END,
+		VolunteerFK = CASE WHEN @ConsiderNull = 1 THEN @VolunteerFK ELSE ISNULL(@VolunteerFK, VolunteerFK) END,
+		NumberOfMeals = CASE WHEN @ConsiderNull = 1 THEN @NumberOfMeals ELSE ISNULL(@NumberOfMeals, NumberOfMeals) END,
+		IsUnscheduled = CASE WHEN @ConsiderNull = 1 THEN @IsUnscheduled ELSE ISNULL(@IsUnscheduled, IsUnscheduled) END,
+		NameOfUnscheduled = CASE WHEN @ConsiderNull = 1 THEN @NameOfUnscheduled ELSE ISNULL(@NameOfUnscheduled, NameOfUnscheduled) END,
+		HowAdded = CASE WHEN @ConsiderNull = 1 THEN @HowAdded ELSE ISNULL(@HowAdded, HowAdded) END,
+		IsReprinted = CASE WHEN @ConsiderNull = 1 THEN @IsReprinted ELSE ISNULL(@IsReprinted, IsReprinted) END,
+		TimeLastPrinted = CASE WHEN @ConsiderNull = 1 THEN @TimeLastPrinted ELSE ISNULL(@TimeLastPrinted, TimeLastPrinted) END,
+		IsRemovedFromList = CASE WHEN @ConsiderNull = 1 THEN @IsRemovedFromList ELSE ISNULL(@IsRemovedFromList, IsRemovedFromList) END,
+		Ver = CASE WHEN @ConsiderNull = 1 THEN @Ver ELSE ISNULL(@Ver, Ver) END
+	WHERE Id = @Id
+GO
+
+CREATE PROCEDURE spD_VtkMealsProvided
+	@Id int,
+	@InstitutionFK int,
+	@VolunteerFK int,
+	@Ver int
+AS
+	DELETE FROM VtkMealsProvided WHERE Id = @Id
+GO
+
+-- The meal tickets of a day at an institution that are still on the list; a number of meals or a volunteer <= 0 means any.
+CREATE PROCEDURE VtkDailyMealsQuery
+	@DateOfMeal datetime,
+	@InstitutionId int,
+	@NumberOfMeals int,
+	@VolunteerFK int
+AS
+	SELECT Id, DateOfMeal, InstitutionFK, VolunteerFK, NumberOfMeals, IsUnscheduled, NameOfUnscheduled, HowAdded,
+		IsReprinted, TimeLastPrinted, IsRemovedFromList, Ver
+	FROM VtkMealsProvided
+	WHERE DateOfMeal >= @DateOfMeal AND DateOfMeal < DATEADD(day, 1, @DateOfMeal)
+		AND InstitutionFK = @InstitutionId
+		AND (@NumberOfMeals <= 0 OR NumberOfMeals = @NumberOfMeals)
+		AND (@VolunteerFK <= 0 OR VolunteerFK = @VolunteerFK)
+		AND ISNULL(IsRemovedFromList, 0) = 0
+	ORDER BY Id
+GO
+
+CREATE TABLE VtkVoluntaryNationalOfficials (
+	Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	LastName varchar(30) NOT NULL,
+	FirstName varchar(30) NULL,
+	MiddleName varchar(20) NULL,
+	NamePrefix varchar(10) NULL,
+	NameSuffix varchar(10) NULL,
+	LowerCaseNameForDisplay AS (LastName + ISNULL(', ' + FirstName, '') + ISNULL(' ' + MiddleName, '')),
+	UppercaseNameForDisplay AS (UPPER(LastName + ISNULL(', ' + FirstName, '') + ISNULL(' ' + MiddleName, ''))),
+	FullNameForReports AS (ISNULL(NamePrefix + ' ', '') + ISNULL(FirstName + ' ', '') + ISNULL(MiddleName + ' ', '') + LastName + ISNULL(' ' + NameSuffix, '')),
+	Title varchar(30) NULL,
+	OrganizationFK int NOT NULL,
+	StreetAddress1 varchar(35) NOT NULL,
+	City varchar(30) NOT NULL,
+	StateFK int NOT NULL,
+	Zip varchar(10) NOT NULL,
+	Telephone varchar(30) NULL,
+	DateAppointed datetime NULL,
+	IsNationalCertifyingOfficial bit NOT NULL DEFAULT 0,
+	Ver int NULL,
+	NationalRepORNationalDep varchar(1) NULL
+)
+GO
+
+CREATE PROCEDURE spI_VtkVoluntaryNationalOfficials
+	@Id int OUTPUT,
+	@LastName varchar(30),
+	@FirstName varchar(30),
+	@MiddleName varchar(20),
+	@NamePrefix varchar(10),
+	@NameSuffix varchar(10),
+	@Title varchar(30),
+	@OrganizationFK int,
+	@StreetAddress1 varchar(35),
+	@City varchar(30),
+	@StateFK int,
+	@Zip varchar(10),
+	@Telephone varchar(30),
+	@DateAppointed datetime,
+	@IsNationalCertifyingOfficial bit,
+	@Ver int,
+	@NationalRepORNationalDep varchar(1)
+AS
+	INSERT INTO VtkVoluntaryNationalOfficials (LastName, FirstName, MiddleName, NamePrefix, NameSuffix, Title, OrganizationFK,
+		StreetAddress1, City, StateFK, Zip, Telephone, DateAppointed, IsNationalCertifyingOfficial, Ver, NationalRepORNationalDep)
+	VALUES (@LastName, @FirstName, @MiddleName, @NamePrefix, @NameSuffix, @Title, @OrganizationFK,
+		@StreetAddress1, @City, @StateFK, @Zip, @Telephone, @DateAppointed, @IsNationalCertifyingOfficial, @Ver, @NationalRepORNationalDep)
+	SET @Id = SCOPE_IDENTITY()
+GO
+
+CREATE PROCEDURE spU_VtkVoluntaryNationalOfficials
+	@Id int,
+	@LastName varchar(30),
+	@FirstName varchar(30),
+	@MiddleName varchar(20),
+	@NamePrefix varchar(10),
+	@NameSuffix varchar(10),
+	@Title varchar(30),
+	@OrganizationFK int,
+	@StreetAddress1 varchar(35),
+	@City varchar(30),
+	@StateFK int,
+	@Zip varchar(10),
+	@Telephone varchar(30),
+	@DateAppointed datetime,
+	@IsNationalCertifyingOfficial bit,
+	@Ver int,
+	@NationalRepORNationalDep varchar(1),
+	@ConsiderNull bit = 1
+AS
+	UPDATE VtkVoluntaryNationalOfficials SET
+		LastName = CASE WHEN @ConsiderNull = 1 THEN @LastName ELSE ISNULL(@LastName, LastName) END,
+		FirstName = CASE WHEN @ConsiderNull = 1 THEN @FirstName ELSE ISNULL(@FirstName, FirstName) END,
+		MiddleName = CASE WHEN @ConsiderNull = 1 THEN @MiddleName ELSE ISNULL(@MiddleName, MiddleName) END,
+		NamePrefix = CASE WHEN @ConsiderNull = 1 THEN @NamePrefix ELSE ISNULL(@NamePrefix, NamePrefix) END,
+		NameSuffix = CASE WHEN @ConsiderNull = 1 THEN @NameSuffix ELSE ISNULL(@NameSuffix, NameSuffix) END,
+		Title = CASE WHEN @ConsiderNull = 1 THEN @Title ELSE ISNULL(@Title, Title) END,
+		OrganizationFK = CASE WHEN @ConsiderNull = 1 THEN @OrganizationFK ELSE ISNULL(@OrganizationFK, OrganizationFK) END,
+		StreetAddress1 = CASE WHEN @ConsiderNull = 1 THEN @StreetAddress1 ELSE ISNULL(@StreetAddress1, StreetAddress1) END,
+		City = CASE WHEN @ConsiderNull = 1 THEN @City ELSE ISNULL(@City, City) END,
+		StateFK = CASE WHEN @ConsiderNull = 1 THEN @StateFK ELSE ISNULL(@StateFK, StateFK) END,
+		Zip = CASE WHEN @ConsiderNull = 1 THEN @Zip ELSE ISNULL(@Zip, Zip) END,
+		Telephone = CASE WHEN @ConsiderNull = 1 THEN @Telephone ELSE ISNULL(@Telephone, Telephone) END,
+		DateAppointed = CASE WHEN @ConsiderNull = 1 THEN @DateAppointed ELSE ISNULL(@DateAppointed, DateAppointed) END,
+		IsNationalCertifyingOfficial = CASE WHEN @ConsiderNull = 1 THEN @IsNationalCertifyingOfficial ELSE ISNULL(@IsNationalCertifyingOfficial, IsNationalCertifyingOfficial) END,
+		Ver = CASE WHEN @ConsiderNull = 1 THEN @Ver ELSE ISNULL(@Ver, Ver) END,
+		NationalRepORNationalDep = CASE WHEN @ConsiderNull = 1 THEN @NationalRepORNationalDep ELSE ISNULL(@NationalRepORNationalDep, NationalRepORNationalDep) END
+	WHERE Id = @Id
+GO
+
+CREATE PROCEDURE spD_VtkVoluntaryNationalOfficials
+	@Id int,
+	@OrganizationFK int,
+	@StateFK int,
+	@Ver int
+AS
+	DELETE FROM VtkVoluntaryNationalOfficials WHERE Id = @Id
+GO
+
+-- The national officials with a duty: 'R' national representatives, 'D' national deputies, 'C' national certifying officials.
+CREATE PROCEDURE VtkNationaOfficialsByDutyQuery
+	@Duty char(1)
+AS
+	SELECT N.Id, N.FullNameForReports, N.LowerCaseNameForDisplay, N.Title, N.OrganizationFK, O.OrganizationName,
+		N.StreetAddress1, N.City, N.StateFK, N.Zip, N.Telephone, N.DateAppointed, N.IsNationalCertifyingOfficial,
+		N.NationalRepORNationalDep
+	FROM VtkVoluntaryNationalOfficials N LEFT JOIN VtkVolunteerOrganizations O ON O.Id = N.OrganizationFK
+	WHERE N.NationalRepORNationalDep = @Duty OR (@Duty = 'C' AND N.IsNationalCertifyingOfficial = 1)
+	ORDER BY O.OrganizationName, N.LastName, N.FirstName
+GO
+
 -- ==== 002 organizations, services, schedules, station parameters, awards ====
 
 CREATE TABLE VtkVoluntaryStationParameters (

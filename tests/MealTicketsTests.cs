@@ -1,0 +1,130 @@
+using System;
+using System.Data;
+using System.Data.SqlClient;
+using System.Linq;
+using Welneria.Fennodex.Utility;
+using Welneria.Vtk.Kernel.Common;
+using Welneria.Vtk.Kernel.Data.SystemTables;
+using Welneria.Vtk.MealTickets;
+using Xunit;
+
+namespace Welneria.Vtk.Tests
+{
+	[Collection("Database")]
+	public class MealTicketsTests
+	{
+		// rows of other parts' tables that the checks need, by plain SQL; values unique for the run
+		static int seq = (int)(DateTime.Now.Ticks / 10000000 % 100000);
+		internal static string Unique(string prefix) => prefix + System.Threading.Interlocked.Increment(ref seq);
+
+		internal static int Insert(string table, string columns, string values)
+		{
+			using (SqlConnection con = new SqlConnection(ApplicationConnection.GetConnectionString()))
+			{
+				con.Open();
+				new SqlCommand("INSERT INTO " + table + " (" + columns + ") VALUES (" + values + ")", con).ExecuteNonQuery();
+				return Convert.ToInt32(new SqlCommand("SELECT MAX(Id) FROM " + table, con).ExecuteScalar());
+			}
+		}
+
+		internal static int NewState() => Insert("VtkState", "StateName, Abbreviation, VACode, Ver", "'" + Unique("State ") + "', 'ZZ', '99', 1");
+
+		internal static int NewInstitution() => Insert("VtkInstitutions", "NameOfInstitution, StationNumber, AdministrativeParentFK, StateFK, Ver",
+			"'" + Unique("Hospital ") + "', '" + Unique("M") + "', 1, " + NewState() + ", 1");
+
+		static readonly ApplicationConnection appCon = new ApplicationConnection();
+		static readonly DateTime day = new DateTime(2024, 3, 5);
+
+		static MealsProvided NewMeal(int institution, DateTime date, int meals, string guest)
+		{
+			MealsProvided m = MealsProvided.AddRecord(appCon);
+			m.DateOfMeal = date;
+			m.InstitutionId = institution;
+			m.NumberOfMeals = meals;
+			m.IsUnscheduled = true;
+			m.NameOfUnscheduled = guest;
+			m.HowAdded = "M";
+			return m;
+		}
+
+		[Fact]
+		public void MealTicketRoundTrip()
+		{
+			int institution = NewInstitution();
+			MealsProvided m = NewMeal(institution, day, 2, "Guest of the day");
+			m.Save();
+			Assert.True(m.ID > 0);
+
+			MealsProvided loaded = new MealsProvided(m.ID, appCon);
+			Assert.Equal((day, institution, int.MinValue, 2, true, "Guest of the day", "M", false, DateTime.MinValue, false),
+				(loaded.DateOfMeal, loaded.InstitutionId, loaded.VolunteerId, loaded.NumberOfMeals, loaded.IsUnscheduled, loaded.NameOfUnscheduled,
+				loaded.HowAdded, loaded.IsReprinted, loaded.TimeLastPrinted, loaded.IsRemovedFromList));
+
+			DateTime printed = new DateTime(2024, 3, 5, 11, 30, 0);
+			loaded.NumberOfMeals = 1;
+			loaded.IsReprinted = true;
+			loaded.TimeLastPrinted = printed;
+			loaded.NameOfUnscheduled = string.Empty;
+			loaded.Save();
+			MealsProvided changed = new MealsProvided(m.ID, appCon);
+			Assert.Equal((1, true, printed, string.Empty, true), (changed.NumberOfMeals, changed.IsReprinted, changed.TimeLastPrinted, changed.NameOfUnscheduled, changed.IsUnscheduled));
+
+			changed.Delete();
+			changed.Save();
+			Assert.False(MealsProvided.DoesExist(m.ID));
+		}
+
+		[Fact]
+		public void MealTicketListsOfTheDayAndMonthsList()
+		{
+			int institution = NewInstitution();
+			MealsProvided two = NewMeal(institution, day, 2, "Two meals"), one = NewMeal(institution, day, 1, "One meal"),
+				removed = NewMeal(institution, day, 2, "Removed"), nextDay = NewMeal(institution, day.AddDays(1), 2, "Next day");
+			removed.IsRemovedFromList = true;
+			foreach (MealsProvided m in new[] { two, one, removed, nextDay })
+				m.Save();
+
+			Func<DataSet, int[]> ids = ds => ds.Tables["MealTicketList"].Rows.Cast<DataRow>().Select(r => (int)r["Id"]).ToArray();
+			Assert.Equal(new[] { two.ID, one.ID }, ids(MealsProvided.GetMealTicketList(day, institution, 0, 0)));
+			Assert.Equal(new[] { two.ID }, ids(MealsProvided.GetMealTicketList(day, institution, 2, 0)));
+			Assert.Empty(ids(MealsProvided.GetMealTicketList(day, institution, 0, 999999)));
+			Assert.Equal(2, MealsProvided.GetQuickList(two.ID, appCon).Tables["MealsProvidedList"].Rows[0]["NumberOfMeals"]);
+
+			NameObjectCollection rows = MealsProvided.GetMealTicketDRList(day, institution, 1, 0);
+			Assert.Equal(1, rows.Count);
+			Assert.Equal(one.ID, ((NameObjectCollection)rows.Get("1")).Get("Column1"));
+
+			// the months after the last closed month, up to this month
+			DateTime closed = RollupLog.GetClosedMonth();
+			DataTable months = MealsProvided.GetMonthsList().Tables["MonthsList"];
+			DateTime first = closed.AddMonths(1);
+			Assert.Equal((DateTime.Now.Year - first.Year) * 12 + DateTime.Now.Month - first.Month + 1, months.Rows.Count);
+			Assert.Equal((first.Month, first.Year, MealsProvided.GetMonth(first.Month) + " " + first.Year),
+				((int)months.Rows[0]["Month"], (int)months.Rows[0]["Year"], (string)months.Rows[0]["Display"]));
+		}
+
+		[Fact]
+		public void MealTicketValidation()
+		{
+			int institution = NewInstitution();
+			MealsProvided m = NewMeal(institution, DateTime.MinValue, 1, "No date");
+
+			ReturnStatus rs = m.Validate();
+			Assert.Equal((ReturnStatusIndicator.BusinessFailure, "DateOfMeal"), (rs.Status, rs.PropertyName));
+			Assert.Equal("DateOfMeal", Assert.Throws<WelneriaValidationException>(() => m.Save()).PropertyName);
+
+			m.DateOfMeal = day;
+			m.InstitutionId = -1;
+			rs = m.Validate();
+			Assert.Equal(("InstitutionId", "Error: 'InstitutionId' is not valid. (-1)"), (rs.PropertyName, rs.ErrorText));
+
+			m.InstitutionId = institution;
+			m.HowAdded = "MA";
+			Assert.Equal("HowAdded", m.Validate().PropertyName);
+
+			m.HowAdded = "M";
+			Assert.Equal(ReturnStatusIndicator.Success, m.Validate().Status);
+			Assert.Equal(0, m.ID);
+		}
+	}
+}

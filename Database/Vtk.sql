@@ -6,6 +6,110 @@
 
 -- ==== 007 system tables and users ====
 
+CREATE TABLE VtkAdministrativeUnits (
+  Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+  UnitName varchar(50) NOT NULL,
+  UnitNumber int NULL,
+  Type varchar(5) NULL,
+  Ver int NOT NULL DEFAULT 1
+)
+GO
+
+CREATE TABLE VtkState (
+  Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+  StateName varchar(50) NOT NULL,
+  Abbreviation varchar(2) NULL,
+  VACode varchar(2) NULL,
+  Ver int NOT NULL DEFAULT 1
+)
+GO
+
+CREATE TABLE VtkInstitutions (
+  Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+  NameOfInstitution varchar(30) NOT NULL,
+  StationNumber varchar(7) NOT NULL,
+  ParentInstitutionFK int NULL,
+  AdministrativeParentFK int NULL,
+  StreetAddress1 varchar(35) NULL,
+  StreetAddress2 varchar(35) NULL,
+  City varchar(30) NULL,
+  StateFK int NULL,
+  ZipCode varchar(10) NULL,
+  Ver int NOT NULL DEFAULT 1
+)
+GO
+
+CREATE TABLE VtkHolidays (
+  Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+  ObservanceDate datetime NOT NULL,
+  HolidayName varchar(40) NOT NULL,
+  IsFederalHoliday bit NOT NULL DEFAULT 0,
+  Ver int NOT NULL DEFAULT 1
+)
+GO
+
+CREATE TABLE VtkLanguages (
+  Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+  LanguageName varchar(20) NOT NULL,
+  Culture varchar(10) NOT NULL,
+  CultureIdentifier varchar(6) NULL,
+  CountryOrRegion varchar(20) NULL,
+  LanguageWithLocale AS (LanguageName + ISNULL(' (' + CountryOrRegion + ')', '')),
+  Ver int NOT NULL DEFAULT 1
+)
+GO
+
+CREATE TABLE VtkRoles (
+  Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+  RoleName varchar(30) NOT NULL,
+  Description varchar(200) NULL,
+  Ver int NOT NULL DEFAULT 1
+)
+GO
+
+CREATE TABLE VtkRollupLog (
+  Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+  RollupRun datetime NOT NULL,
+  RollupEnd datetime NULL,
+  ClosedMonth datetime NULL,
+  RegularRowsInserted int NULL,
+  OccasionalRowsInserted int NULL,
+  IsSuccessful bit NOT NULL DEFAULT 0,
+  History varchar(2000) NULL,
+  Ver int NOT NULL DEFAULT 1
+)
+GO
+
+CREATE TABLE VtkUsers (
+  Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+  NtUserName varchar(40) NULL,
+  LastName varchar(30) NOT NULL,
+  FirstName varchar(30) NOT NULL,
+  MiddleName varchar(20) NULL,
+  PrimaryInstitutionFK int NULL,
+  Nickname varchar(20) NULL,
+  JobTitleFK int NULL,
+  PositionStartDate datetime NULL,
+  Sex varchar(1) NULL,
+  Grade varchar(6) NULL,
+  LowercaseNameForDisplay AS (LOWER(LastName + ', ' + FirstName + ISNULL(' ' + MiddleName, ''))),
+  UppercaseNameForDisplay AS (UPPER(LastName + ', ' + FirstName + ISNULL(' ' + MiddleName, ''))),
+  FullNameForReports AS (LastName + ', ' + FirstName + ISNULL(' ' + MiddleName, '')),
+  EMailAddress varchar(50) NULL,
+  DefaultInstitutionFK int NULL,
+  Ver int NOT NULL DEFAULT 1
+)
+GO
+
+CREATE TABLE VtkUserRoles (
+  Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+  InstitutionFK int NOT NULL,
+  UserFK int NOT NULL,
+  RoleFK int NOT NULL,
+  Ver int NOT NULL DEFAULT 1
+)
+GO
+
 -- ==== 008 meal tickets, 009 national officials ====
 
 -- ==== 002 organizations, services, schedules, station parameters, awards ====

@@ -484,10 +484,16 @@ namespace Welneria.Vtk.Tests
 			NameObjectCollection hours = Award.GetHoursDRForAwardId(youth.ID);
 			Assert.Equal(100001, ((NameObjectCollection)hours.Get(0)).Get("Column1"));
 
-			// no volunteers at a new station: an empty listing with the listing's columns
-			DataTable potential = Award.GetQuickListBy_StationId(NewStation(), "A", 0, DateTime.Today).Tables[0];
-			Assert.Equal(0, potential.Rows.Count);
-			Assert.Contains("AwardCode", potential.Columns.Cast<DataColumn>().Select(c => c.ColumnName));
+			// potential awards: hours served past the adult award, none given yet; a terminated volunteer only on request
+			int station = NewStation(), volunteer = MealTicketsTests.Insert("VtkVolunteers", "LastName, FirstName, Ver", "'" + Unique("Vol") + "', 'Ann', 1");
+			MealTicketsTests.Insert("VtkVolunteerStationProfiles", "StationFK, VolunteerFK, PriorYearsHoursServed, CurrentYearHoursServed, HoursLastAward, Ver",
+				station + ", " + volunteer + ", 99000, 1500, 0, 1");
+			MealTicketsTests.Insert("VtkVolunteerStationProfiles", "StationFK, VolunteerFK, PriorYearsHoursServed, HoursLastAward, TerminationDate, Ver",
+				station + ", " + volunteer + ", 200000, 0, '2020-01-01', 1");
+			Func<string, int, (int, int)[]> potential = (type, terminated) => Award.GetQuickListBy_StationId(station, type, terminated, DateTime.Today).Tables[0]
+				.Rows.Cast<DataRow>().Where(r => (int)r["AwardId"] == adult.ID || (int)r["AwardId"] == youth.ID).Select(r => ((int)r["AwardId"], (int)r["TotalHoursServed"])).ToArray();
+			Assert.Equal(new[] { (adult.ID, 100500) }, potential("A", 0));
+			Assert.Equal(new[] { (adult.ID, 100500), (youth.ID, 100500), (adult.ID, 200000), (youth.ID, 200000) }, potential(null, 1).OrderBy(x => x.Item2).ThenBy(x => x.Item1));
 		}
 
 		[Fact]

@@ -18,6 +18,31 @@
 
 -- ==== 011 volunteers, contact information, next of kin, station profiles, parking stickers ====
 
+CREATE TABLE VtkVolunteers (
+	Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	LastName varchar(30) NULL,
+	FirstName varchar(30) NULL,
+	MiddleName varchar(20) NULL,
+	NameSuffix varchar(10) NULL,
+	SocialSecurityNumber varchar(9) NULL,
+	Sex varchar(1) NULL,
+	DateOfBirth datetime NULL,
+	DateOfBirthImprecision varchar(1) NULL,
+	Remarks varchar(1000) NULL,
+	IsVAEmployee bit NULL,
+	IsPseudoSSN bit NULL,
+	NickName varchar(20) NULL,
+	PreferredLanguageForLoginFK int NULL,
+	Ver int NULL,
+	D0 int NULL,
+	LowercaseNameForDisplay AS (LOWER(ISNULL(LastName, '') + ', ' + ISNULL(FirstName, ''))),
+	UppercaseNameForDisplay AS (UPPER(ISNULL(LastName, '') + ', ' + ISNULL(FirstName, ''))),
+	Age AS (DATEDIFF(year, DateOfBirth, GETDATE())),
+	IdentifyingCode AS (UPPER(LEFT(ISNULL(LastName, ''), 1)) + RIGHT(ISNULL(SocialSecurityNumber, ''), 4)),
+	FullNameForReports AS (ISNULL(LastName, '') + ', ' + ISNULL(FirstName, '') + ISNULL(' ' + MiddleName, '') + ISNULL(' ' + NameSuffix, ''))
+)
+GO
+
 -- ==== 011 volunteer hours, occasional hours, adjustments, combination assignments ====
 
 -- ==== 012 web controls ====

@@ -205,7 +205,7 @@ namespace Welneria.Vtk.TimeKeeping
             // Returned values
             parameter = command.Parameters.Add("@ERROR_MESSAGE", SqlDbType.VarChar, 50);
             parameter.Direction = ParameterDirection.Output;
-            parameter = command.Parameters.Add("RETURN_STATUS", SqlDbType.VarChar, 50);
+            parameter = command.Parameters.Add("RETURN_STATUS", SqlDbType.Int);
             parameter.Direction = ParameterDirection.ReturnValue;
 
             // Execute Transaction
@@ -449,13 +449,12 @@ namespace Welneria.Vtk.TimeKeeping
                 " NOK.Id As NextOfKinId, " +
                 " NOK.KinsName As NextOfKinDisplayName " +
                 " FROM " +
-                    "VtkVolunteerStationProfiles SPO, " +
-                    "VtkNextOfKin NOK, " +
+                    "VtkVolunteerStationProfiles SPO LEFT OUTER JOIN " +
+                    "VtkNextOfKin NOK ON SPO.NextOfKinFK = NOK.Id, " +
                     "VtkInstitutions VI " + 
                 " WHERE " +
                 "SPO.VolunteerFK = '" + volId + "' " +
-                "AND SPO.StationFK = VI.Id " +
-		        "AND SPO.NextOfKinFK *= NOK.Id ";
+                "AND SPO.StationFK = VI.Id ";
 
             return ApplicationConnection.ExecuteQuery(select, "StationNOKListForVolunteer");
         }
@@ -476,13 +475,12 @@ namespace Welneria.Vtk.TimeKeeping
 			    "not in (Select Distinct SPO.NextOfKinFK " +
 				    "FROM " +
 						"VtkVolunteers V, " +
-						"VtkVolunteerStationProfiles SPO, " +
-					    "VtkNextOfKin NOK " +
+						"VtkVolunteerStationProfiles SPO LEFT OUTER JOIN " +
+					    "VtkNextOfKin NOK ON SPO.NextOfKinFK = NOK.Id " +
 				    "WHERE " +
 				    "V.Id = '" + volId + "' " +
 				    "AND SPO.NextOfKinFK is NOT NULL " +
-				    "AND V.Id = SPO.VolunteerFK " +
-				    "AND SPO.NextOfKinFK *= NOK.Id)";
+				    "AND V.Id = SPO.VolunteerFK)";
 
             return ApplicationConnection.ExecuteQuery(select, "NOKListForVolunteer");
         }

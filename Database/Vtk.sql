@@ -110,6 +110,506 @@ CREATE TABLE VtkUserRoles (
 )
 GO
 
+-- spI_/spU_/spD_ of the system tables (parameters as their StoredProcedures wrappers declare them)
+
+CREATE PROCEDURE spI_VtkInstitutions
+  @Id int OUTPUT,
+  @NameOfInstitution varchar(30),
+  @StationNumber varchar(7),
+  @ParentInstitutionFK int,
+  @AdministrativeParentFK int,
+  @StreetAddress1 varchar(35),
+  @StreetAddress2 varchar(35),
+  @City varchar(30),
+  @StateFK int,
+  @ZipCode varchar(10),
+  @Ver int
+AS
+  INSERT INTO VtkInstitutions (NameOfInstitution, StationNumber, ParentInstitutionFK, AdministrativeParentFK, StreetAddress1, StreetAddress2, City, StateFK, ZipCode, Ver)
+  VALUES (@NameOfInstitution, @StationNumber, @ParentInstitutionFK, @AdministrativeParentFK, @StreetAddress1, @StreetAddress2, @City, @StateFK, @ZipCode, 1)
+  SET @Id = SCOPE_IDENTITY()
+  RETURN 0
+GO
+
+CREATE PROCEDURE spU_VtkInstitutions
+  @Id int,
+  @NameOfInstitution varchar(30),
+  @StationNumber varchar(7),
+  @ParentInstitutionFK int,
+  @AdministrativeParentFK int,
+  @StreetAddress1 varchar(35),
+  @StreetAddress2 varchar(35),
+  @City varchar(30),
+  @StateFK int,
+  @ZipCode varchar(10),
+  @Ver int,
+  @ConsiderNull char(1) = '1'
+AS
+  -- the wrapper sends a bool into char(1): 'T'/'F' (or '1'/'0')
+  DECLARE @All bit
+  IF @ConsiderNull = 'T' OR @ConsiderNull = '1'
+    SET @All = 1
+  ELSE
+    SET @All = 0
+  UPDATE VtkInstitutions SET
+    NameOfInstitution = ISNULL(@NameOfInstitution, NameOfInstitution),
+    StationNumber = ISNULL(@StationNumber, StationNumber),
+    ParentInstitutionFK = CASE WHEN @All = 1 THEN @ParentInstitutionFK ELSE ISNULL(@ParentInstitutionFK, ParentInstitutionFK) END,
+    AdministrativeParentFK = CASE WHEN @All = 1 THEN @AdministrativeParentFK ELSE ISNULL(@AdministrativeParentFK, AdministrativeParentFK) END,
+    StreetAddress1 = CASE WHEN @All = 1 THEN @StreetAddress1 ELSE ISNULL(@StreetAddress1, StreetAddress1) END,
+    StreetAddress2 = CASE WHEN @All = 1 THEN @StreetAddress2 ELSE ISNULL(@StreetAddress2, StreetAddress2) END,
+    City = CASE WHEN @All = 1 THEN @City ELSE ISNULL(@City, City) END,
+    StateFK = CASE WHEN @All = 1 THEN @StateFK ELSE ISNULL(@StateFK, StateFK) END,
+    ZipCode = CASE WHEN @All = 1 THEN @ZipCode ELSE ISNULL(@ZipCode, ZipCode) END,
+    Ver = Ver + 1
+  WHERE Id = @Id
+  RETURN 0
+GO
+
+CREATE PROCEDURE spD_VtkInstitutions
+  @Id int,
+  @ParentInstitutionFK int = NULL,
+  @AdministrativeParentFK int = NULL,
+  @StateFK int = NULL,
+  @Ver int = NULL
+AS
+  DELETE FROM VtkInstitutions WHERE Id = @Id
+  RETURN 0
+GO
+
+CREATE PROCEDURE spI_VtkAdministrativeUnits
+  @Id int OUTPUT,
+  @UnitName varchar(50),
+  @UnitNumber int,
+  @Type varchar(5),
+  @Ver int
+AS
+  INSERT INTO VtkAdministrativeUnits (UnitName, UnitNumber, Type, Ver)
+  VALUES (@UnitName, @UnitNumber, @Type, 1)
+  SET @Id = SCOPE_IDENTITY()
+  RETURN 0
+GO
+
+CREATE PROCEDURE spU_VtkAdministrativeUnits
+  @Id int,
+  @UnitName nvarchar(50),
+  @UnitNumber int,
+  @Type nvarchar(5),
+  @Ver int,
+  @ConsiderNull bit = 1
+AS
+  UPDATE VtkAdministrativeUnits SET
+    UnitName = ISNULL(@UnitName, UnitName),
+    UnitNumber = CASE WHEN @ConsiderNull = 1 THEN @UnitNumber ELSE ISNULL(@UnitNumber, UnitNumber) END,
+    Type = CASE WHEN @ConsiderNull = 1 THEN @Type ELSE ISNULL(@Type, Type) END,
+    Ver = Ver + 1
+  WHERE Id = @Id
+  RETURN 0
+GO
+
+CREATE PROCEDURE spD_VtkAdministrativeUnits
+  @Id int,
+  @Ver int = NULL
+AS
+  DELETE FROM VtkAdministrativeUnits WHERE Id = @Id
+  RETURN 0
+GO
+
+CREATE PROCEDURE spI_VtkHolidays
+  @Id int OUTPUT,
+  @ObservanceDate datetime,
+  @HolidayName varchar(40),
+  @IsFederalHoliday bit,
+  @Ver int
+AS
+  INSERT INTO VtkHolidays (ObservanceDate, HolidayName, IsFederalHoliday, Ver)
+  VALUES (@ObservanceDate, @HolidayName, ISNULL(@IsFederalHoliday, 0), 1)
+  SET @Id = SCOPE_IDENTITY()
+  RETURN 0
+GO
+
+CREATE PROCEDURE spU_VtkHolidays
+  @Id int,
+  @ObservanceDate datetime,
+  @HolidayName nvarchar(40),
+  @IsFederalHoliday bit,
+  @Ver int,
+  @ConsiderNull bit = 1
+AS
+  UPDATE VtkHolidays SET
+    ObservanceDate = ISNULL(@ObservanceDate, ObservanceDate),
+    HolidayName = ISNULL(@HolidayName, HolidayName),
+    IsFederalHoliday = ISNULL(@IsFederalHoliday, IsFederalHoliday),
+    Ver = Ver + 1
+  WHERE Id = @Id
+  RETURN 0
+GO
+
+CREATE PROCEDURE spD_VtkHolidays
+  @Id int,
+  @Ver int = NULL
+AS
+  DELETE FROM VtkHolidays WHERE Id = @Id
+  RETURN 0
+GO
+
+CREATE PROCEDURE spI_VtkState
+  @Id int OUTPUT,
+  @StateName nvarchar(50),
+  @Abbreviation nvarchar(2),
+  @VACode nvarchar(2),
+  @Ver int
+AS
+  INSERT INTO VtkState (StateName, Abbreviation, VACode, Ver)
+  VALUES (@StateName, @Abbreviation, @VACode, 1)
+  SET @Id = SCOPE_IDENTITY()
+  RETURN 0
+GO
+
+CREATE PROCEDURE spU_VtkState
+  @Id int,
+  @StateName varchar(50),
+  @Abbreviation varchar(2),
+  @VACode varchar(2),
+  @Ver int,
+  @ConsiderNull bit = 1
+AS
+  UPDATE VtkState SET
+    StateName = ISNULL(@StateName, StateName),
+    Abbreviation = CASE WHEN @ConsiderNull = 1 THEN @Abbreviation ELSE ISNULL(@Abbreviation, Abbreviation) END,
+    VACode = CASE WHEN @ConsiderNull = 1 THEN @VACode ELSE ISNULL(@VACode, VACode) END,
+    Ver = Ver + 1
+  WHERE Id = @Id
+  RETURN 0
+GO
+
+CREATE PROCEDURE spD_VtkState
+  @Id int,
+  @Ver int = NULL
+AS
+  DELETE FROM VtkState WHERE Id = @Id
+  RETURN 0
+GO
+
+CREATE PROCEDURE spI_VtkLanguages
+  @Id int OUTPUT,
+  @LanguageName varchar(20),
+  @Culture varchar(10),
+  @CultureIdentifier varchar(6),
+  @CountryOrRegion varchar(20),
+  @Ver int
+AS
+  INSERT INTO VtkLanguages (LanguageName, Culture, CultureIdentifier, CountryOrRegion, Ver)
+  VALUES (@LanguageName, @Culture, @CultureIdentifier, @CountryOrRegion, 1)
+  SET @Id = SCOPE_IDENTITY()
+  RETURN 0
+GO
+
+CREATE PROCEDURE spU_VtkLanguages
+  @Id int,
+  @LanguageName varchar(20),
+  @Culture varchar(10),
+  @CultureIdentifier varchar(6),
+  @CountryOrRegion varchar(20),
+  @Ver int,
+  @ConsiderNull char(1) = '1'
+AS
+  -- the wrapper sends a bool into char(1): 'T'/'F' (or '1'/'0')
+  DECLARE @All bit
+  IF @ConsiderNull = 'T' OR @ConsiderNull = '1'
+    SET @All = 1
+  ELSE
+    SET @All = 0
+  UPDATE VtkLanguages SET
+    LanguageName = ISNULL(@LanguageName, LanguageName),
+    Culture = ISNULL(@Culture, Culture),
+    CultureIdentifier = CASE WHEN @All = 1 THEN @CultureIdentifier ELSE ISNULL(@CultureIdentifier, CultureIdentifier) END,
+    CountryOrRegion = CASE WHEN @All = 1 THEN @CountryOrRegion ELSE ISNULL(@CountryOrRegion, CountryOrRegion) END,
+    Ver = Ver + 1
+  WHERE Id = @Id
+  RETURN 0
+GO
+
+CREATE PROCEDURE spD_VtkLanguages
+  @Id int,
+  @Ver int = NULL
+AS
+  DELETE FROM VtkLanguages WHERE Id = @Id
+  RETURN 0
+GO
+
+CREATE PROCEDURE spI_VtkRoles
+  @Id int OUTPUT,
+  @RoleName nvarchar(30),
+  @Description nvarchar(200),
+  @Ver int
+AS
+  INSERT INTO VtkRoles (RoleName, Description, Ver)
+  VALUES (@RoleName, @Description, 1)
+  SET @Id = SCOPE_IDENTITY()
+  RETURN 0
+GO
+
+CREATE PROCEDURE spU_VtkRoles
+  @Id int,
+  @RoleName varchar(30),
+  @Description varchar(200),
+  @Ver int,
+  @ConsiderNull bit = 1
+AS
+  UPDATE VtkRoles SET
+    RoleName = ISNULL(@RoleName, RoleName),
+    Description = CASE WHEN @ConsiderNull = 1 THEN @Description ELSE ISNULL(@Description, Description) END,
+    Ver = Ver + 1
+  WHERE Id = @Id
+  RETURN 0
+GO
+
+CREATE PROCEDURE spD_VtkRoles
+  @Id int,
+  @Ver int = NULL
+AS
+  DELETE FROM VtkRoles WHERE Id = @Id
+  RETURN 0
+GO
+
+CREATE PROCEDURE spI_VtkRollupLog
+  @Id int OUTPUT,
+  @RollupRun datetime,
+  @RollupEnd datetime,
+  @ClosedMonth datetime,
+  @RegularRowsInserted int,
+  @OccasionalRowsInserted int,
+  @IsSuccessful bit,
+  @History varchar(2000),
+  @Ver int
+AS
+  INSERT INTO VtkRollupLog (RollupRun, RollupEnd, ClosedMonth, RegularRowsInserted, OccasionalRowsInserted, IsSuccessful, History, Ver)
+  VALUES (@RollupRun, @RollupEnd, @ClosedMonth, @RegularRowsInserted, @OccasionalRowsInserted, ISNULL(@IsSuccessful, 0), @History, 1)
+  SET @Id = SCOPE_IDENTITY()
+  RETURN 0
+GO
+
+CREATE PROCEDURE spU_VtkRollupLog
+  @Id int,
+  @RollupRun datetime,
+  @RollupEnd datetime,
+  @ClosedMonth datetime,
+  @RegularRowsInserted int,
+  @OccasionalRowsInserted int,
+  @IsSuccessful bit,
+  @History varchar(2000),
+  @Ver int,
+  @ConsiderNull bit = 1
+AS
+  UPDATE VtkRollupLog SET
+    RollupRun = ISNULL(@RollupRun, RollupRun),
+    RollupEnd = CASE WHEN @ConsiderNull = 1 THEN @RollupEnd ELSE ISNULL(@RollupEnd, RollupEnd) END,
+    ClosedMonth = CASE WHEN @ConsiderNull = 1 THEN @ClosedMonth ELSE ISNULL(@ClosedMonth, ClosedMonth) END,
+    RegularRowsInserted = CASE WHEN @ConsiderNull = 1 THEN @RegularRowsInserted ELSE ISNULL(@RegularRowsInserted, RegularRowsInserted) END,
+    OccasionalRowsInserted = CASE WHEN @ConsiderNull = 1 THEN @OccasionalRowsInserted ELSE ISNULL(@OccasionalRowsInserted, OccasionalRowsInserted) END,
+    IsSuccessful = ISNULL(@IsSuccessful, IsSuccessful),
+    History = CASE WHEN @ConsiderNull = 1 THEN @History ELSE ISNULL(@History, History) END,
+    Ver = Ver + 1
+  WHERE Id = @Id
+  RETURN 0
+GO
+
+CREATE PROCEDURE spD_VtkRollupLog
+  @Id int,
+  @Ver int = NULL
+AS
+  DELETE FROM VtkRollupLog WHERE Id = @Id
+  RETURN 0
+GO
+
+CREATE PROCEDURE spI_VtkUsers
+  @Id int OUTPUT,
+  @NtUserName nvarchar(40),
+  @LastName nvarchar(30),
+  @FirstName nvarchar(30),
+  @MiddleName nvarchar(20),
+  @PrimaryInstitutionFK int,
+  @Nickname nvarchar(20),
+  @JobTitleFK int,
+  @PositionStartDate datetime,
+  @Sex nvarchar(1),
+  @Grade nvarchar(6),
+  @EMailAddress nvarchar(50),
+  @DefaultInstitutionFK int,
+  @Ver int
+AS
+  INSERT INTO VtkUsers (NtUserName, LastName, FirstName, MiddleName, PrimaryInstitutionFK, Nickname, JobTitleFK, PositionStartDate, Sex, Grade, EMailAddress, DefaultInstitutionFK, Ver)
+  VALUES (@NtUserName, @LastName, @FirstName, @MiddleName, @PrimaryInstitutionFK, @Nickname, @JobTitleFK, @PositionStartDate, @Sex, @Grade, @EMailAddress, @DefaultInstitutionFK, 1)
+  SET @Id = SCOPE_IDENTITY()
+  RETURN 0
+GO
+
+CREATE PROCEDURE spU_VtkUsers
+  @Id int,
+  @NtUserName varchar(40),
+  @LastName varchar(30),
+  @FirstName varchar(30),
+  @MiddleName varchar(20),
+  @PrimaryInstitutionFK int,
+  @Nickname varchar(20),
+  @JobTitleFK int,
+  @PositionStartDate datetime,
+  @Sex varchar(1),
+  @Grade varchar(6),
+  @EMailAddress varchar(50),
+  @DefaultInstitutionFK int,
+  @Ver int,
+  @ConsiderNull bit = 1
+AS
+  UPDATE VtkUsers SET
+    NtUserName = CASE WHEN @ConsiderNull = 1 THEN @NtUserName ELSE ISNULL(@NtUserName, NtUserName) END,
+    LastName = ISNULL(@LastName, LastName),
+    FirstName = ISNULL(@FirstName, FirstName),
+    MiddleName = CASE WHEN @ConsiderNull = 1 THEN @MiddleName ELSE ISNULL(@MiddleName, MiddleName) END,
+    PrimaryInstitutionFK = CASE WHEN @ConsiderNull = 1 THEN @PrimaryInstitutionFK ELSE ISNULL(@PrimaryInstitutionFK, PrimaryInstitutionFK) END,
+    Nickname = CASE WHEN @ConsiderNull = 1 THEN @Nickname ELSE ISNULL(@Nickname, Nickname) END,
+    JobTitleFK = CASE WHEN @ConsiderNull = 1 THEN @JobTitleFK ELSE ISNULL(@JobTitleFK, JobTitleFK) END,
+    PositionStartDate = CASE WHEN @ConsiderNull = 1 THEN @PositionStartDate ELSE ISNULL(@PositionStartDate, PositionStartDate) END,
+    Sex = CASE WHEN @ConsiderNull = 1 THEN @Sex ELSE ISNULL(@Sex, Sex) END,
+    Grade = CASE WHEN @ConsiderNull = 1 THEN @Grade ELSE ISNULL(@Grade, Grade) END,
+    EMailAddress = CASE WHEN @ConsiderNull = 1 THEN @EMailAddress ELSE ISNULL(@EMailAddress, EMailAddress) END,
+    DefaultInstitutionFK = CASE WHEN @ConsiderNull = 1 THEN @DefaultInstitutionFK ELSE ISNULL(@DefaultInstitutionFK, DefaultInstitutionFK) END,
+    Ver = Ver + 1
+  WHERE Id = @Id
+  RETURN 0
+GO
+
+CREATE PROCEDURE spD_VtkUsers
+  @Id int,
+  @Ver int = NULL
+AS
+  DELETE FROM VtkUsers WHERE Id = @Id
+  RETURN 0
+GO
+
+CREATE PROCEDURE spI_VtkUserRoles
+  @Id int OUTPUT,
+  @InstitutionFK int,
+  @UserFK int,
+  @RoleFK int,
+  @Ver int
+AS
+  INSERT INTO VtkUserRoles (InstitutionFK, UserFK, RoleFK, Ver)
+  VALUES (@InstitutionFK, @UserFK, @RoleFK, 1)
+  SET @Id = SCOPE_IDENTITY()
+  RETURN 0
+GO
+
+CREATE PROCEDURE spU_VtkUserRoles
+  @Id int,
+  @InstitutionFK int,
+  @UserFK int,
+  @RoleFK int,
+  @Ver int,
+  @ConsiderNull bit = 1
+AS
+  UPDATE VtkUserRoles SET
+    InstitutionFK = ISNULL(@InstitutionFK, InstitutionFK),
+    UserFK = ISNULL(@UserFK, UserFK),
+    RoleFK = ISNULL(@RoleFK, RoleFK),
+    Ver = Ver + 1
+  WHERE Id = @Id
+  RETURN 0
+GO
+
+CREATE PROCEDURE spD_VtkUserRoles
+  @Id int,
+  @InstitutionFK int = NULL,
+  @UserFK int = NULL,
+  @RoleFK int = NULL,
+  @Ver int = NULL
+AS
+  DELETE FROM VtkUserRoles WHERE Id = @Id
+  RETURN 0
+GO
+
+-- Institution.CheckForDuplicates: is the station number taken by another institution?
+CREATE PROCEDURE VtkStationNumberExistsQuery
+  @StationNumber char(7),
+  @InstitutionId int,
+  @IsStationNumberExisting bit OUTPUT
+AS
+  DECLARE @Count int
+  SELECT @Count = COUNT(*) FROM VtkInstitutions
+    WHERE StationNumber = RTRIM(@StationNumber) AND Id <> ISNULL(@InstitutionId, 0)
+  IF @Count > 0
+    SET @IsStationNumberExisting = 1
+  ELSE
+    SET @IsStationNumberExisting = 0
+  RETURN 0
+GO
+
+-- RollupLog.GetClosedMonth: month and year of the latest month closed by a successful rollup
+CREATE PROCEDURE VtkClosedMonthQuery
+AS
+  SELECT TOP 1 MONTH(ClosedMonth) AS ClosedMonthNumber, YEAR(ClosedMonth) AS ClosedYear
+    FROM VtkRollupLog
+    WHERE IsSuccessful = 1 AND ClosedMonth IS NOT NULL
+    ORDER BY ClosedMonth DESC
+GO
+
+-- User.CheckForDuplicates: is the NT user name taken by another user?
+CREATE PROCEDURE VtkNtUserNameExistsQuery
+  @NtUserName varchar(40),
+  @UserId int,
+  @IsNtUserNameExisting bit OUTPUT
+AS
+  DECLARE @Count int
+  SELECT @Count = COUNT(*) FROM VtkUsers
+    WHERE NtUserName = @NtUserName AND Id <> ISNULL(@UserId, 0)
+  IF @Count > 0
+    SET @IsNtUserNameExisting = 1
+  ELSE
+    SET @IsNtUserNameExisting = 0
+  RETURN 0
+GO
+
+-- User.GetQuickListByInstitutionId: the users of an institution
+CREATE PROCEDURE VtkUsersNameQuery
+  @InstitutionId int
+AS
+  SELECT Id AS ID, LastName, FirstName, MiddleName, FullNameForReports,
+      FullNameForReports AS DisplayName, LowercaseNameForDisplay, UppercaseNameForDisplay,
+      NtUserName, EMailAddress, PrimaryInstitutionFK AS PrimaryInstitutionId, DefaultInstitutionFK AS DefaultInstitutionId
+    FROM VtkUsers
+    WHERE PrimaryInstitutionFK = @InstitutionId
+    ORDER BY FullNameForReports
+GO
+
+-- UserRole.GetUserRoleAtSites: the roles of an NT user at each site
+CREATE PROCEDURE VtkNtUserSitesRoles
+  @NtuserName varchar(50)
+AS
+  SELECT UR.Id AS ID, U.Id AS UserId, U.NtUserName, U.FullNameForReports AS UserDisplayName,
+      I.Id AS InstitutionId, I.NameOfInstitution AS InstitutionName, I.StationNumber AS InstitutionNumber,
+      I.NameOfInstitution + ' (' + I.StationNumber + ')' AS DisplayName,
+      R.Id AS RoleId, R.RoleName
+    FROM VtkUsers U
+    INNER JOIN VtkUserRoles UR ON UR.UserFK = U.Id
+    INNER JOIN VtkInstitutions I ON I.Id = UR.InstitutionFK
+    INNER JOIN VtkRoles R ON R.Id = UR.RoleFK
+    WHERE U.NtUserName = @NtuserName
+    ORDER BY I.NameOfInstitution, R.RoleName
+GO
+
+-- UserRole.GetUserRolesAtSite / GetUserRolesDRAtSite: the roles of a user at one site
+CREATE PROCEDURE VtkUserRolesAtSite
+  @UserId int,
+  @SiteId int
+AS
+  SELECT R.Id AS RoleId, R.RoleName, R.Description, UR.Id AS UserRoleId, UR.UserFK AS UserId, UR.InstitutionFK AS InstitutionId
+    FROM VtkUserRoles UR
+    INNER JOIN VtkRoles R ON R.Id = UR.RoleFK
+    WHERE UR.UserFK = @UserId AND UR.InstitutionFK = @SiteId
+    ORDER BY R.RoleName
+GO
+
 -- ==== 008 meal tickets, 009 national officials ====
 
 CREATE TABLE VtkNACStatuses (
@@ -837,6 +1337,514 @@ GO
 -- ==== 005 games ====
 
 -- ==== 011 volunteers, contact information, next of kin, station profiles, parking stickers ====
+
+-- Age is kept by the procedures that write DateOfBirth (a computed column may not use GETDATE() on the stand-in).
+CREATE TABLE VtkVolunteers (
+	Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	LastName varchar(30) NULL,
+	FirstName varchar(30) NULL,
+	MiddleName varchar(20) NULL,
+	NameSuffix varchar(10) NULL,
+	SocialSecurityNumber varchar(9) NULL,
+	Sex varchar(1) NULL,
+	DateOfBirth datetime NULL,
+	DateOfBirthImprecision varchar(1) NULL,
+	Remarks varchar(1000) NULL,
+	IsVAEmployee bit NULL,
+	IsPseudoSSN bit NULL,
+	NickName varchar(20) NULL,
+	PreferredLanguageForLoginFK int NULL,
+	Ver int NULL,
+	D0 int NULL,
+	Age int NULL,
+	LowercaseNameForDisplay AS (LOWER(ISNULL(LastName, '') + ', ' + ISNULL(FirstName, ''))),
+	UppercaseNameForDisplay AS (UPPER(ISNULL(LastName, '') + ', ' + ISNULL(FirstName, ''))),
+	IdentifyingCode AS (UPPER(LEFT(ISNULL(LastName, ''), 1)) + RIGHT(ISNULL(SocialSecurityNumber, ''), 4)),
+	FullNameForReports AS (ISNULL(LastName, '') + ', ' + ISNULL(FirstName, '') + ISNULL(' ' + MiddleName, '') + ISNULL(' ' + NameSuffix, ''))
+)
+GO
+
+CREATE PROCEDURE spI_VtkVolunteers
+	@Id int OUTPUT,
+	@LastName varchar(30),
+	@FirstName varchar(30),
+	@MiddleName varchar(20),
+	@NameSuffix varchar(10),
+	@SocialSecurityNumber varchar(9),
+	@Sex varchar(1),
+	@DateOfBirth datetime,
+	@DateOfBirthImprecision varchar(1),
+	@Remarks varchar(1000),
+	@IsVAEmployee int,
+	@IsPseudoSSN bit,
+	@NickName varchar(20),
+	@PreferredLanguageForLoginFK int,
+	@Ver int,
+	@D0 int
+AS
+	INSERT INTO VtkVolunteers (LastName, FirstName, MiddleName, NameSuffix, SocialSecurityNumber, Sex, DateOfBirth, DateOfBirthImprecision,
+		Remarks, IsVAEmployee, IsPseudoSSN, NickName, PreferredLanguageForLoginFK, Ver, D0, Age)
+	VALUES (@LastName, @FirstName, @MiddleName, @NameSuffix, @SocialSecurityNumber, @Sex, @DateOfBirth, @DateOfBirthImprecision,
+		@Remarks, @IsVAEmployee, @IsPseudoSSN, @NickName, @PreferredLanguageForLoginFK, @Ver, @D0, DATEDIFF(year, @DateOfBirth, GETDATE()))
+	SET @Id = SCOPE_IDENTITY()
+GO
+
+CREATE PROCEDURE spU_VtkVolunteers
+	@Id int,
+	@LastName varchar(30),
+	@FirstName varchar(30),
+	@MiddleName varchar(20),
+	@NameSuffix varchar(10),
+	@SocialSecurityNumber varchar(9),
+	@Sex varchar(1),
+	@DateOfBirth datetime,
+	@DateOfBirthImprecision varchar(1),
+	@Remarks varchar(1000),
+	@IsVAEmployee int,
+	@IsPseudoSSN bit,
+	@NickName varchar(20),
+	@PreferredLanguageForLoginFK int,
+	@Ver int,
+	@D0 int,
+	@ConsiderNull bit = 1
+AS
+	UPDATE VtkVolunteers SET
+		LastName = CASE WHEN @ConsiderNull = 1 THEN @LastName ELSE ISNULL(@LastName, LastName) END,
+		FirstName = CASE WHEN @ConsiderNull = 1 THEN @FirstName ELSE ISNULL(@FirstName, FirstName) END,
+		MiddleName = CASE WHEN @ConsiderNull = 1 THEN @MiddleName ELSE ISNULL(@MiddleName, MiddleName) END,
+		NameSuffix = CASE WHEN @ConsiderNull = 1 THEN @NameSuffix ELSE ISNULL(@NameSuffix, NameSuffix) END,
+		SocialSecurityNumber = CASE WHEN @ConsiderNull = 1 THEN @SocialSecurityNumber ELSE ISNULL(@SocialSecurityNumber, SocialSecurityNumber) END,
+		Sex = CASE WHEN @ConsiderNull = 1 THEN @Sex ELSE ISNULL(@Sex, Sex) END,
+		DateOfBirth = CASE WHEN @ConsiderNull = 1 THEN @DateOfBirth ELSE ISNULL(@DateOfBirth, DateOfBirth) END,
+		Age = DATEDIFF(year, CASE WHEN @ConsiderNull = 1 THEN @DateOfBirth ELSE ISNULL(@DateOfBirth, DateOfBirth) END, GETDATE()),
+		DateOfBirthImprecision = CASE WHEN @ConsiderNull = 1 THEN @DateOfBirthImprecision ELSE ISNULL(@DateOfBirthImprecision, DateOfBirthImprecision) END,
+		Remarks = CASE WHEN @ConsiderNull = 1 THEN @Remarks ELSE ISNULL(@Remarks, Remarks) END,
+		IsVAEmployee = CASE WHEN @ConsiderNull = 1 THEN @IsVAEmployee ELSE ISNULL(@IsVAEmployee, IsVAEmployee) END,
+		IsPseudoSSN = CASE WHEN @ConsiderNull = 1 THEN @IsPseudoSSN ELSE ISNULL(@IsPseudoSSN, IsPseudoSSN) END,
+		NickName = CASE WHEN @ConsiderNull = 1 THEN @NickName ELSE ISNULL(@NickName, NickName) END,
+		PreferredLanguageForLoginFK = CASE WHEN @ConsiderNull = 1 THEN @PreferredLanguageForLoginFK ELSE ISNULL(@PreferredLanguageForLoginFK, PreferredLanguageForLoginFK) END,
+		Ver = CASE WHEN @ConsiderNull = 1 THEN @Ver ELSE ISNULL(@Ver, Ver) END,
+		D0 = CASE WHEN @ConsiderNull = 1 THEN @D0 ELSE ISNULL(@D0, D0) END
+	WHERE Id = @Id
+GO
+
+CREATE PROCEDURE spD_VtkVolunteers
+	@Id int,
+	@PreferredLanguageForLoginFK int,
+	@Ver int
+AS
+	DELETE FROM VtkVolunteers WHERE Id = @Id
+GO
+
+-- @IsSSNExisting 1 when another volunteer (Id other than @VolId) has @SSN.
+CREATE PROCEDURE VtkSSNExistsQuery
+	@SSN varchar(9),
+	@VolId int,
+	@IsSSNExisting int OUTPUT
+AS
+	SET @IsSSNExisting = 0
+	IF (SELECT COUNT(*) FROM VtkVolunteers WHERE SocialSecurityNumber = @SSN AND Id <> ISNULL(@VolId, 0)) > 0
+		SET @IsSSNExisting = 1
+GO
+
+CREATE TABLE VtkVolunteerContactInformation (
+	Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	VolunteerFK int NOT NULL,
+	StreetAddress1 varchar(35) NULL,
+	StreetAddress2 varchar(35) NULL,
+	City varchar(30) NULL,
+	StateFK int NULL,
+	ZipCode varchar(10) NULL,
+	Telephone varchar(30) NULL,
+	AlternateTelephone varchar(30) NULL,
+	AlternateTelephone2 varchar(30) NULL,
+	EMailAddress varchar(50) NULL,
+	Ver int NULL
+)
+GO
+
+CREATE PROCEDURE spI_VtkVolunteerContactInformation
+	@Id int OUTPUT,
+	@VolunteerFK int,
+	@StreetAddress1 varchar(35),
+	@StreetAddress2 varchar(35),
+	@City varchar(30),
+	@StateFK int,
+	@ZipCode varchar(10),
+	@Telephone varchar(30),
+	@AlternateTelephone varchar(30),
+	@AlternateTelephone2 varchar(30),
+	@EMailAddress varchar(50),
+	@Ver int
+AS
+	INSERT INTO VtkVolunteerContactInformation (VolunteerFK, StreetAddress1, StreetAddress2, City, StateFK, ZipCode, Telephone,
+		AlternateTelephone, AlternateTelephone2, EMailAddress, Ver)
+	VALUES (@VolunteerFK, @StreetAddress1, @StreetAddress2, @City, @StateFK, @ZipCode, @Telephone,
+		@AlternateTelephone, @AlternateTelephone2, @EMailAddress, @Ver)
+	SET @Id = SCOPE_IDENTITY()
+GO
+
+CREATE PROCEDURE spU_VtkVolunteerContactInformation
+	@Id int,
+	@VolunteerFK int,
+	@StreetAddress1 varchar(35),
+	@StreetAddress2 varchar(35),
+	@City varchar(30),
+	@StateFK int,
+	@ZipCode varchar(10),
+	@Telephone varchar(30),
+	@AlternateTelephone varchar(30),
+	@AlternateTelephone2 varchar(30),
+	@EMailAddress varchar(50),
+	@Ver int,
+	@ConsiderNull bit = 1
+AS
+	UPDATE VtkVolunteerContactInformation SET
+		VolunteerFK = CASE WHEN @ConsiderNull = 1 THEN @VolunteerFK ELSE ISNULL(@VolunteerFK, VolunteerFK) END,
+		StreetAddress1 = CASE WHEN @ConsiderNull = 1 THEN @StreetAddress1 ELSE ISNULL(@StreetAddress1, StreetAddress1) END,
+		StreetAddress2 = CASE WHEN @ConsiderNull = 1 THEN @StreetAddress2 ELSE ISNULL(@StreetAddress2, StreetAddress2) END,
+		City = CASE WHEN @ConsiderNull = 1 THEN @City ELSE ISNULL(@City, City) END,
+		StateFK = CASE WHEN @ConsiderNull = 1 THEN @StateFK ELSE ISNULL(@StateFK, StateFK) END,
+		ZipCode = CASE WHEN @ConsiderNull = 1 THEN @ZipCode ELSE ISNULL(@ZipCode, ZipCode) END,
+		Telephone = CASE WHEN @ConsiderNull = 1 THEN @Telephone ELSE ISNULL(@Telephone, Telephone) END,
+		AlternateTelephone = CASE WHEN @ConsiderNull = 1 THEN @AlternateTelephone ELSE ISNULL(@AlternateTelephone, AlternateTelephone) END,
+		AlternateTelephone2 = CASE WHEN @ConsiderNull = 1 THEN @AlternateTelephone2 ELSE ISNULL(@AlternateTelephone2, AlternateTelephone2) END,
+		EMailAddress = CASE WHEN @ConsiderNull = 1 THEN @EMailAddress ELSE ISNULL(@EMailAddress, EMailAddress) END,
+		Ver = CASE WHEN @ConsiderNull = 1 THEN @Ver ELSE ISNULL(@Ver, Ver) END
+	WHERE Id = @Id
+GO
+
+CREATE PROCEDURE spD_VtkVolunteerContactInformation
+	@Id int,
+	@VolunteerFK int,
+	@StateFK int,
+	@Ver int
+AS
+	DELETE FROM VtkVolunteerContactInformation WHERE Id = @Id
+GO
+
+CREATE TABLE VtkNextOfKin (
+	Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	VolunteerFK int NOT NULL,
+	KinsName nvarchar(30) NULL,
+	Relationship nvarchar(15) NULL,
+	Telephone nvarchar(30) NULL,
+	AlternateTelephone nvarchar(30) NULL,
+	Ver int NULL
+)
+GO
+
+CREATE PROCEDURE spI_VtkNextOfKin
+	@Id int OUTPUT,
+	@VolunteerFK int,
+	@KinsName nvarchar(30),
+	@Relationship nvarchar(15),
+	@Telephone nvarchar(30),
+	@AlternateTelephone nvarchar(30),
+	@Ver int
+AS
+	INSERT INTO VtkNextOfKin (VolunteerFK, KinsName, Relationship, Telephone, AlternateTelephone, Ver)
+	VALUES (@VolunteerFK, @KinsName, @Relationship, @Telephone, @AlternateTelephone, @Ver)
+	SET @Id = SCOPE_IDENTITY()
+GO
+
+CREATE PROCEDURE spU_VtkNextOfKin
+	@Id int,
+	@VolunteerFK int,
+	@KinsName nvarchar(30),
+	@Relationship nvarchar(15),
+	@Telephone nvarchar(30),
+	@AlternateTelephone nvarchar(30),
+	@Ver int,
+	@ConsiderNull bit = 1
+AS
+	UPDATE VtkNextOfKin SET
+		VolunteerFK = CASE WHEN @ConsiderNull = 1 THEN @VolunteerFK ELSE ISNULL(@VolunteerFK, VolunteerFK) END,
+		KinsName = CASE WHEN @ConsiderNull = 1 THEN @KinsName ELSE ISNULL(@KinsName, KinsName) END,
+		Relationship = CASE WHEN @ConsiderNull = 1 THEN @Relationship ELSE ISNULL(@Relationship, Relationship) END,
+		Telephone = CASE WHEN @ConsiderNull = 1 THEN @Telephone ELSE ISNULL(@Telephone, Telephone) END,
+		AlternateTelephone = CASE WHEN @ConsiderNull = 1 THEN @AlternateTelephone ELSE ISNULL(@AlternateTelephone, AlternateTelephone) END,
+		Ver = CASE WHEN @ConsiderNull = 1 THEN @Ver ELSE ISNULL(@Ver, Ver) END
+	WHERE Id = @Id
+GO
+
+CREATE PROCEDURE spD_VtkNextOfKin
+	@Id int,
+	@VolunteerFK int,
+	@Ver int
+AS
+	DELETE FROM VtkNextOfKin WHERE Id = @Id
+GO
+
+-- Hours served start at 0 (a new profile has served none; DeleteCheck refuses a delete while either is not 0).
+CREATE TABLE VtkVolunteerStationProfiles (
+	Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	StationFK int NOT NULL,
+	VolunteerFK int NOT NULL,
+	VolunteerContactInfoFK int NULL,
+	NextOfKinFK int NULL,
+	EntryDate datetime NULL,
+	YearsAtStation int NULL,
+	PriorYearsHoursServed int NULL DEFAULT 0,
+	CurrentYearHoursServed int NULL DEFAULT 0,
+	TotalHoursServed AS (ISNULL(PriorYearsHoursServed, 0) + ISNULL(CurrentYearHoursServed, 0)),
+	HoursLastAward int NULL,
+	DateLastAward datetime NULL,
+	AwardCodesFK int NULL,
+	TerminationDate datetime NULL,
+	IsTerminatedWithCause bit NULL,
+	Remarks varchar(800) NULL,
+	MethodOfTransportation varchar(1) NULL,
+	EligibleForMeals int NULL,
+	Ver int NULL
+)
+GO
+
+CREATE PROCEDURE spI_VtkVolunteerStationProfiles
+	@Id int OUTPUT,
+	@StationFK int,
+	@VolunteerFK int,
+	@VolunteerContactInfoFK int,
+	@NextOfKinFK int,
+	@EntryDate datetime,
+	@YearsAtStation int,
+	@PriorYearsHoursServed int,
+	@CurrentYearHoursServed int,
+	@HoursLastAward int,
+	@DateLastAward datetime,
+	@AwardCodesFK int,
+	@TerminationDate datetime,
+	@IsTerminatedWithCause bit,
+	@Remarks varchar(800),
+	@MethodOfTransportation varchar(1),
+	@EligibleForMeals int,
+	@Ver int
+AS
+	INSERT INTO VtkVolunteerStationProfiles (StationFK, VolunteerFK, VolunteerContactInfoFK, NextOfKinFK, EntryDate, YearsAtStation,
+		PriorYearsHoursServed, CurrentYearHoursServed, HoursLastAward, DateLastAward, AwardCodesFK, TerminationDate,
+		IsTerminatedWithCause, Remarks, MethodOfTransportation, EligibleForMeals, Ver)
+	VALUES (@StationFK, @VolunteerFK, @VolunteerContactInfoFK, @NextOfKinFK, @EntryDate, @YearsAtStation,
+		ISNULL(@PriorYearsHoursServed, 0), ISNULL(@CurrentYearHoursServed, 0), @HoursLastAward, @DateLastAward, @AwardCodesFK, @TerminationDate,
+		@IsTerminatedWithCause, @Remarks, @MethodOfTransportation, @EligibleForMeals, @Ver)
+	SET @Id = SCOPE_IDENTITY()
+GO
+
+CREATE PROCEDURE spU_VtkVolunteerStationProfiles
+	@Id int,
+	@StationFK int,
+	@VolunteerFK int,
+	@VolunteerContactInfoFK int,
+	@NextOfKinFK int,
+	@EntryDate datetime,
+	@YearsAtStation int,
+	@PriorYearsHoursServed int,
+	@CurrentYearHoursServed int,
+	@HoursLastAward int,
+	@DateLastAward datetime,
+	@AwardCodesFK int,
+	@TerminationDate datetime,
+	@IsTerminatedWithCause tinyint,
+	@Remarks varchar(800),
+	@MethodOfTransportation varchar(1),
+	@EligibleForMeals int,
+	@Ver int,
+	@ConsiderNull tinyint = 1
+AS
+	UPDATE VtkVolunteerStationProfiles SET
+		StationFK = CASE WHEN @ConsiderNull = 1 THEN @StationFK ELSE ISNULL(@StationFK, StationFK) END,
+		VolunteerFK = CASE WHEN @ConsiderNull = 1 THEN @VolunteerFK ELSE ISNULL(@VolunteerFK, VolunteerFK) END,
+		VolunteerContactInfoFK = CASE WHEN @ConsiderNull = 1 THEN @VolunteerContactInfoFK ELSE ISNULL(@VolunteerContactInfoFK, VolunteerContactInfoFK) END,
+		NextOfKinFK = CASE WHEN @ConsiderNull = 1 THEN @NextOfKinFK ELSE ISNULL(@NextOfKinFK, NextOfKinFK) END,
+		EntryDate = CASE WHEN @ConsiderNull = 1 THEN @EntryDate ELSE ISNULL(@EntryDate, EntryDate) END,
+		YearsAtStation = CASE WHEN @ConsiderNull = 1 THEN @YearsAtStation ELSE ISNULL(@YearsAtStation, YearsAtStation) END,
+		PriorYearsHoursServed = CASE WHEN @ConsiderNull = 1 THEN @PriorYearsHoursServed ELSE ISNULL(@PriorYearsHoursServed, PriorYearsHoursServed) END,
+		CurrentYearHoursServed = CASE WHEN @ConsiderNull = 1 THEN @CurrentYearHoursServed ELSE ISNULL(@CurrentYearHoursServed, CurrentYearHoursServed) END,
+		HoursLastAward = CASE WHEN @ConsiderNull = 1 THEN @HoursLastAward ELSE ISNULL(@HoursLastAward, HoursLastAward) END,
+		DateLastAward = CASE WHEN @ConsiderNull = 1 THEN @DateLastAward ELSE ISNULL(@DateLastAward, DateLastAward) END,
+		AwardCodesFK = CASE WHEN @ConsiderNull = 1 THEN @AwardCodesFK ELSE ISNULL(@AwardCodesFK, AwardCodesFK) END,
+		TerminationDate = CASE WHEN @ConsiderNull = 1 THEN @TerminationDate ELSE ISNULL(@TerminationDate, TerminationDate) END,
+		IsTerminatedWithCause = CASE WHEN @ConsiderNull = 1 THEN @IsTerminatedWithCause ELSE ISNULL(@IsTerminatedWithCause, IsTerminatedWithCause) END,
+		Remarks = CASE WHEN @ConsiderNull = 1 THEN @Remarks ELSE ISNULL(@Remarks, Remarks) END,
+		MethodOfTransportation = CASE WHEN @ConsiderNull = 1 THEN @MethodOfTransportation ELSE ISNULL(@MethodOfTransportation, MethodOfTransportation) END,
+		EligibleForMeals = CASE WHEN @ConsiderNull = 1 THEN @EligibleForMeals ELSE ISNULL(@EligibleForMeals, EligibleForMeals) END,
+		Ver = CASE WHEN @ConsiderNull = 1 THEN @Ver ELSE ISNULL(@Ver, Ver) END
+	WHERE Id = @Id
+GO
+
+CREATE PROCEDURE spD_VtkVolunteerStationProfiles
+	@Id int,
+	@StationFK int,
+	@VolunteerFK int,
+	@VolunteerContactInfoFK int,
+	@NextOfKinFK int,
+	@AwardCodesFK int,
+	@Ver int
+AS
+	DELETE FROM VtkVolunteerStationProfiles WHERE Id = @Id
+GO
+
+-- Awards given: the four lists joined are "StationProfileId:AwardId" pairs separated by commas (e.g. "12:3,15:4").
+-- Each listed profile gets the award as its last award: its code, its required hours and today's date.
+CREATE PROCEDURE spU_VtkStationProfilesAwards
+	@AwardList1 varchar(8000),
+	@AwardList2 varchar(8000),
+	@AwardList3 varchar(8000),
+	@AwardList4 varchar(8000)
+AS
+	DECLARE @List varchar(max)
+	SET @List = ',' + ISNULL(@AwardList1, '') + ISNULL(@AwardList2, '') + ISNULL(@AwardList3, '') + ISNULL(@AwardList4, '') + ','
+	UPDATE VtkVolunteerStationProfiles SET
+		AwardCodesFK = (SELECT MAX(A.Id) FROM VtkVolunteerAwards A
+			WHERE CHARINDEX(',' + CONVERT(varchar(10), VtkVolunteerStationProfiles.Id) + ':' + CONVERT(varchar(10), A.Id) + ',', @List) > 0),
+		HoursLastAward = (SELECT MAX(A.RequiredHours) FROM VtkVolunteerAwards A
+			WHERE CHARINDEX(',' + CONVERT(varchar(10), VtkVolunteerStationProfiles.Id) + ':' + CONVERT(varchar(10), A.Id) + ',', @List) > 0),
+		DateLastAward = GETDATE()
+	WHERE CHARINDEX(',' + CONVERT(varchar(10), Id) + ':', @List) > 0
+GO
+
+-- Adds a volunteer with its contact information and its station profile in one go; returns 0 and their ids,
+-- or 1 and @ERROR_MESSAGE.
+CREATE PROCEDURE sptx_AddVolunteer
+	@Id int OUTPUT,
+	@LastName varchar(30),
+	@FirstName varchar(30),
+	@MiddleName varchar(20),
+	@NickName varchar(20),
+	@SocialSecurityNumber varchar(9),
+	@Sex varchar(1),
+	@DateOfBirth datetime,
+	@IsVAEmployee bit,
+	@IsPseudoSSN bit,
+	@PreferredLanguageForLoginFK int,
+	@Ver int,
+	@ContactInformationId int OUTPUT,
+	@StreetAddress1 varchar(35),
+	@StreetAddress2 varchar(35),
+	@City varchar(30),
+	@StateFK int,
+	@ZipCode varchar(10),
+	@Telephone varchar(30),
+	@AlternateTelephone varchar(30),
+	@AlternateTelephone2 varchar(30),
+	@EMailAddress varchar(50),
+	@ContactInformationVer int,
+	@VolunteerStationProfileId int OUTPUT,
+	@StationFK int,
+	@EntryDate datetime,
+	@EligibleForMeals int,
+	@StationProfileVer int,
+	@ERROR_MESSAGE varchar(50) OUTPUT
+AS
+BEGIN
+	SET @ERROR_MESSAGE = ''
+	IF (SELECT COUNT(*) FROM VtkVolunteers WHERE SocialSecurityNumber = @SocialSecurityNumber) > 0
+	BEGIN
+		SET @ERROR_MESSAGE = 'A Volunteer already exists with this SSN.'
+		RETURN 1
+	END
+	BEGIN TRAN
+	INSERT INTO VtkVolunteers (LastName, FirstName, MiddleName, NickName, SocialSecurityNumber, Sex, DateOfBirth, IsVAEmployee,
+		IsPseudoSSN, PreferredLanguageForLoginFK, Ver, Age)
+	VALUES (@LastName, @FirstName, @MiddleName, @NickName, @SocialSecurityNumber, @Sex, @DateOfBirth, @IsVAEmployee,
+		@IsPseudoSSN, @PreferredLanguageForLoginFK, @Ver, DATEDIFF(year, @DateOfBirth, GETDATE()))
+	SET @Id = SCOPE_IDENTITY()
+	INSERT INTO VtkVolunteerContactInformation (VolunteerFK, StreetAddress1, StreetAddress2, City, StateFK, ZipCode, Telephone,
+		AlternateTelephone, AlternateTelephone2, EMailAddress, Ver)
+	VALUES (@Id, @StreetAddress1, @StreetAddress2, @City, @StateFK, @ZipCode, @Telephone,
+		@AlternateTelephone, @AlternateTelephone2, @EMailAddress, @ContactInformationVer)
+	SET @ContactInformationId = SCOPE_IDENTITY()
+	INSERT INTO VtkVolunteerStationProfiles (StationFK, VolunteerFK, VolunteerContactInfoFK, EntryDate, PriorYearsHoursServed,
+		CurrentYearHoursServed, EligibleForMeals, Ver)
+	VALUES (@StationFK, @Id, @ContactInformationId, @EntryDate, 0, 0, @EligibleForMeals, @StationProfileVer)
+	SET @VolunteerStationProfileId = SCOPE_IDENTITY()
+	COMMIT TRAN
+	RETURN 0
+END
+GO
+
+-- Meals a volunteer may have at a station (Column1, int) and the volunteer's name (Column2).
+CREATE PROCEDURE VtkVolunteerMealQuery
+	@InstitutionId int,
+	@VolunteerId int
+AS
+	SELECT ISNULL(SP.EligibleForMeals, 0) MealsOffered, V.FullNameForReports VolunteerName
+	FROM VtkVolunteerStationProfiles SP
+		INNER JOIN VtkVolunteers V ON V.Id = SP.VolunteerFK
+	WHERE SP.StationFK = @InstitutionId AND SP.VolunteerFK = @VolunteerId
+GO
+
+-- Merges volunteer @DeprecatedVolunteer into @SelectedVolunteer: its rows are handed over, then it is removed.
+CREATE PROCEDURE ResetVolunteerFK
+	@SelectedVolunteer int,
+	@DeprecatedVolunteer int
+AS
+BEGIN
+	UPDATE VtkVolunteerContactInformation SET VolunteerFK = @SelectedVolunteer WHERE VolunteerFK = @DeprecatedVolunteer
+	UPDATE VtkNextOfKin SET VolunteerFK = @SelectedVolunteer WHERE VolunteerFK = @DeprecatedVolunteer
+	UPDATE VtkVolunteerStationProfiles SET VolunteerFK = @SelectedVolunteer WHERE VolunteerFK = @DeprecatedVolunteer
+	UPDATE VtkVolunteerHours SET VolunteerFK = @SelectedVolunteer WHERE VolunteerFK = @DeprecatedVolunteer
+	UPDATE VtkVolunteerAdjustments SET VolunteerFK = @SelectedVolunteer WHERE VolunteerFK = @DeprecatedVolunteer
+	UPDATE VtkMealsProvided SET VolunteerFK = @SelectedVolunteer WHERE VolunteerFK = @DeprecatedVolunteer
+	DELETE FROM VtkVolunteers WHERE Id = @DeprecatedVolunteer
+END
+GO
+
+CREATE VIEW Vol_Profiles AS
+	SELECT V.Id Id, V.IdentifyingCode identifyingCode, SP.StationFK stationId, V.SocialSecurityNumber SocialSecurityNumber,
+		SP.TerminationDate TerminationDate
+	FROM VtkVolunteers V
+		INNER JOIN VtkVolunteerStationProfiles SP ON SP.VolunteerFK = V.Id
+GO
+
+CREATE TABLE VtkParkingSticker (
+	Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	StationProfileFK int NOT NULL,
+	StickerNumber nvarchar(13) NULL,
+	StateFK int NULL,
+	LicensePlate nvarchar(12) NULL,
+	Ver int NULL
+)
+GO
+
+CREATE PROCEDURE spI_VtkParkingSticker
+	@Id int OUTPUT,
+	@StationProfileFK int,
+	@StickerNumber nvarchar(13),
+	@StateFK int,
+	@LicensePlate nvarchar(12),
+	@Ver int
+AS
+	INSERT INTO VtkParkingSticker (StationProfileFK, StickerNumber, StateFK, LicensePlate, Ver)
+	VALUES (@StationProfileFK, @StickerNumber, @StateFK, @LicensePlate, @Ver)
+	SET @Id = SCOPE_IDENTITY()
+GO
+
+CREATE PROCEDURE spU_VtkParkingSticker
+	@Id int,
+	@StationProfileFK int,
+	@StickerNumber varchar(13),
+	@StateFK int,
+	@LicensePlate varchar(12),
+	@Ver int,
+	@ConsiderNull bit = 1
+AS
+	UPDATE VtkParkingSticker SET
+		StationProfileFK = CASE WHEN @ConsiderNull = 1 THEN @StationProfileFK ELSE ISNULL(@StationProfileFK, StationProfileFK) END,
+		StickerNumber = CASE WHEN @ConsiderNull = 1 THEN @StickerNumber ELSE ISNULL(@StickerNumber, StickerNumber) END,
+		StateFK = CASE WHEN @ConsiderNull = 1 THEN @StateFK ELSE ISNULL(@StateFK, StateFK) END,
+		LicensePlate = CASE WHEN @ConsiderNull = 1 THEN @LicensePlate ELSE ISNULL(@LicensePlate, LicensePlate) END,
+		Ver = CASE WHEN @ConsiderNull = 1 THEN @Ver ELSE ISNULL(@Ver, Ver) END
+	WHERE Id = @Id
+GO
+
+CREATE PROCEDURE spD_VtkParkingSticker
+	@Id int,
+	@StationProfileFK int,
+	@StateFK int,
+	@Ver int
+AS
+	DELETE FROM VtkParkingSticker WHERE Id = @Id
+GO
 
 -- ==== 011 volunteer hours, occasional hours, adjustments, combination assignments ====
 

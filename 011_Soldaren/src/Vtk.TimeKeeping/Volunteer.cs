@@ -889,7 +889,7 @@ namespace Welneria.Vtk.TimeKeeping
                 StationProfileMsSqlSrv.tableName + " SP ON " +
                 "VOL.Id = SP.VolunteerFK WHERE " +
                 "(VOL.LastName LIKE '" + MsSqlTools.PrepareString(sc.StartsWith) +
-                "%') AND   (VOL.LastName > '" + MsSqlTools.PrepareString(sc.StartNextFetchAt) + "') AND   " +
+                "%') AND   (VOL.FullNameForReports > '" + MsSqlTools.PrepareString(sc.StartNextFetchAt) + "') AND   " +
                 "(SP.StationFK = '" + stationId + "') ORDER BY " +
                 "VOL.FullNameForReports";
 
@@ -916,7 +916,7 @@ namespace Welneria.Vtk.TimeKeeping
                 "(VOL.LastName" + 
                 " LIKE '" + MsSqlTools.PrepareString(sc.StartsWith) +
                 "%') " +
-                "AND (VOL.LastName" + 
+                "AND (VOL.FullNameForReports" + 
                 " > '" + MsSqlTools.PrepareString(sc.StartNextFetchAt) + "') " +
                 "ORDER BY VOL.FullNameForReports";
 

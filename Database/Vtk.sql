@@ -42,3 +42,10 @@ AS
 	FROM VtkKernelNote
 	WHERE Title LIKE @Prefix + '%' AND IsDone = @IsDone
 GO
+
+-- Marks a note done
+CREATE PROCEDURE dbo.spU_VtkKernelNoteDone
+	@Id int
+AS
+	UPDATE VtkKernelNote SET IsDone = 1 WHERE Id = @Id
+GO

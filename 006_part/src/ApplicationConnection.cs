@@ -487,6 +487,7 @@ namespace Welneria.Vtk.Kernel.Common
 			try
 			{
 				SqlCommand myDataCommand = new SqlCommand(StoredProc);
+				myDataCommand.CommandType = CommandType.StoredProcedure;
 				myDataCommand.Connection = new SqlConnection(ApplicationConnection.GetConnectionString());
 				myDataCommand.Parameters.Add(sqlParam);
 				myDataCommand.Connection.Open();
@@ -509,9 +510,10 @@ namespace Welneria.Vtk.Kernel.Common
 			try
 			{
 				SqlCommand myDataCommand = new SqlCommand(StoredProc);
+				myDataCommand.CommandType = CommandType.StoredProcedure;
 				myDataCommand.Connection = new SqlConnection(ApplicationConnection.GetConnectionString());
 				foreach(SqlParameter p in sqlParams)
-					myDataCommand.Parameters.Add(p);
+					myDataCommand.Parameters.Add(((ICloneable)p).Clone());
 				myDataCommand.Connection.Open();
 				try
 				{

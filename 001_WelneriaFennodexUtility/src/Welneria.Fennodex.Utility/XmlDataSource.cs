@@ -39,6 +39,18 @@
 					m_XmlDocumentObject.XmlResolver = null;
 					m_XmlDocumentObject.Load(Filename);
 				}
+				else if (DBConnectionName != null)
+				{
+					string xml = "";
+					AppConfiguration appConfig = new AppConfiguration(AppConfigFilename);
+					appConfig.Load();
+					if (SqlQuery != null)
+						appConfig.GetDBConnection(DBConnectionName).ExecuteSql(ref xml, SqlQuery, System.Data.CommandType.Text);
+					else
+						appConfig.GetDBConnection(DBConnectionName).ExecuteSql(ref xml, StoredProcedure, System.Data.CommandType.StoredProcedure);
+					m_XmlDocumentObject = new XmlDocument();
+					m_XmlDocumentObject.LoadXml(xml);
+				}
 			}
 			catch(Exception e)
 			{

@@ -187,7 +187,7 @@ public sealed class Engine
 		var probe = new List<Tok>(select) { };
 		var rs = Query($"SELECT * FROM [{name}] LIMIT 0", select, ctx);
 		var map = new Dictionary<string, SqlType>(StringComparer.OrdinalIgnoreCase);
-		for (int c = 0; c < rs.Names.Count; c++) if (rs.Types[c] != null && !map.ContainsKey(rs.Names[c])) map[rs.Names[c]] = rs.Types[c];
+		for (int c = 0; c < rs.Names.Count; c++) if (!rs.Guessed[c] && !map.ContainsKey(rs.Names[c])) map[rs.Names[c]] = rs.Types[c];
 		catalog[name] = map;
 	}
 
@@ -262,7 +262,7 @@ public sealed class Engine
 			if (t.Is("CLUSTERED") || t.Is("NONCLUSTERED") || t.Is("ROWGUIDCOL") || t.Is("SPARSE")) continue;
 			if (t.Is("COLLATE")) { j++; continue; }
 			if (t.Is("NOT") && j + 2 < d.Count && d[j + 1].Is("FOR") && d[j + 2].Is("REPLICATION")) { j += 2; continue; }
-			if (t.Is("ON") && j + 1 < d.Count && !d[j + 1].Is("DELETE") && !d[j + 1].Is("UPDATE")) { j++; continue; }
+			if (t.Is("ON") && j + 1 < d.Count && !d[j + 1].Is("DELETE") && !d[j + 1].Is("UPDATE") && !(j + 2 < d.Count && d[j + 2].K is TK.LP or TK.Dot)) { j++; continue; }
 			if (t.Is("WITH") && j + 1 < d.Count && d[j + 1].K == TK.LP)
 			{
 				for (int depth = 0, m = j + 1; m < d.Count; m++) { if (d[m].K == TK.LP) depth++; if (d[m].K == TK.RP && --depth == 0) { j = m; break; } }
@@ -603,8 +603,8 @@ public sealed class Engine
 				SqlType type = decl[c] != null && SqlType.Parse(decl[c]) is var dt && dt.Known ? dt : null;
 				type ??= hints != null && c < hints.Count ? hints[c] : null;
 				type ??= Lookup(rs.Names[c], original, referencedOnly: true);
-				type ??= FromValues(rs.Rows.Select(r => r[c]));
-				rs.Types.Add(type);
+				rs.Guessed.Add(type == null);
+				rs.Types.Add(type ?? FromValues(rs.Rows.Select(r => r[c])));
 			}
 			if (emit) ctx.Output.Add(rs);
 			return rs;
@@ -616,6 +616,7 @@ public sealed class Engine
 	{
 		int code = raw.sqlite3_extended_errcode(db);
 		string msg = raw.sqlite3_errmsg(db).utf8_to_string();
+		Console.Error.WriteLine($"sqlite: {msg}\n  in: {sql}");
 		var m = Regex.Match(msg, @"no such table: (\S+)");
 		if (m.Success) return new SqlError(208, $"Invalid object name '{m.Groups[1].Value}'.");
 		m = Regex.Match(msg, @"no such column: (\S+)");
@@ -702,6 +703,14 @@ public sealed class Engine
 				case "GETDATE": case "GETUTCDATE": case "DATEADD": return SqlType.DateTime;
 				case "SCOPE_IDENTITY": return SqlType.Parse("decimal(38,0)");
 			}
+		}
+		// arithmetic: the widest type of the columns and variables in it
+		if (e.Any(x => x.K == TK.Op && x.T is "+" or "-" or "*" or "/"))
+		{
+			var types = e.Select((x, k) => x.K == TK.Var ? Hint(new List<Tok> { x }, ctx, stmt)
+				: x.IsName && (k + 1 >= e.Count || e[k + 1].K != TK.LP) && (k + 1 >= e.Count || e[k + 1].K != TK.Dot) ? Lookup(x.T, stmt, referencedOnly: false) : null).Where(x => x != null).ToList();
+			return types.FirstOrDefault(x => x.IsString) ?? types.FirstOrDefault(x => x.Name.EndsWith("money")) ?? types.FirstOrDefault(x => x.Name == "decimal")
+				?? types.FirstOrDefault(x => x.Name is "float" or "real") ?? types.FirstOrDefault(x => x.IsDate);
 		}
 		return null;
 	}

@@ -462,7 +462,7 @@ public static class TSql
 				if (t.K == TK.Ident && StatementStarts.Contains(t.T))
 				{
 					var prev = res.Count > 0 ? res[^1] : null;
-					bool part = t.Is("SELECT") && (first == "INSERT" && !sawSelect || prev != null && (prev.Is("UNION") || prev.Is("ALL") || prev.Is("EXCEPT") || prev.Is("INTERSECT")))
+					bool part = t.Is("SELECT") && (first == "INSERT" && !sawSelect && !res.Any(x => x.Is("VALUES")) || prev != null && (prev.Is("UNION") || prev.Is("ALL") || prev.Is("EXCEPT") || prev.Is("INTERSECT")))
 						|| t.Is("SET") && first == "UPDATE" && !sawSet
 						|| t.Is("SELECT") && first == "CREATE"
 						|| (t.Is("DELETE") || t.Is("UPDATE")) && prev != null && prev.Is("ON");

@@ -97,6 +97,7 @@ public sealed class ResultSet
 {
 	public List<string> Names = new();
 	public List<SqlType> Types = new();
+	public List<bool> Guessed = new();     // type derived from the values, not from a declaration
 	public List<object[]> Rows = new();
 }
 

@@ -19,7 +19,11 @@
 //     ISNUMERIC, OBJECT_ID, STRING_AGG(x, sep) [WITHIN GROUP (ORDER BY ..)], @@VERSION, @@IDENTITY, SCOPE_IDENTITY(),
 //     @@ROWCOUNT, @@ERROR, @@TRANCOUNT, WITH (NOLOCK) hints (dropped), 'MM/dd/yyyy' and 'yyyy-MM-dd' date literals.
 //   Dates are stored as text 'yyyy-MM-dd HH:mm:ss.fff'; string comparisons on char columns ignore case.
+//   Result columns carry the declared type of a table/view column, of a CAST/CONVERT, of a @variable, or of the
+//     money/decimal/varchar column in an arithmetic expression; else the type of the values (integer -> int,
+//     real -> float, text -> nvarchar). For ExecuteXmlReader return one column CAST(... AS xml) built with STRING_AGG.
 // Not supported: cursors, table variables, TRY/CATCH, MERGE, FOR XML, UPDATE/DELETE with FROM joins, functions.
+// Foreign keys are kept in the schema but not enforced. SQLite's message for a failing statement goes to stderr.
 using System.Globalization;
 using System.Text;
 using System.Text.RegularExpressions;

@@ -324,6 +324,7 @@ sealed class TdsWriter
 			case "decimal": U8(0x6A); U8(17); U8(t.Precision); U8(t.Scale); break;
 			case "float": U8(0x6D); U8(8); break;
 			case "real": U8(0x6D); U8(4); break;
+			case "xml": U8(0xF1); U8(0); break;
 			default:
 				if (t.IsDate) { U8(0x6F); U8(8); }
 				else if (t.IsBinary) { U8(0xA5); U16(plp ? 0xFFFF : 8000); }
@@ -374,7 +375,7 @@ sealed class TdsWriter
 				else
 				{
 					byte[] x = v == null ? null : v is byte[] b ? b : Encoding.Unicode.GetBytes((string)v);
-					if (plp)
+					if (plp || t.Name == "xml")
 					{
 						if (x == null) { I64(-1); break; }
 						I64(x.Length); if (x.Length > 0) { I32(x.Length); Raw(x); } I32(0);

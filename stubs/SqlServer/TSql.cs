@@ -16,7 +16,7 @@
 //     ISNULL, COALESCE, NULLIF, GETDATE(), GETUTCDATE(), CONVERT(type, x [, style 101/103/110/112/120/121/23/108/126]),
 //     CAST(x AS type), YEAR/MONTH/DAY, DATEPART/DATENAME/DATEDIFF/DATEADD, LEN, DATALENGTH, SUBSTRING, CHARINDEX,
 //     LEFT, RIGHT, UPPER, LOWER, LTRIM, RTRIM, REPLACE, REPLICATE, SPACE, ABS, ROUND, FLOOR, CEILING, NEWID(),
-//     ISNUMERIC, OBJECT_ID, STRING_AGG(x, sep) [WITHIN GROUP (ORDER BY ..)], @@VERSION, @@IDENTITY, SCOPE_IDENTITY(),
+//     ISNUMERIC, OBJECT_ID, SUSER_SNAME() (-> 'sa'), DB_NAME(), STRING_AGG(x, sep) [WITHIN GROUP (ORDER BY ..)], @@VERSION, @@IDENTITY, SCOPE_IDENTITY(),
 //     @@ROWCOUNT, @@ERROR, @@TRANCOUNT, WITH (NOLOCK) hints (dropped), 'MM/dd/yyyy' and 'yyyy-MM-dd' date literals.
 //   Dates are stored as text 'yyyy-MM-dd HH:mm:ss.fff'; string comparisons on char columns ignore case.
 //   Result columns carry the declared type of a table/view column, of a CAST/CONVERT, of a @variable, or of the
@@ -295,6 +295,8 @@ public static class TSql
 					"LEFT" => Fn("tsql_left", args.ToArray()),
 					"RIGHT" => Fn("tsql_right", args.ToArray()),
 					"NEWID" => T("tsql_newid()", TK.Op),
+					"SUSER_SNAME" or "SUSER_NAME" or "USER_NAME" or "HOST_NAME" or "APP_NAME" => T("sa", TK.Str),
+					"DB_NAME" => T("Vtk", TK.Str),
 					"OBJECT_ID" => Fn("tsql_object_id", args.ToArray()),
 					"ISNUMERIC" => Fn("tsql_isnumeric", args.ToArray()),
 					"FLOOR" => Fn("tsql_floor", args.ToArray()),

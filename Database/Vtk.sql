@@ -1,33 +1,8 @@
 -- The VTK database: the tables and stored procedures that the back end's jobs use, as one T-SQL script for Microsoft SQL Server.
 -- Batches are separated by GO. The SQL Server stand-in (stubs/SqlServer) loads this same script at its start.
--- Each part keeps its own section below.
+-- Keep to the T-SQL subset listed at the top of stubs/SqlServer/TSql.cs. Each part keeps its own section below.
 
 -- ==== 006 kernel ====
-
--- ==== 007 system tables and users ====
-
--- ==== 008 meal tickets, 009 national officials ====
-
--- ==== 002 organizations, services, schedules, station parameters, awards ====
-
--- ==== 010 services directory ====
-
--- ==== 004 donations ====
-
--- ==== 005 games ====
-
--- ==== 011 volunteers, contact information, next of kin, station profiles, parking stickers ====
-
--- ==== 011 volunteer hours, occasional hours, adjustments, combination assignments ====
-
--- ==== 012 web controls ====
-
--- ==== end ====
--- VTK back end: the database schema for Microsoft SQL Server (tables, views, stored procedures).
--- One T-SQL script, batches separated by GO. The SQL Server stand-in (stubs/SqlServer) loads this same file
--- at its start, so keep to the T-SQL subset listed at the top of stubs/SqlServer/TSql.cs.
--- Each part appends its tables and procedures in its own section below, headed by a comment with the part's name.
-
 -- ---------------------------------------------------------------------------------------------------------------
 -- 006 kernel / 001 utilities: what the kernel's database jobs use (tests/KernelDatabaseTests.cs)
 -- ---------------------------------------------------------------------------------------------------------------
@@ -74,3 +49,23 @@ CREATE PROCEDURE dbo.spU_VtkKernelNoteDone
 AS
 	UPDATE VtkKernelNote SET IsDone = 1 WHERE Id = @Id
 GO
+
+-- ==== 007 system tables and users ====
+
+-- ==== 008 meal tickets, 009 national officials ====
+
+-- ==== 002 organizations, services, schedules, station parameters, awards ====
+
+-- ==== 010 services directory ====
+
+-- ==== 004 donations ====
+
+-- ==== 005 games ====
+
+-- ==== 011 volunteers, contact information, next of kin, station profiles, parking stickers ====
+
+-- ==== 011 volunteer hours, occasional hours, adjustments, combination assignments ====
+
+-- ==== 012 web controls ====
+
+-- ==== end ====

@@ -14,6 +14,7 @@ namespace Welneria.Vtk.Tests
 	public class SystemTablesTests
 	{
 		static string U(int n) => Guid.NewGuid().ToString("N").Substring(0, n);
+		static string Nt() => "VHA\\" + U(10);
 		static ApplicationConnection Con() => new ApplicationConnection();
 		static DataRow[] Rows(DataSet ds) => ds.Tables[0].Rows.Cast<DataRow>().ToArray();
 		static bool Has(DataSet ds, string col, object value) => Rows(ds).Any(r => r[col].Equals(value));
@@ -189,7 +190,7 @@ namespace Welneria.Vtk.Tests
 		public void UserRoundTrip()
 		{
 			var inst = NewInstitution(U(7), NewAdministrativeUnit());
-			string nt = "VHA\\" + U(10);
+			string nt = Nt();
 			var user = User.AddRecord(Con());
 			user.NtUserName = nt;
 			user.LastName = "Smith";
@@ -220,7 +221,7 @@ namespace Welneria.Vtk.Tests
 		public void UserLists()
 		{
 			var inst = NewInstitution(U(7), NewAdministrativeUnit());
-			string nt = U(12);
+			string nt = Nt();
 			var user = NewUser(inst.ID, nt);
 
 			var found = User.GetUserForWindowsUserName(nt, Con());
@@ -234,7 +235,7 @@ namespace Welneria.Vtk.Tests
 		public void UserValidation()
 		{
 			var inst = NewInstitution(U(7), NewAdministrativeUnit());
-			var taken = NewUser(inst.ID, U(12));
+			var taken = NewUser(inst.ID, Nt());
 			var user = User.AddRecord(Con());
 			user.NtUserName = taken.NtUserName;
 			user.LastName = "Other";
@@ -254,7 +255,7 @@ namespace Welneria.Vtk.Tests
 		public void UserRoleRoundTripAndLists()
 		{
 			var inst = NewInstitution(U(7), NewAdministrativeUnit());
-			string nt = U(12);
+			string nt = Nt();
 			var user = NewUser(inst.ID, nt);
 			string roleName = "Role " + U(8);
 			int role = NewRole(roleName);
@@ -290,7 +291,7 @@ namespace Welneria.Vtk.Tests
 		public void UserRoleValidation()
 		{
 			var inst = NewInstitution(U(7), NewAdministrativeUnit());
-			var user = NewUser(inst.ID, U(12));
+			var user = NewUser(inst.ID, Nt());
 			var ur = UserRole.AddRecord(Con());
 			ur.InstitutionId = inst.ID;
 			ur.UserId = user.ID;

@@ -735,15 +735,15 @@ CREATE PROCEDURE VtkDailyMealsQuery
 	@NumberOfMeals int,
 	@VolunteerFK int
 AS
-	SELECT Id, DateOfMeal, InstitutionFK, VolunteerFK, NumberOfMeals, IsUnscheduled, NameOfUnscheduled, HowAdded,
-		IsReprinted, TimeLastPrinted, IsRemovedFromList, Ver
-	FROM VtkMealsProvided
-	WHERE DateOfMeal >= @DateOfMeal AND DateOfMeal < DATEADD(day, 1, @DateOfMeal)
-		AND InstitutionFK = @InstitutionId
-		AND (@NumberOfMeals <= 0 OR NumberOfMeals = @NumberOfMeals)
-		AND (@VolunteerFK <= 0 OR VolunteerFK = @VolunteerFK)
-		AND ISNULL(IsRemovedFromList, 0) = 0
-	ORDER BY Id
+	SELECT M.Id, M.DateOfMeal, M.InstitutionFK, M.VolunteerFK, V.FullNameForReports AS VolunteerName, M.NumberOfMeals,
+		M.IsUnscheduled, M.NameOfUnscheduled, M.HowAdded, M.IsReprinted, M.TimeLastPrinted, M.IsRemovedFromList, M.Ver
+	FROM VtkMealsProvided M LEFT JOIN VtkVolunteers V ON V.Id = M.VolunteerFK
+	WHERE M.DateOfMeal >= @DateOfMeal AND M.DateOfMeal < DATEADD(day, 1, @DateOfMeal)
+		AND M.InstitutionFK = @InstitutionId
+		AND (@NumberOfMeals <= 0 OR M.NumberOfMeals = @NumberOfMeals)
+		AND (@VolunteerFK <= 0 OR M.VolunteerFK = @VolunteerFK)
+		AND ISNULL(M.IsRemovedFromList, 0) = 0
+	ORDER BY M.Id
 GO
 
 CREATE TABLE VtkVoluntaryNationalOfficials (
@@ -753,9 +753,9 @@ CREATE TABLE VtkVoluntaryNationalOfficials (
 	MiddleName varchar(20) NULL,
 	NamePrefix varchar(10) NULL,
 	NameSuffix varchar(10) NULL,
-	LowerCaseNameForDisplay AS (LastName + ISNULL(', ' + FirstName, '') + ISNULL(' ' + MiddleName, '')),
+	LowerCaseNameForDisplay AS (LOWER(LastName + ISNULL(', ' + FirstName, '') + ISNULL(' ' + MiddleName, ''))),
 	UppercaseNameForDisplay AS (UPPER(LastName + ISNULL(', ' + FirstName, '') + ISNULL(' ' + MiddleName, ''))),
-	FullNameForReports AS (ISNULL(NamePrefix + ' ', '') + ISNULL(FirstName + ' ', '') + ISNULL(MiddleName + ' ', '') + LastName + ISNULL(' ' + NameSuffix, '')),
+	FullNameForReports AS (LastName + ISNULL(', ' + FirstName, '') + ISNULL(' ' + MiddleName, '') + ISNULL(' ' + NameSuffix, '')),
 	Title varchar(30) NULL,
 	OrganizationFK int NOT NULL,
 	StreetAddress1 varchar(35) NOT NULL,

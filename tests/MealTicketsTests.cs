@@ -81,22 +81,34 @@ namespace Welneria.Vtk.Tests
 			MealsProvided two = NewMeal(institution, day, 2, "Two meals"), one = NewMeal(institution, day, 1, "One meal"),
 				removed = NewMeal(institution, day, 2, "Removed"), nextDay = NewMeal(institution, day.AddDays(1), 2, "Next day");
 			removed.IsRemovedFromList = true;
+			one.VolunteerId = Insert("VtkVolunteers", "LastName, FirstName, Ver", "'" + Unique("Volunteer") + "', 'Ann', 1");
+			one.IsUnscheduled = false;
+			one.NameOfUnscheduled = string.Empty;
 			foreach (MealsProvided m in new[] { two, one, removed, nextDay })
 				m.Save();
 
 			Func<DataSet, int[]> ids = ds => ds.Tables["MealTicketList"].Rows.Cast<DataRow>().Select(r => (int)r["Id"]).ToArray();
 			Assert.Equal(new[] { two.ID, one.ID }, ids(MealsProvided.GetMealTicketList(day, institution, 0, 0)));
 			Assert.Equal(new[] { two.ID }, ids(MealsProvided.GetMealTicketList(day, institution, 2, 0)));
-			Assert.Empty(ids(MealsProvided.GetMealTicketList(day, institution, 0, 999999)));
+			DataSet volunteers = MealsProvided.GetMealTicketList(day, institution, 0, one.VolunteerId);
+			Assert.Equal(new[] { one.ID }, ids(volunteers));
+			Assert.EndsWith(", Ann", (string)volunteers.Tables[0].Rows[0]["VolunteerName"]);
 			Assert.Equal(2, MealsProvided.GetQuickList(two.ID, appCon).Tables["MealsProvidedList"].Rows[0]["NumberOfMeals"]);
 
 			NameObjectCollection rows = MealsProvided.GetMealTicketDRList(day, institution, 1, 0);
 			Assert.Equal(1, rows.Count);
 			Assert.Equal(one.ID, ((NameObjectCollection)rows.Get("1")).Get("Column1"));
 
-			// the months after the last closed month, up to this month
+			// the months after the last closed month, up to this month (a month closed three months ago, or a later one)
+			RollupLog log = RollupLog.AddRecord(appCon);
+			log.ClosedMonth = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1).AddMonths(-3);
+			log.RollupRun = log.RollupEnd = log.ClosedMonth.AddMonths(1);
+			log.IsSuccessful = true;
+			log.Save();
 			DateTime closed = RollupLog.GetClosedMonth();
 			DataTable months = MealsProvided.GetMonthsList().Tables["MonthsList"];
+			log.Delete();
+			log.Save();
 			DateTime first = closed.AddMonths(1);
 			Assert.Equal((DateTime.Now.Year - first.Year) * 12 + DateTime.Now.Month - first.Month + 1, months.Rows.Count);
 			Assert.Equal((first.Month, first.Year, MealsProvided.GetMonth(first.Month) + " " + first.Year),

@@ -90,7 +90,7 @@ namespace Welneria.Vtk.Tests
 				(loaded.LastName, loaded.FirstName, loaded.MiddleName, loaded.NamePrefix, loaded.NameSuffix, loaded.Title, loaded.OrganizationId,
 				loaded.StreetAddress1, loaded.City, loaded.StateId, loaded.Zip, loaded.Telephone, loaded.DateAppointed,
 				loaded.IsNationalCertifyingOfficial, loaded.NationalRepORNationalDep));
-			Assert.Equal(("Smith, Ann B", "SMITH, ANN B", "Dr. Ann B Smith Jr."),
+			Assert.Equal(("smith, ann b", "SMITH, ANN B", "Smith, Ann B Jr."),
 				(loaded.LowerCaseNameForDisplay, loaded.UppercaseNameForDisplay, loaded.FullNameForReports));
 
 			loaded.MiddleName = string.Empty;
@@ -98,7 +98,7 @@ namespace Welneria.Vtk.Tests
 			loaded.IsNationalCertifyingOfficial = true;
 			loaded.Save();
 			Official changed = new Official(o.ID, appCon);
-			Assert.Equal((string.Empty, "Shelbyville", true, "Dr. Ann Smith Jr."), (changed.MiddleName, changed.City, changed.IsNationalCertifyingOfficial, changed.FullNameForReports));
+			Assert.Equal((string.Empty, "Shelbyville", true, "Smith, Ann Jr."), (changed.MiddleName, changed.City, changed.IsNationalCertifyingOfficial, changed.FullNameForReports));
 
 			changed.Delete();
 			changed.Save();

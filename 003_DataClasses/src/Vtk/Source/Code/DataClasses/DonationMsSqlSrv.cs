@@ -205,7 +205,14 @@ namespace Welneria.Vtk.DataClasses
 				dntsObj.donationDescription=String.Empty;
 			}
 
-			dntsObj.generalPostFund=String.Empty;
+			if(!dr.IsNull(generalPostFundField))
+			{
+				dntsObj.generalPostFund=(string)dr[generalPostFundField];
+			}
+			else
+			{
+				dntsObj.generalPostFund=String.Empty;
+			}
 
 			if(!dr.IsNull(fieldServiceReceiptField))
 			{

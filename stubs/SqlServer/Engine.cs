@@ -704,12 +704,12 @@ public sealed class Engine
 				case "SCOPE_IDENTITY": return SqlType.Parse("decimal(38,0)");
 			}
 		}
-		// arithmetic: the widest type of the columns and variables in it
+		// arithmetic: the widest type of the columns and variables in it (strings joined: nvarchar of any length)
 		if (e.Any(x => x.K == TK.Op && x.T is "+" or "-" or "*" or "/"))
 		{
 			var types = e.Select((x, k) => x.K == TK.Var ? Hint(new List<Tok> { x }, ctx, stmt)
 				: x.IsName && (k + 1 >= e.Count || e[k + 1].K != TK.LP) && (k + 1 >= e.Count || e[k + 1].K != TK.Dot) ? Lookup(x.T, stmt, referencedOnly: false) : null).Where(x => x != null).ToList();
-			return types.FirstOrDefault(x => x.IsString) ?? types.FirstOrDefault(x => x.Name.EndsWith("money")) ?? types.FirstOrDefault(x => x.Name == "decimal")
+			return (types.Any(x => x.IsString) ? SqlType.NVarChar : null) ?? types.FirstOrDefault(x => x.Name.EndsWith("money")) ?? types.FirstOrDefault(x => x.Name == "decimal")
 				?? types.FirstOrDefault(x => x.Name is "float" or "real") ?? types.FirstOrDefault(x => x.IsDate);
 		}
 		return null;

@@ -2385,6 +2385,7 @@ BEGIN
 	UPDATE VtkVolunteerStationProfiles SET VolunteerFK = @SelectedVolunteer WHERE VolunteerFK = @DeprecatedVolunteer
 	UPDATE VtkVolunteerHours SET VolunteerFK = @SelectedVolunteer WHERE VolunteerFK = @DeprecatedVolunteer
 	UPDATE VtkVolunteerAdjustments SET VolunteerFK = @SelectedVolunteer WHERE VolunteerFK = @DeprecatedVolunteer
+	UPDATE VtkVolunteerHoursMonthlies SET VolunteerFK = @SelectedVolunteer WHERE VolunteerFK = @DeprecatedVolunteer
 	UPDATE VtkMealsProvided SET VolunteerFK = @SelectedVolunteer WHERE VolunteerFK = @DeprecatedVolunteer
 	DELETE FROM VtkVolunteers WHERE Id = @DeprecatedVolunteer
 END

@@ -626,6 +626,28 @@ GO
 
 -- ==== 012 web controls ====
 
+-- The stations where the user (@NtUserName, as AUTH_USER gives it) has roles, for VtkPageHeader (ApplicationConnection.GetXmlDivisionList):
+-- <DivisionList [DefaultDivision="Id"]><Division Id Number Name DisplayName><Role Name/>...</Division>...</DivisionList>.
+-- DefaultDivision is the user's DefaultInstitutionFK when the user has a role there.
+CREATE PROCEDURE VtkDivisionList
+  @NtUserName varchar(40)
+AS
+  DECLARE @UserId int
+  DECLARE @Default int
+  SELECT @UserId = Id, @Default = DefaultInstitutionFK FROM VtkUsers WHERE NtUserName = @NtUserName
+  IF NOT EXISTS (SELECT Id FROM VtkUserRoles WHERE UserFK = @UserId AND InstitutionFK = @Default)
+    SET @Default = NULL
+  SELECT CAST('<DivisionList' + ISNULL(' DefaultDivision="' + CONVERT(varchar(10), @Default) + '"', '') + '>'
+    + ISNULL((SELECT STRING_AGG('<Division Id="' + CONVERT(varchar(10), i.Id) + '" Number="' + REPLACE(REPLACE(REPLACE(i.StationNumber, '&', '&amp;'), '<', '&lt;'), '"', '&quot;')
+        + '" Name="' + REPLACE(REPLACE(REPLACE(i.NameOfInstitution, '&', '&amp;'), '<', '&lt;'), '"', '&quot;')
+        + '" DisplayName="' + REPLACE(REPLACE(REPLACE(i.StationNumber + ' ' + i.NameOfInstitution, '&', '&amp;'), '<', '&lt;'), '"', '&quot;') + '">'
+        + (SELECT STRING_AGG('<Role Name="' + REPLACE(REPLACE(REPLACE(r.RoleName, '&', '&amp;'), '<', '&lt;'), '"', '&quot;') + '"/>', '')
+          FROM VtkUserRoles ur INNER JOIN VtkRoles r ON r.Id = ur.RoleFK WHERE ur.UserFK = @UserId AND ur.InstitutionFK = i.Id)
+        + '</Division>', '') WITHIN GROUP (ORDER BY i.StationNumber)
+      FROM VtkInstitutions i WHERE i.Id IN (SELECT InstitutionFK FROM VtkUserRoles WHERE UserFK = @UserId)), '')
+    + '</DivisionList>' AS xml) AS DivisionList
+GO
+
 -- ==== end ====
 -- VTK back end: the database schema for Microsoft SQL Server (tables, views, stored procedures).
 -- One T-SQL script, batches separated by GO. The SQL Server stand-in (stubs/SqlServer) loads this same file

@@ -1,0 +1,14 @@
+<%@ Page Language="C#" %>
+<%@ Register TagPrefix="WelneriaVtk" Namespace="Welneria.Vtk.WebControlLibrary" Assembly="Welneria.Vtk.Backend" %>
+<script runat="server">
+	void Page_Load(object sender, EventArgs e)
+	{
+		if (!IsPostBack)
+			userHeader.VerifyStation();
+	}
+
+	void userHeader_Click(object sender, EventArgs e)
+	{
+	}
+</script>
+<html><body><form runat="server"><WelneriaVtk:VtkUserPageHeader id="userHeader" OnClick="userHeader_Click" runat="server" /></form></body></html>

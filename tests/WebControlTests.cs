@@ -227,14 +227,15 @@ namespace Welneria.Vtk.Tests
 			public string Body;
 		}
 
-		/// <summary>Lays the site out in a temporary directory (pages, VTK scripts and images, bin, web.config) and starts its application.</summary>
+		/// <summary>Lays the site out in the test output directory (pages, VTK scripts and images, bin, web.config) and starts its application.</summary>
 		public static WebHost Start()
 		{
 			string output = AppDomain.CurrentDomain.BaseDirectory, root = output;
 			while (!File.Exists(Path.Combine(root, "Database", "Vtk.sql")))
 				root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
-			string site = Path.Combine(Path.GetTempPath(), "vtk-web-" + Guid.NewGuid().ToString("N"));
-			AppDomain.CurrentDomain.ProcessExit += (s, e) => Directory.Delete(site, true);
+			string site = Path.Combine(output, "site");
+			if (Directory.Exists(site))
+				Directory.Delete(site, true);
 			Copy(Path.Combine(output, "data", "web"), site);
 			Copy(Path.Combine(root, "012_WebControlLibrary", "VTK"), Path.Combine(site, "VTK"));
 			Directory.CreateDirectory(Path.Combine(site, "bin"));

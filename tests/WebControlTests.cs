@@ -69,11 +69,27 @@ namespace Welneria.Vtk.Tests
 			Assert.Contains("<script language=\"javascript\" src=\"/VTK/Utility/OpenWindow.js\">", html);
 			Assert.Contains("<a href=\"javascript:OpenWindow('/Vtk/Utility/UserPreference.aspx', 400, 300)\"><img src=\"/VTK/Images/Options.gif\"", html);
 			Assert.Contains("<a href=\"javascript:OpenWindow('/Vtk/Help/help.aspx?page=header_Help.htm&activepage=header.aspx')\"><img src=\"/VTK/Images/Help.gif\"", html);
-			foreach (string file in new[] { "/VTK/Utility/ChangeDivisions.js", "/VTK/Utility/OpenWindow.js", "/VTK/Images/Options.gif", "/VTK/Images/Help.gif" })
-			{
-				browser.Get(file.Substring(1));
-				Assert.Equal(200, browser.Status);
-			}
+			foreach (string image in new[] { "VTK/Images/Options.gif", "VTK/Images/Help.gif" })
+				Assert.StartsWith("GIF89a", browser.Get(image));
+
+			// the served scripts run the page's calls: choosing the first station goes to its page, Help opens a window
+			string scripts = browser.Get("VTK/Utility/ChangeDivisions.js") + browser.Get("VTK/Utility/OpenWindow.js");
+			string change = Regex.Match(html, "OnChange=\"javascript:([^\"]+)\"").Groups[1].Value;
+			string help = WebUtility.HtmlDecode(Regex.Matches(html, "<a href=\"javascript:([^\"]+)\"")[1].Groups[1].Value);
+			Assert.Equal(new[] { "/header.aspx?StationId=" + north, "/Vtk/Help/help.aspx?page=header_Help.htm&activepage=header.aspx width=600,height=400,resizable=yes,scrollbars=yes" },
+				Node("var window = { location: {}, open: function (url, name, features) { console.log(url + ' ' + features); } };\n" + scripts
+					+ "\n(function () { " + change + "; }).call({ selectedIndex: 0, options: [{ value: '" + north + "' }, { value: '" + south + "' }] });\nconsole.log(window.location.href);\n" + help + ";"));
+		}
+
+		/// <summary>The lines a script writes when run by node (a browser's JavaScript engine).</summary>
+		static string[] Node(string script)
+		{
+			var node = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("node") { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true });
+			node.StandardInput.Write(script);
+			node.StandardInput.Close();
+			string output = node.StandardOutput.ReadToEnd();
+			node.WaitForExit();
+			return output.Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
 		}
 
 		[Fact]
@@ -205,7 +221,7 @@ namespace Welneria.Vtk.Tests
 				foreach (string cookie in response.Cookies)
 				{
 					string[] pair = cookie.Split(';')[0].Split(new[] { '=' }, 2);
-					if (pair[1] == "" || cookie.Contains("expires=Tue, 12-Oct-1999") || Regex.IsMatch(cookie, "expires=[^;]*19[0-9][0-9]"))
+					if (pair[1] == "")
 						cookies.Remove(pair[0]);
 					else
 						cookies[pair[0]] = pair[1];
@@ -333,6 +349,13 @@ namespace Welneria.Vtk.Tests
 					Response.Location = value;
 				else if (name.Equals("Set-Cookie", StringComparison.OrdinalIgnoreCase))
 					Response.Cookies.Add(value);
+			}
+
+			// static files (the VTK scripts and images) come this way
+			public override void SendResponseFromFile(string filename, long offset, long length)
+			{
+				byte[] data = File.ReadAllBytes(filename);
+				SendResponseFromMemory(data.Skip((int)offset).ToArray(), (int)(length < 0 ? data.Length - offset : length));
 			}
 
 			public override void EndOfRequest()

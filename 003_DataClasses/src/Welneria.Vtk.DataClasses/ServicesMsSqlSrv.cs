@@ -175,6 +175,7 @@ namespace Welneria.Vtk.DataClasses
             spParam.SqlTransaction = (SqlTransaction)this.appCon.Transaction;
             spParam.SqlConnection = (SqlConnection)this.appCon.TransactionConnection;
 
+            spParam._InstitutionFK = vsrvObj.id;
             spParam._ServiceTitle = vsrvObj.serviceTitle;
             spParam._Ver = vsrvObj.version;
             if (vsrvObj.mailStop != string.Empty)

@@ -353,7 +353,8 @@ namespace Welneria.Vtk.ServicesDirectory
 		/// already added to the collection (the new object is returned in the out parameter).</returns>
 		public int Add(out SupervisedPrograms value) 
 		{ 
-			value = SupervisedPrograms.AddRecord(institutionId, appCon);
+			value = SupervisedPrograms.AddRecord(appCon);
+			value.InstitutionId = institutionId;
 			return List.Add(value);
 		}
 

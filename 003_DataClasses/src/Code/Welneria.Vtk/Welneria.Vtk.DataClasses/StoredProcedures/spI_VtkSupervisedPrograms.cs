@@ -112,7 +112,7 @@ namespace Welneria.Vtk.DataClasses.StoredProcedures
                 // @Id
                 Parameter = new SqlParameter("@Id", System.Data.SqlDbType.Int, 4);
                 Parameter.SourceColumn = "Id";
-                Parameter.Direction = System.Data.ParameterDirection.Input;
+                Parameter.Direction = System.Data.ParameterDirection.InputOutput;
                 if (Parameters._Id != null)
                     Parameter.Value = Parameters._Id;
                 else
@@ -187,6 +187,12 @@ namespace Welneria.Vtk.DataClasses.StoredProcedures
                     Parameters.setRETURN_VALUE(SqlCommand.Parameters["@RETURN_VALUE"].Value);
                 else
                     Parameters.setRETURN_VALUE(null);
+
+                // @Id (Scale=0 and Precision=10)
+                if (SqlCommand.Parameters["@Id"].Value != System.DBNull.Value)
+                    Parameters._Id = SqlCommand.Parameters["@Id"].Value;
+                else
+                    Parameters._Id = null;
 
                 return true;
             }

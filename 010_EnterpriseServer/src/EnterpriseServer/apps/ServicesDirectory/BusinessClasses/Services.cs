@@ -279,7 +279,7 @@ namespace Welneria.Vtk.ServicesDirectory
         {
             string stmt =
                 "Select InstitutionFK As ID, ServiceTitle As ServiceTitle, MailStop As MailStop, TypeFK As TypeId, IsOwnVAVSCommittee As IsOwnVAVSCommittee, PrimaryPhone As PrimaryPhone, SecondaryPhone As SecondaryPhone, FaxNumber As FaxNumber, OperatingCosts As OperatingCosts, StaffCosts As StaffCosts, LastUpdated As LastUpdated, Ver As Version, ChiefManager As ChiefManager FROM  " + ServicesMsSqlSrv.tableName + 
-                " WHERE Id = @Id ";
+                " WHERE InstitutionFK = @Id ";
 
             SqlDataAdapter da = new SqlDataAdapter(stmt, appCon.ConnectString);
             da.SelectCommand.Parameters.AddWithValue("@Id", idValue);

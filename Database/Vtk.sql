@@ -616,6 +616,459 @@ GO
 
 -- ==== 010 services directory ====
 
+CREATE TABLE VtkVoluntaryServiceTypes (
+  Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+  Type varchar(20) NOT NULL,
+  Description varchar(1000) NULL,
+  Ver int NOT NULL DEFAULT 1
+)
+GO
+
+CREATE TABLE VtkStaffTitles (
+  Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+  Title varchar(30) NOT NULL,
+  IsVolChiefSupervisor bit NOT NULL DEFAULT 0,
+  Description varchar(250) NULL,
+  Scope varchar(1) NULL,
+  InstitutionFK int NULL REFERENCES VtkInstitutions (Id),
+  Ver int NOT NULL DEFAULT 1
+)
+GO
+
+CREATE TABLE VtkVoluntaryServices (
+  InstitutionFK int NOT NULL PRIMARY KEY REFERENCES VtkInstitutions (Id),
+  ServiceTitle varchar(30) NOT NULL,
+  MailStop varchar(6) NULL,
+  TypeFK int NULL REFERENCES VtkVoluntaryServiceTypes (Id),
+  IsOwnVAVSCommittee bit NOT NULL DEFAULT 0,
+  PrimaryPhone varchar(30) NULL,
+  SecondaryPhone varchar(30) NULL,
+  FaxNumber varchar(30) NULL,
+  OperatingCosts money NULL,
+  StaffCosts money NULL,
+  LastUpdated datetime NULL,
+  Ver int NOT NULL DEFAULT 1,
+  ChiefManager varchar(30) NULL
+)
+GO
+
+CREATE TABLE VtkVoluntaryPrograms (
+  Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+  Code int NOT NULL,
+  ProgramName varchar(30) NOT NULL,
+  Scope varchar(1) NOT NULL,
+  InstitutionFK int NULL REFERENCES VtkVoluntaryServices (InstitutionFK),
+  Ver int NOT NULL DEFAULT 1
+)
+GO
+
+CREATE TABLE VtkSupervisedPrograms (
+  Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+  ProgramFK int NOT NULL REFERENCES VtkVoluntaryPrograms (Id),
+  InstitutionFK int NOT NULL REFERENCES VtkVoluntaryServices (InstitutionFK),
+  Ver int NOT NULL DEFAULT 1
+)
+GO
+
+CREATE TABLE VtkVoluntaryServiceStaff (
+  Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+  UserFK int NOT NULL REFERENCES VtkUsers (Id),
+  InstitutionFK int NOT NULL REFERENCES VtkVoluntaryServices (InstitutionFK),
+  ReportOrder int NOT NULL,
+  IsChief bit NOT NULL DEFAULT 0,
+  IsVISNLiaison bit NOT NULL DEFAULT 0,
+  ProgramFK int NULL REFERENCES VtkSupervisedPrograms (Id),
+  Comment varchar(250) NULL,
+  Ver int NOT NULL DEFAULT 1
+)
+GO
+
+-- spI_/spU_/spD_ (parameters as their StoredProcedures wrappers declare them). spU: @ConsiderNull = 1 applies every
+-- parameter as sent, 0 only the non-NULL ones; required columns keep their value when NULL is sent, and a bit sent as
+-- NULL with @ConsiderNull = 1 means false (the data classes send a bit only when it is true).
+
+CREATE PROCEDURE spI_VtkVoluntaryServiceTypes
+  @Id int OUTPUT,
+  @Type varchar(20),
+  @Description varchar(1000),
+  @Ver int
+AS
+  INSERT INTO VtkVoluntaryServiceTypes (Type, Description, Ver) VALUES (@Type, @Description, 1)
+  SET @Id = SCOPE_IDENTITY()
+  RETURN 0
+GO
+
+CREATE PROCEDURE spU_VtkVoluntaryServiceTypes
+  @Id int,
+  @Type nvarchar(20),
+  @Description nvarchar(1000),
+  @Ver int,
+  @ConsiderNull bit
+AS
+  UPDATE VtkVoluntaryServiceTypes SET
+    Type = ISNULL(@Type, Type),
+    Description = CASE WHEN @ConsiderNull = 1 THEN @Description ELSE ISNULL(@Description, Description) END,
+    Ver = Ver + 1
+  WHERE Id = @Id
+  RETURN 0
+GO
+
+CREATE PROCEDURE spD_VtkVoluntaryServiceTypes
+  @Id int,
+  @Ver int
+AS
+  DELETE FROM VtkVoluntaryServiceTypes WHERE Id = @Id
+  RETURN 0
+GO
+
+CREATE PROCEDURE spI_VtkStaffTitles
+  @Id int OUTPUT,
+  @Title nvarchar(30),
+  @IsVolChiefSupervisor bit,
+  @Description nvarchar(250),
+  @Scope nvarchar(1),
+  @InstitutionFK int,
+  @Ver int
+AS
+  INSERT INTO VtkStaffTitles (Title, IsVolChiefSupervisor, Description, Scope, InstitutionFK, Ver)
+  VALUES (@Title, ISNULL(@IsVolChiefSupervisor, 0), @Description, @Scope, @InstitutionFK, 1)
+  SET @Id = SCOPE_IDENTITY()
+  RETURN 0
+GO
+
+CREATE PROCEDURE spU_VtkStaffTitles
+  @Id int,
+  @Title varchar(30),
+  @IsVolChiefSupervisor bit,
+  @Description varchar(250),
+  @Scope varchar(1),
+  @InstitutionFK int,
+  @Ver int,
+  @ConsiderNull bit
+AS
+  UPDATE VtkStaffTitles SET
+    Title = ISNULL(@Title, Title),
+    IsVolChiefSupervisor = CASE WHEN @ConsiderNull = 1 THEN ISNULL(@IsVolChiefSupervisor, 0) ELSE ISNULL(@IsVolChiefSupervisor, IsVolChiefSupervisor) END,
+    Description = CASE WHEN @ConsiderNull = 1 THEN @Description ELSE ISNULL(@Description, Description) END,
+    Scope = CASE WHEN @ConsiderNull = 1 THEN @Scope ELSE ISNULL(@Scope, Scope) END,
+    InstitutionFK = CASE WHEN @ConsiderNull = 1 THEN @InstitutionFK ELSE ISNULL(@InstitutionFK, InstitutionFK) END,
+    Ver = Ver + 1
+  WHERE Id = @Id
+  RETURN 0
+GO
+
+CREATE PROCEDURE spD_VtkStaffTitles
+  @Id int,
+  @InstitutionFK int,
+  @Ver int
+AS
+  DELETE FROM VtkStaffTitles WHERE Id = @Id
+  RETURN 0
+GO
+
+CREATE PROCEDURE spI_VtkVoluntaryServices
+  @InstitutionFK int,
+  @ServiceTitle varchar(30),
+  @MailStop varchar(6),
+  @TypeFK int,
+  @IsOwnVAVSCommittee bit,
+  @PrimaryPhone varchar(30),
+  @SecondaryPhone varchar(30),
+  @FaxNumber varchar(30),
+  @OperatingCosts money,
+  @StaffCosts money,
+  @LastUpdated datetime,
+  @Ver int,
+  @ChiefManager varchar(30)
+AS
+  INSERT INTO VtkVoluntaryServices (InstitutionFK, ServiceTitle, MailStop, TypeFK, IsOwnVAVSCommittee, PrimaryPhone, SecondaryPhone,
+    FaxNumber, OperatingCosts, StaffCosts, LastUpdated, Ver, ChiefManager)
+  VALUES (@InstitutionFK, @ServiceTitle, @MailStop, @TypeFK, ISNULL(@IsOwnVAVSCommittee, 0), @PrimaryPhone, @SecondaryPhone,
+    @FaxNumber, @OperatingCosts, @StaffCosts, ISNULL(@LastUpdated, GETDATE()), 1, @ChiefManager)
+  RETURN 0
+GO
+
+CREATE PROCEDURE spU_VtkVoluntaryServices
+  @InstitutionFK int,
+  @ServiceTitle nvarchar(30),
+  @MailStop nvarchar(6),
+  @TypeFK int,
+  @IsOwnVAVSCommittee bit,
+  @PrimaryPhone nvarchar(30),
+  @SecondaryPhone nvarchar(30),
+  @FaxNumber nvarchar(30),
+  @OperatingCosts money,
+  @StaffCosts money,
+  @LastUpdated datetime,
+  @Ver int,
+  @ChiefManager nvarchar(30),
+  @ConsiderNull bit
+AS
+  UPDATE VtkVoluntaryServices SET
+    ServiceTitle = ISNULL(@ServiceTitle, ServiceTitle),
+    MailStop = CASE WHEN @ConsiderNull = 1 THEN @MailStop ELSE ISNULL(@MailStop, MailStop) END,
+    TypeFK = CASE WHEN @ConsiderNull = 1 THEN @TypeFK ELSE ISNULL(@TypeFK, TypeFK) END,
+    IsOwnVAVSCommittee = CASE WHEN @ConsiderNull = 1 THEN ISNULL(@IsOwnVAVSCommittee, 0) ELSE ISNULL(@IsOwnVAVSCommittee, IsOwnVAVSCommittee) END,
+    PrimaryPhone = CASE WHEN @ConsiderNull = 1 THEN @PrimaryPhone ELSE ISNULL(@PrimaryPhone, PrimaryPhone) END,
+    SecondaryPhone = CASE WHEN @ConsiderNull = 1 THEN @SecondaryPhone ELSE ISNULL(@SecondaryPhone, SecondaryPhone) END,
+    FaxNumber = CASE WHEN @ConsiderNull = 1 THEN @FaxNumber ELSE ISNULL(@FaxNumber, FaxNumber) END,
+    OperatingCosts = CASE WHEN @ConsiderNull = 1 THEN @OperatingCosts ELSE ISNULL(@OperatingCosts, OperatingCosts) END,
+    StaffCosts = CASE WHEN @ConsiderNull = 1 THEN @StaffCosts ELSE ISNULL(@StaffCosts, StaffCosts) END,
+    LastUpdated = CASE WHEN @ConsiderNull = 1 THEN @LastUpdated ELSE ISNULL(@LastUpdated, LastUpdated) END,
+    ChiefManager = CASE WHEN @ConsiderNull = 1 THEN @ChiefManager ELSE ISNULL(@ChiefManager, ChiefManager) END,
+    Ver = Ver + 1
+  WHERE InstitutionFK = @InstitutionFK
+  RETURN 0
+GO
+
+CREATE PROCEDURE spD_VtkVoluntaryServices
+  @InstitutionFK int,
+  @TypeFK int,
+  @Ver int
+AS
+  DELETE FROM VtkVoluntaryServices WHERE InstitutionFK = @InstitutionFK
+  RETURN 0
+GO
+
+CREATE PROCEDURE spI_VtkVoluntaryPrograms
+  @Id int OUTPUT,
+  @Code int,
+  @ProgramName varchar(30),
+  @Scope varchar(1),
+  @InstitutionFK int,
+  @Ver int
+AS
+  INSERT INTO VtkVoluntaryPrograms (Code, ProgramName, Scope, InstitutionFK, Ver) VALUES (@Code, @ProgramName, @Scope, @InstitutionFK, 1)
+  SET @Id = SCOPE_IDENTITY()
+  RETURN 0
+GO
+
+CREATE PROCEDURE spU_VtkVoluntaryPrograms
+  @Id int,
+  @Code int,
+  @ProgramName varchar(30),
+  @Scope varchar(1),
+  @InstitutionFK int,
+  @Ver int,
+  @ConsiderNull bit
+AS
+  UPDATE VtkVoluntaryPrograms SET
+    Code = ISNULL(@Code, Code),
+    ProgramName = ISNULL(@ProgramName, ProgramName),
+    Scope = ISNULL(@Scope, Scope),
+    InstitutionFK = CASE WHEN @ConsiderNull = 1 THEN @InstitutionFK ELSE ISNULL(@InstitutionFK, InstitutionFK) END,
+    Ver = Ver + 1
+  WHERE Id = @Id
+  RETURN 0
+GO
+
+CREATE PROCEDURE spD_VtkVoluntaryPrograms
+  @Id int,
+  @InstitutionFK int,
+  @Ver int
+AS
+  DELETE FROM VtkVoluntaryPrograms WHERE Id = @Id
+  RETURN 0
+GO
+
+CREATE PROCEDURE spI_VtkSupervisedPrograms
+  @Id int OUTPUT,
+  @ProgramFK int,
+  @InstitutionFK int,
+  @Ver int
+AS
+  INSERT INTO VtkSupervisedPrograms (ProgramFK, InstitutionFK, Ver) VALUES (@ProgramFK, @InstitutionFK, 1)
+  SET @Id = SCOPE_IDENTITY()
+  RETURN 0
+GO
+
+CREATE PROCEDURE spU_VtkSupervisedPrograms
+  @Id int,
+  @ProgramFK int,
+  @InstitutionFK int,
+  @Ver int,
+  @ConsiderNull bit
+AS
+  UPDATE VtkSupervisedPrograms SET
+    ProgramFK = ISNULL(@ProgramFK, ProgramFK),
+    InstitutionFK = ISNULL(@InstitutionFK, InstitutionFK),
+    Ver = Ver + 1
+  WHERE Id = @Id
+  RETURN 0
+GO
+
+CREATE PROCEDURE spD_VtkSupervisedPrograms
+  @Id int,
+  @ProgramFK int,
+  @InstitutionFK int,
+  @Ver int
+AS
+  DELETE FROM VtkSupervisedPrograms WHERE Id = @Id
+  RETURN 0
+GO
+
+CREATE PROCEDURE spI_VtkVoluntaryServiceStaff
+  @Id int OUTPUT,
+  @UserFK int,
+  @InstitutionFK int,
+  @ReportOrder int,
+  @IsChief bit,
+  @IsVISNLiaison bit,
+  @ProgramFK int,
+  @Comment varchar(250),
+  @Ver int
+AS
+  INSERT INTO VtkVoluntaryServiceStaff (UserFK, InstitutionFK, ReportOrder, IsChief, IsVISNLiaison, ProgramFK, Comment, Ver)
+  VALUES (@UserFK, @InstitutionFK, @ReportOrder, ISNULL(@IsChief, 0), ISNULL(@IsVISNLiaison, 0), @ProgramFK, @Comment, 1)
+  SET @Id = SCOPE_IDENTITY()
+  RETURN 0
+GO
+
+CREATE PROCEDURE spU_VtkVoluntaryServiceStaff
+  @Id int,
+  @UserFK int,
+  @InstitutionFK int,
+  @ReportOrder int,
+  @IsChief bit,
+  @IsVISNLiaison bit,
+  @ProgramFK int,
+  @Comment nvarchar(250),
+  @Ver int,
+  @ConsiderNull bit
+AS
+  UPDATE VtkVoluntaryServiceStaff SET
+    UserFK = ISNULL(@UserFK, UserFK),
+    InstitutionFK = ISNULL(@InstitutionFK, InstitutionFK),
+    ReportOrder = ISNULL(@ReportOrder, ReportOrder),
+    IsChief = CASE WHEN @ConsiderNull = 1 THEN ISNULL(@IsChief, 0) ELSE ISNULL(@IsChief, IsChief) END,
+    IsVISNLiaison = CASE WHEN @ConsiderNull = 1 THEN ISNULL(@IsVISNLiaison, 0) ELSE ISNULL(@IsVISNLiaison, IsVISNLiaison) END,
+    ProgramFK = CASE WHEN @ConsiderNull = 1 THEN @ProgramFK ELSE ISNULL(@ProgramFK, ProgramFK) END,
+    Comment = CASE WHEN @ConsiderNull = 1 THEN @Comment ELSE ISNULL(@Comment, Comment) END,
+    Ver = Ver + 1
+  WHERE Id = @Id
+  RETURN 0
+GO
+
+CREATE PROCEDURE spD_VtkVoluntaryServiceStaff
+  @Id int,
+  @UserFK int,
+  @InstitutionFK int,
+  @ProgramFK int,
+  @Ver int
+AS
+  DELETE FROM VtkVoluntaryServiceStaff WHERE Id = @Id
+  RETURN 0
+GO
+
+-- Lists and duplicate checks the business classes call by name. The Exists queries RETURN 0 (a non-zero return is
+-- read as an error); with @Scope 'N' they look at the national rows, with 'L' at the institution's local rows.
+
+CREATE PROCEDURE VtkServiceTypesQuery
+AS
+  SELECT Id AS ID, Type AS Type, Description AS Description, Ver AS Version FROM VtkVoluntaryServiceTypes ORDER BY Type
+GO
+
+CREATE PROCEDURE VtkStaffTitleExistsQuery
+  @StaffTitle varchar(30),
+  @Scope varchar(1),
+  @InstitutionFK int,
+  @StaffTitleId int,
+  @IsStaffTitleExisting bit OUTPUT
+AS
+  SET @IsStaffTitleExisting = 0
+  IF @Scope = 'N' AND EXISTS (SELECT Id FROM VtkStaffTitles WHERE Title = @StaffTitle AND Scope = 'N' AND Id <> @StaffTitleId)
+    SET @IsStaffTitleExisting = 1
+  IF @Scope = 'L' AND EXISTS (SELECT Id FROM VtkStaffTitles WHERE Title = @StaffTitle AND Scope = 'L' AND InstitutionFK = @InstitutionFK AND Id <> @StaffTitleId)
+    SET @IsStaffTitleExisting = 1
+  RETURN 0
+GO
+
+CREATE PROCEDURE VtkStaffTitlesQuery
+  @InstitutionId int = NULL,
+  @IsVolChiefSupervisor tinyint = NULL
+AS
+  SELECT Id AS ID, Title AS Title, IsVolChiefSupervisor AS IsVolChiefSupervisor, Description AS Description, Scope AS Scope,
+    InstitutionFK AS InstitutionId, Ver AS Version
+  FROM VtkStaffTitles
+  WHERE (Scope = 'N' OR InstitutionFK = @InstitutionId OR @InstitutionId IS NULL)
+    AND (@IsVolChiefSupervisor IS NULL OR IsVolChiefSupervisor = @IsVolChiefSupervisor)
+  ORDER BY Title
+GO
+
+CREATE PROCEDURE VtkProgramExistsQuery
+  @ProgramName varchar(30),
+  @Code int,
+  @Scope varchar(1),
+  @InstitutionFK int,
+  @ProgramId int,
+  @IsProgramNameExisting varchar(30) OUTPUT,
+  @IsCodeExisting varchar(30) OUTPUT
+AS
+  -- the caller reads both outputs with Convert.ToByte: '0' or '1'
+  SET @IsProgramNameExisting = '0'
+  SET @IsCodeExisting = '0'
+  IF EXISTS (SELECT Id FROM VtkVoluntaryPrograms WHERE ProgramName = @ProgramName AND Scope = @Scope AND Id <> @ProgramId
+      AND (@Scope = 'N' OR InstitutionFK = @InstitutionFK))
+    SET @IsProgramNameExisting = '1'
+  IF EXISTS (SELECT Id FROM VtkVoluntaryPrograms WHERE Code = @Code AND Scope = @Scope AND Id <> @ProgramId
+      AND (@Scope = 'N' OR InstitutionFK = @InstitutionFK))
+    SET @IsCodeExisting = '1'
+  RETURN 0
+GO
+
+CREATE PROCEDURE VtkVoluntaryProgramsQuery
+  @InstitutionId int
+AS
+  SELECT Id AS ID, Code AS Code, ProgramName AS ProgramName, Scope AS Scope, InstitutionFK AS InstitutionId, Ver AS Version
+  FROM VtkVoluntaryPrograms
+  WHERE Scope = 'N' OR InstitutionFK = @InstitutionId
+  ORDER BY Code
+GO
+
+CREATE PROCEDURE VtkSupervisedProgramExistsQuery
+  @ProgramFK int,
+  @InstitutionFK int,
+  @SupervisedProgramId int,
+  @IsSupervisedProgramExisting bit OUTPUT
+AS
+  SET @IsSupervisedProgramExisting = 0
+  IF EXISTS (SELECT Id FROM VtkSupervisedPrograms WHERE ProgramFK = @ProgramFK AND InstitutionFK = @InstitutionFK AND Id <> @SupervisedProgramId)
+    SET @IsSupervisedProgramExisting = 1
+  RETURN 0
+GO
+
+CREATE PROCEDURE VtkSupervisedProgramsQuery
+  @InstitutionId int
+AS
+  SELECT SP.Id AS ID, SP.ProgramFK AS ProgramId, VP.Code AS Code, VP.ProgramName AS ProgramName, SP.InstitutionFK AS InstitutionId, SP.Ver AS Version
+  FROM VtkSupervisedPrograms SP INNER JOIN VtkVoluntaryPrograms VP ON SP.ProgramFK = VP.Id
+  WHERE SP.InstitutionFK = @InstitutionId
+  ORDER BY VP.ProgramName
+GO
+
+CREATE PROCEDURE VtkChiefExists
+  @InstitutionFK int,
+  @UserFK int,
+  @IsChiefThere int OUTPUT
+AS
+  -- another user already holds the chief post of this service
+  SET @IsChiefThere = 0
+  IF EXISTS (SELECT Id FROM VtkVoluntaryServiceStaff WHERE InstitutionFK = @InstitutionFK AND IsChief = 1 AND UserFK <> @UserFK)
+    SET @IsChiefThere = 1
+  RETURN 0
+GO
+
+CREATE PROCEDURE VtkVoluntaryServiceStaffQuery
+  @InstitutionId int
+AS
+  SELECT S.Id AS ID, S.UserFK AS UserId, U.LastName + ', ' + U.FirstName AS UserName, S.InstitutionFK AS InstitutionId,
+    S.ReportOrder AS ReportOrder, S.IsChief AS IsChief, S.IsVISNLiaison AS IsVISNLiaison, S.ProgramFK AS ProgramId,
+    S.Comment AS Comment, S.Ver AS Version
+  FROM VtkVoluntaryServiceStaff S LEFT JOIN VtkUsers U ON S.UserFK = U.Id
+  WHERE S.InstitutionFK = @InstitutionId
+  ORDER BY S.ReportOrder
+GO
+
 -- ==== 004 donations ====
 
 -- ==== 005 games ====

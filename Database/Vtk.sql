@@ -1374,7 +1374,6 @@ END
 GO
 
 -- ==== 010 services directory ====
-
 CREATE TABLE VtkVoluntaryServiceTypes (
   Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
   Type varchar(20) NOT NULL,
@@ -1827,7 +1826,6 @@ AS
   WHERE S.InstitutionFK = @InstitutionId
   ORDER BY S.ReportOrder
 GO
-
 
 -- ==== 004 donations ====
 CREATE TABLE VtkDonationType (

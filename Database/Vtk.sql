@@ -2902,7 +2902,6 @@ GO
 -- ==== 011 volunteer hours, occasional hours, adjustments, combination assignments ====
 
 -- ==== 012 web controls ====
-
 -- The stations where the user (@NtUserName, as AUTH_USER gives it) has roles, for VtkPageHeader (ApplicationConnection.GetXmlDivisionList):
 -- <DivisionList [DefaultDivision="Id"]><Division Id Number Name DisplayName><Role Name/>...</Division>...</DivisionList>.
 -- DefaultDivision is the user's DefaultInstitutionFK when the user has a role there.

@@ -487,6 +487,7 @@ namespace Welneria.Vtk.Kernel.Common
 			try
 			{
 				SqlCommand myDataCommand = new SqlCommand(StoredProc);
+				myDataCommand.CommandType = CommandType.StoredProcedure;
 				myDataCommand.Connection = new SqlConnection(ApplicationConnection.GetConnectionString());
 				myDataCommand.Parameters.Add(sqlParam);
 				myDataCommand.Connection.Open();
@@ -509,9 +510,12 @@ namespace Welneria.Vtk.Kernel.Common
 			try
 			{
 				SqlCommand myDataCommand = new SqlCommand(StoredProc);
+				myDataCommand.CommandType = CommandType.StoredProcedure;
 				myDataCommand.Connection = new SqlConnection(ApplicationConnection.GetConnectionString());
-				foreach(SqlParameter p in sqlParams)
-					myDataCommand.Parameters.Add(p);
+				SqlParameter[] moved = new SqlParameter[sqlParams.Count];
+				sqlParams.CopyTo(moved, 0);
+				sqlParams.Clear();
+				myDataCommand.Parameters.AddRange(moved);
 				myDataCommand.Connection.Open();
 				try
 				{

@@ -319,11 +319,12 @@ AS
 	SET @Id = SCOPE_IDENTITY()
 GO
 
--- @ConsiderNull comes as char(1): the wrapper sends its bool as 'T' / 'F'.
+-- The wrapper declares NChar(2) / NChar(100) and @ConsiderNull Char(1) (its bool arrives as 'T' / 'F');
+-- the strings are taken as nvarchar so that they are stored without the padding of nchar.
 CREATE PROCEDURE spU_VtkVAEmployeeStatus
 	@Id int,
-	@VAEmployeeStatus nchar(2),
-	@Description nchar(100),
+	@VAEmployeeStatus nvarchar(2),
+	@Description nvarchar(100),
 	@Ver int,
 	@ConsiderNull char(1) = 'T'
 AS

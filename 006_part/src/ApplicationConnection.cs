@@ -512,10 +512,8 @@ namespace Welneria.Vtk.Kernel.Common
 				SqlCommand myDataCommand = new SqlCommand(StoredProc);
 				myDataCommand.CommandType = CommandType.StoredProcedure;
 				myDataCommand.Connection = new SqlConnection(ApplicationConnection.GetConnectionString());
-				SqlParameter[] moved = new SqlParameter[sqlParams.Count];
-				sqlParams.CopyTo(moved, 0);
-				sqlParams.Clear();
-				myDataCommand.Parameters.AddRange(moved);
+				foreach(SqlParameter p in sqlParams)
+					myDataCommand.Parameters.Add(((ICloneable)p).Clone());
 				myDataCommand.Connection.Open();
 				try
 				{

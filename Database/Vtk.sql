@@ -2389,7 +2389,6 @@ AS
 GO
 
 -- ==== 005 games ====
-
 CREATE TABLE VtkGameType (
 	Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	Name varchar(50) NOT NULL,

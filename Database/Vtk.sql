@@ -1848,6 +1848,644 @@ GO
 
 -- ==== 011 volunteer hours, occasional hours, adjustments, combination assignments ====
 
+-- Volunteer hours: one row per volunteer, station, organization, schedule, benefiting service and day.
+-- VolunteerHoursMsSqlSrv.Populate reads the station, organization, schedule, service and Ver as short and HoursWorked as byte.
+CREATE TABLE VtkVolunteerHours (
+	Id int IDENTITY(1,1) NOT NULL,
+	VolunteerFK int NOT NULL,
+	StationFK smallint NOT NULL,
+	OrganizationFK smallint NOT NULL,
+	ScheduleFK smallint NOT NULL,
+	BenefitingServiceFK smallint NOT NULL,
+	DateWorked datetime NOT NULL,
+	HoursWorked tinyint NULL,
+	RecordStatus varchar(1) NULL DEFAULT 'E',
+	Ver smallint NULL,
+	CONSTRAINT PK_VtkVolunteerHours PRIMARY KEY (VolunteerFK, StationFK, OrganizationFK, ScheduleFK, BenefitingServiceFK, DateWorked)
+)
+GO
+
+CREATE TABLE VtkOccasionalVolunteerTimeSheets (
+	Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	StationFK int NOT NULL,
+	Comments nvarchar(40) NULL,
+	OrganizationFK int NOT NULL,
+	ServiceAssignmentFK int NOT NULL,
+	NumberInGroup int NULL,
+	TotalHours int NULL,
+	DateWorkProvided datetime NOT NULL,
+	RecordStatus nvarchar(1) NULL DEFAULT 'E',
+	Ver int NULL
+)
+GO
+
+CREATE TABLE VtkVolunteerAdjustments (
+	Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	StationFK int NOT NULL,
+	ProfilesFK int NOT NULL,
+	VolunteerFK int NOT NULL,
+	AdjustmentDate datetime NOT NULL,
+	AdjustmentHours int NOT NULL,
+	AdjustmentDescription varchar(256) NOT NULL,
+	Ver int NULL
+)
+GO
+
+-- CombinationCode: organization code (3) + schedule code (1) + service code (4)
+CREATE TABLE VtkVolunteerCombinationAssignments (
+	Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	VolunteerStationProfilesFK int NOT NULL,
+	OrganizationFK int NOT NULL,
+	WorkdayScheduleFK int NOT NULL,
+	BenefitingServiceFK int NOT NULL,
+	CombinationCode varchar(8) NOT NULL,
+	IsInactive bit NOT NULL DEFAULT 0,
+	Ver int NULL
+)
+GO
+
+-- Roll-ups of a month's hours (FiscalMonthOrder 1 = October)
+CREATE TABLE VtkVolunteerHoursMonthlies (
+	Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	VolunteerFK int NOT NULL,
+	StationFK int NOT NULL,
+	OrganizationFK int NOT NULL,
+	ServiceAssignmentFK int NOT NULL,
+	ScheduleFK int NOT NULL,
+	CalendarMonth int NOT NULL,
+	CalendarYear int NOT NULL,
+	FiscalMonthOrder int NOT NULL,
+	FiscalYear int NOT NULL,
+	Hours int NULL,
+	Visits int NULL,
+	Ver int NULL
+)
+GO
+
+CREATE TABLE VtkOccasionalVolunteerMonthlies (
+	Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	CalendarMonth int NOT NULL,
+	CalendarYear int NOT NULL,
+	FiscalMonthOrder int NOT NULL,
+	FiscalYear int NOT NULL,
+	StationFK int NOT NULL,
+	OrganizationFK int NOT NULL,
+	ServiceAssignmentFK int NOT NULL,
+	Events int NULL,
+	Hours int NULL,
+	Volunteers int NULL,
+	Ver int NULL
+)
+GO
+
+CREATE PROCEDURE spI_VtkVolunteerHours
+	@VolunteerFK int,
+	@StationFK int,
+	@OrganizationFK int,
+	@ScheduleFK int,
+	@BenefitingServiceFK int,
+	@DateWorked datetime,
+	@HoursWorked int,
+	@RecordStatus varchar(1),
+	@Ver int
+AS
+	INSERT INTO VtkVolunteerHours (VolunteerFK, StationFK, OrganizationFK, ScheduleFK, BenefitingServiceFK, DateWorked, HoursWorked, RecordStatus, Ver)
+	VALUES (@VolunteerFK, @StationFK, @OrganizationFK, @ScheduleFK, @BenefitingServiceFK, @DateWorked, @HoursWorked, @RecordStatus, @Ver)
+GO
+
+-- The key columns find the row; the others are set as sent
+CREATE PROCEDURE spU_VtkVolunteerHours
+	@VolunteerFK int,
+	@StationFK int,
+	@OrganizationFK int,
+	@ScheduleFK int,
+	@BenefitingServiceFK int,
+	@DateWorked datetime,
+	@HoursWorked int,
+	@RecordStatus varchar(1),
+	@Ver int
+AS
+	UPDATE VtkVolunteerHours SET HoursWorked = @HoursWorked, RecordStatus = @RecordStatus, Ver = @Ver
+	WHERE VolunteerFK = @VolunteerFK AND StationFK = @StationFK AND OrganizationFK = @OrganizationFK AND ScheduleFK = @ScheduleFK
+		AND BenefitingServiceFK = @BenefitingServiceFK AND DateWorked = @DateWorked
+GO
+
+CREATE PROCEDURE spD_VtkVolunteerHours
+	@VolunteerFK int,
+	@StationFK int,
+	@OrganizationFK int,
+	@ScheduleFK int,
+	@BenefitingServiceFK int,
+	@DateWorked datetime,
+	@Ver int
+AS
+	DELETE FROM VtkVolunteerHours
+	WHERE VolunteerFK = @VolunteerFK AND StationFK = @StationFK AND OrganizationFK = @OrganizationFK AND ScheduleFK = @ScheduleFK
+		AND BenefitingServiceFK = @BenefitingServiceFK AND DateWorked = @DateWorked
+GO
+
+-- Returns the row when it exists (the caller counts the rows)
+CREATE PROCEDURE sp_VolunterHoursDoesExist
+	@VolunteerFK int,
+	@StationFK int,
+	@OrganizationFK int,
+	@ScheduleFK int,
+	@BenefitingServiceFK int,
+	@DateWorked datetime
+AS
+	SELECT Id FROM VtkVolunteerHours
+	WHERE VolunteerFK = @VolunteerFK AND StationFK = @StationFK AND OrganizationFK = @OrganizationFK AND ScheduleFK = @ScheduleFK
+		AND BenefitingServiceFK = @BenefitingServiceFK AND DateWorked = @DateWorked
+GO
+
+CREATE PROCEDURE spS_GetVolunteerHoursInstance
+	@VolunteerFK int,
+	@StationFK int,
+	@OrganizationFK int,
+	@ScheduleFK int,
+	@BenefitingServiceFK int,
+	@DateWorked datetime
+AS
+	SELECT VolunteerFK, StationFK, OrganizationFK, ScheduleFK, BenefitingServiceFK, DateWorked
+	FROM VtkVolunteerHours
+	WHERE VolunteerFK = @VolunteerFK AND StationFK = @StationFK AND OrganizationFK = @OrganizationFK AND ScheduleFK = @ScheduleFK
+		AND BenefitingServiceFK = @BenefitingServiceFK AND DateWorked = @DateWorked
+GO
+
+-- How many of the volunteer's entries at the station on the day carry the same combination code
+-- (organization + schedule + service code). The caller sends organization, service, schedule in this order.
+CREATE PROCEDURE spS_GetCombinationCodePerDayCount
+	@VolunteerFK int,
+	@StationFK int,
+	@OrganizationFK int,
+	@BenefitingServiceFK int,
+	@ScheduleFK int,
+	@DateWorked datetime
+AS
+	SELECT COUNT(*)
+	FROM VtkVolunteerHours VH
+		INNER JOIN VtkVolunteerOrganizations ORG ON ORG.Id = VH.OrganizationFK
+		INNER JOIN VtkVolunteerScheduleWorkdays SCH ON SCH.Id = VH.ScheduleFK
+		INNER JOIN VtkBenefitingServices SRV ON SRV.Id = VH.BenefitingServiceFK
+	WHERE VH.VolunteerFK = @VolunteerFK AND VH.StationFK = @StationFK AND VH.DateWorked = @DateWorked
+		AND ORG.Code = (SELECT Code FROM VtkVolunteerOrganizations WHERE Id = @OrganizationFK)
+		AND SCH.Code = (SELECT Code FROM VtkVolunteerScheduleWorkdays WHERE Id = @ScheduleFK)
+		AND SRV.Code = (SELECT Code FROM VtkBenefitingServices WHERE Id = @BenefitingServiceFK)
+GO
+
+-- The lists of hours: one row per entry with the names of its organization, schedule, service and volunteer.
+-- @IncludeClosedRecords is 'True' or 'False'; closed entries have RecordStatus 'C'.
+CREATE PROCEDURE spS_GetQuickList
+	@VolunteerFK int,
+	@StationFK int,
+	@OrganizationFK int,
+	@ScheduleFK int,
+	@BenefitingServiceFK int,
+	@DateWorked datetime,
+	@IncludeClosedRecords varchar(5) = 'False'
+AS
+	SELECT VH.Id ID, VH.VolunteerFK VolunteerId, VH.StationFK StationId, VH.OrganizationFK OrganizationId, VH.ScheduleFK ScheduleId,
+		VH.BenefitingServiceFK BenefitingServiceId, VH.DateWorked DateWorked, VH.HoursWorked HoursWorked, VH.RecordStatus RecordStatus,
+		ORG.Code OrganizationCode, ORG.OrganizationName OrganizationName, SCH.Code ScheduleCode, SRV.Code ServiceCode, SRV.ServiceName ServiceName,
+		ORG.Code + SCH.Code + SRV.Code CombinationCode, VOL.FullNameForReports VolunteerDisplayName
+	FROM VtkVolunteerHours VH
+		INNER JOIN VtkVolunteers VOL ON VOL.Id = VH.VolunteerFK
+		INNER JOIN VtkVolunteerOrganizations ORG ON ORG.Id = VH.OrganizationFK
+		INNER JOIN VtkVolunteerScheduleWorkdays SCH ON SCH.Id = VH.ScheduleFK
+		INNER JOIN VtkBenefitingServices SRV ON SRV.Id = VH.BenefitingServiceFK
+	WHERE VH.VolunteerFK = @VolunteerFK AND VH.StationFK = @StationFK AND VH.OrganizationFK = @OrganizationFK AND VH.ScheduleFK = @ScheduleFK
+		AND VH.BenefitingServiceFK = @BenefitingServiceFK AND VH.DateWorked = @DateWorked
+		AND (@IncludeClosedRecords = 'True' OR VH.RecordStatus <> 'C')
+GO
+
+CREATE PROCEDURE spS_GetVolunteersMonthlyQuickList
+	@VolunteerFK int,
+	@StationFK int,
+	@StartDate datetime,
+	@EndDate datetime,
+	@IncludeClosedRecords varchar(5) = 'False'
+AS
+	SELECT VH.Id ID, VH.VolunteerFK VolunteerId, VH.StationFK StationId, VH.OrganizationFK OrganizationId, VH.ScheduleFK ScheduleId,
+		VH.BenefitingServiceFK BenefitingServiceId, VH.DateWorked DateWorked, VH.HoursWorked HoursWorked, VH.RecordStatus RecordStatus,
+		ORG.Code OrganizationCode, ORG.OrganizationName OrganizationName, SCH.Code ScheduleCode, SRV.Code ServiceCode, SRV.ServiceName ServiceName,
+		ORG.Code + SCH.Code + SRV.Code CombinationCode
+	FROM VtkVolunteerHours VH
+		INNER JOIN VtkVolunteerOrganizations ORG ON ORG.Id = VH.OrganizationFK
+		INNER JOIN VtkVolunteerScheduleWorkdays SCH ON SCH.Id = VH.ScheduleFK
+		INNER JOIN VtkBenefitingServices SRV ON SRV.Id = VH.BenefitingServiceFK
+	WHERE VH.VolunteerFK = @VolunteerFK AND VH.StationFK = @StationFK AND VH.DateWorked >= @StartDate AND VH.DateWorked <= @EndDate
+		AND (@IncludeClosedRecords = 'True' OR VH.RecordStatus <> 'C')
+	ORDER BY VH.DateWorked, ORG.Code + SCH.Code + SRV.Code
+GO
+
+CREATE PROCEDURE spS_GetVolunteersDRMonthlyQuickList
+	@VolunteerFK int,
+	@StationFK int,
+	@StartDate datetime,
+	@EndDate datetime,
+	@IncludeClosedRecords varchar(5) = 'False'
+AS
+	EXEC spS_GetVolunteersMonthlyQuickList @VolunteerFK, @StationFK, @StartDate, @EndDate, @IncludeClosedRecords
+GO
+
+CREATE PROCEDURE spS_GetQuickListForStationForDate
+	@StationFK int,
+	@DateWorked datetime,
+	@IncludeClosedRecords varchar(5) = 'False'
+AS
+	SELECT VH.Id ID, VH.VolunteerFK VolunteerId, VH.StationFK StationId, VH.OrganizationFK OrganizationId, VH.ScheduleFK ScheduleId,
+		VH.BenefitingServiceFK BenefitingServiceId, VH.DateWorked DateWorked, VH.HoursWorked HoursWorked, VH.RecordStatus RecordStatus,
+		ORG.OrganizationName OrganizationName, SRV.ServiceName ServiceName, ORG.Code + SCH.Code + SRV.Code CombinationCode,
+		VOL.FullNameForReports VolunteerDisplayName
+	FROM VtkVolunteerHours VH
+		INNER JOIN VtkVolunteers VOL ON VOL.Id = VH.VolunteerFK
+		INNER JOIN VtkVolunteerOrganizations ORG ON ORG.Id = VH.OrganizationFK
+		INNER JOIN VtkVolunteerScheduleWorkdays SCH ON SCH.Id = VH.ScheduleFK
+		INNER JOIN VtkBenefitingServices SRV ON SRV.Id = VH.BenefitingServiceFK
+	WHERE VH.StationFK = @StationFK AND VH.DateWorked = @DateWorked
+		AND (@IncludeClosedRecords = 'True' OR VH.RecordStatus <> 'C')
+	ORDER BY VOL.FullNameForReports
+GO
+
+-- Hours served at games: the entries whose benefiting service carries the game type's code (all entries when the code is empty)
+CREATE PROCEDURE spS_VolunteerHours_GetQuickListForGamesByDate
+	@DateWorked datetime,
+	@GameTypeCode varchar(5) = ''
+AS
+	SELECT VH.Id ID, VH.VolunteerFK VolunteerId, VOL.FullNameForReports VolunteerDisplayName, VH.StationFK StationId, VH.DateWorked DateWorked,
+		VH.HoursWorked HoursWorked, VH.RecordStatus RecordStatus, ORG.OrganizationName OrganizationName, SRV.Code ServiceCode, SRV.ServiceName ServiceName
+	FROM VtkVolunteerHours VH
+		INNER JOIN VtkVolunteers VOL ON VOL.Id = VH.VolunteerFK
+		INNER JOIN VtkVolunteerOrganizations ORG ON ORG.Id = VH.OrganizationFK
+		INNER JOIN VtkBenefitingServices SRV ON SRV.Id = VH.BenefitingServiceFK
+	WHERE VH.DateWorked = @DateWorked AND (ISNULL(@GameTypeCode, '') = '' OR SRV.Code = @GameTypeCode)
+	ORDER BY VOL.FullNameForReports
+GO
+
+CREATE PROCEDURE spS_VolunteerHours_GetQuickListForGamesByVolunteer
+	@VolunteerFK int,
+	@BeginDate datetime,
+	@EndDate datetime,
+	@GameTypeCode varchar(5) = ''
+AS
+	SELECT VH.Id ID, VH.VolunteerFK VolunteerId, VOL.FullNameForReports VolunteerDisplayName, VH.StationFK StationId, VH.DateWorked DateWorked,
+		VH.HoursWorked HoursWorked, VH.RecordStatus RecordStatus, ORG.OrganizationName OrganizationName, SRV.Code ServiceCode, SRV.ServiceName ServiceName
+	FROM VtkVolunteerHours VH
+		INNER JOIN VtkVolunteers VOL ON VOL.Id = VH.VolunteerFK
+		INNER JOIN VtkVolunteerOrganizations ORG ON ORG.Id = VH.OrganizationFK
+		INNER JOIN VtkBenefitingServices SRV ON SRV.Id = VH.BenefitingServiceFK
+	WHERE VH.VolunteerFK = @VolunteerFK AND VH.DateWorked >= @BeginDate AND VH.DateWorked <= @EndDate
+		AND (ISNULL(@GameTypeCode, '') = '' OR SRV.Code = @GameTypeCode)
+	ORDER BY VH.DateWorked
+GO
+
+-- VS01: per benefiting service, the regularly scheduled (volunteer hours) and occasional hours of the first @Months months
+-- of fiscal year @FiscalYear (it starts on October 1st of the year before)
+CREATE PROCEDURE spQN_VtkServicesRSOccHours_VS01_excel_report
+	@FiscalYear int,
+	@Months int
+AS
+BEGIN
+	DECLARE @BeginDate datetime
+	DECLARE @EndDate datetime
+	SET @BeginDate = DATEADD(month, -3, CONVERT(datetime, CONVERT(varchar(4), @FiscalYear) + '-01-01'))
+	SET @EndDate = DATEADD(month, @Months, @BeginDate)
+	SELECT SRV.Id ServiceId, SRV.Code ServiceCode, SRV.ServiceName ServiceName,
+		(SELECT ISNULL(SUM(VH.HoursWorked), 0) FROM VtkVolunteerHours VH
+			WHERE VH.BenefitingServiceFK = SRV.Id AND VH.DateWorked >= @BeginDate AND VH.DateWorked < @EndDate) RSHours,
+		(SELECT ISNULL(SUM(OT.TotalHours), 0) FROM VtkOccasionalVolunteerTimeSheets OT
+			WHERE OT.ServiceAssignmentFK = SRV.Id AND OT.DateWorkProvided >= @BeginDate AND OT.DateWorkProvided < @EndDate) OccHours
+	FROM VtkBenefitingServices SRV
+	WHERE EXISTS (SELECT 1 FROM VtkVolunteerHours VH
+			WHERE VH.BenefitingServiceFK = SRV.Id AND VH.DateWorked >= @BeginDate AND VH.DateWorked < @EndDate)
+		OR EXISTS (SELECT 1 FROM VtkOccasionalVolunteerTimeSheets OT
+			WHERE OT.ServiceAssignmentFK = SRV.Id AND OT.DateWorkProvided >= @BeginDate AND OT.DateWorkProvided < @EndDate)
+	ORDER BY SRV.Code
+END
+GO
+
+-- The volunteers of the organizations in @OrganizationList (organization ids separated by @Delimiter) with their hours
+-- from @BeginDate through @EndDate
+CREATE PROCEDURE spQN_VtkVolunteersByOrganization
+	@Delimiter varchar(1),
+	@OrganizationList varchar(8000),
+	@BeginDate datetime,
+	@EndDate datetime
+AS
+	SELECT ORG.Id OrganizationId, ORG.Code OrganizationCode, ORG.OrganizationName OrganizationName,
+		VOL.Id VolunteerId, VOL.FullNameForReports VolunteerName, SUM(VH.HoursWorked) Hours
+	FROM VtkVolunteerHours VH
+		INNER JOIN VtkVolunteerOrganizations ORG ON ORG.Id = VH.OrganizationFK
+		INNER JOIN VtkVolunteers VOL ON VOL.Id = VH.VolunteerFK
+	WHERE VH.DateWorked >= @BeginDate AND VH.DateWorked <= @EndDate
+		AND CHARINDEX(@Delimiter + CONVERT(varchar(10), ORG.Id) + @Delimiter, @Delimiter + @OrganizationList + @Delimiter) > 0
+	GROUP BY ORG.Id, ORG.Code, ORG.OrganizationName, VOL.Id, VOL.FullNameForReports
+	ORDER BY ORG.OrganizationName, VOL.FullNameForReports
+GO
+
+CREATE PROCEDURE spI_VtkOccasionalVolunteerTimeSheets
+	@Id int OUTPUT,
+	@StationFK int,
+	@Comments nvarchar(40),
+	@OrganizationFK int,
+	@ServiceAssignmentFK int,
+	@NumberInGroup int,
+	@TotalHours int,
+	@DateWorkProvided smalldatetime,
+	@RecordStatus nvarchar(1),
+	@Ver int
+AS
+	INSERT INTO VtkOccasionalVolunteerTimeSheets (StationFK, Comments, OrganizationFK, ServiceAssignmentFK, NumberInGroup, TotalHours, DateWorkProvided, RecordStatus, Ver)
+	VALUES (@StationFK, @Comments, @OrganizationFK, @ServiceAssignmentFK, @NumberInGroup, @TotalHours, @DateWorkProvided, @RecordStatus, @Ver)
+	SET @Id = SCOPE_IDENTITY()
+GO
+
+CREATE PROCEDURE spU_VtkOccasionalVolunteerTimeSheets
+	@Id int,
+	@StationFK int,
+	@Comments varchar(40),
+	@OrganizationFK int,
+	@ServiceAssignmentFK int,
+	@NumberInGroup int,
+	@TotalHours int,
+	@DateWorkProvided datetime,
+	@RecordStatus varchar(1),
+	@Ver int,
+	@ConsiderNull bit = 1
+AS
+	UPDATE VtkOccasionalVolunteerTimeSheets SET
+		StationFK = CASE WHEN @ConsiderNull = 1 THEN @StationFK ELSE ISNULL(@StationFK, StationFK) END,
+		Comments = CASE WHEN @ConsiderNull = 1 THEN @Comments ELSE ISNULL(@Comments, Comments) END,
+		OrganizationFK = CASE WHEN @ConsiderNull = 1 THEN @OrganizationFK ELSE ISNULL(@OrganizationFK, OrganizationFK) END,
+		ServiceAssignmentFK = CASE WHEN @ConsiderNull = 1 THEN @ServiceAssignmentFK ELSE ISNULL(@ServiceAssignmentFK, ServiceAssignmentFK) END,
+		NumberInGroup = CASE WHEN @ConsiderNull = 1 THEN @NumberInGroup ELSE ISNULL(@NumberInGroup, NumberInGroup) END,
+		TotalHours = CASE WHEN @ConsiderNull = 1 THEN @TotalHours ELSE ISNULL(@TotalHours, TotalHours) END,
+		DateWorkProvided = CASE WHEN @ConsiderNull = 1 THEN @DateWorkProvided ELSE ISNULL(@DateWorkProvided, DateWorkProvided) END,
+		RecordStatus = CASE WHEN @ConsiderNull = 1 THEN @RecordStatus ELSE ISNULL(@RecordStatus, RecordStatus) END,
+		Ver = CASE WHEN @ConsiderNull = 1 THEN @Ver ELSE ISNULL(@Ver, Ver) END
+	WHERE Id = @Id
+GO
+
+CREATE PROCEDURE spD_VtkOccasionalVolunteerTimeSheets
+	@Id int,
+	@StationFK int,
+	@OrganizationFK int,
+	@ServiceAssignmentFK int,
+	@Ver int
+AS
+	DELETE FROM VtkOccasionalVolunteerTimeSheets WHERE Id = @Id
+GO
+
+CREATE PROCEDURE spI_VtkVolunteerAdjustments
+	@Id int OUTPUT,
+	@StationFK int,
+	@ProfilesFK int,
+	@VolunteerFK int,
+	@AdjustmentDate datetime,
+	@AdjustmentHours int,
+	@AdjustmentDescription varchar(256),
+	@Ver int
+AS
+	INSERT INTO VtkVolunteerAdjustments (StationFK, ProfilesFK, VolunteerFK, AdjustmentDate, AdjustmentHours, AdjustmentDescription, Ver)
+	VALUES (@StationFK, @ProfilesFK, @VolunteerFK, @AdjustmentDate, @AdjustmentHours, @AdjustmentDescription, @Ver)
+	SET @Id = SCOPE_IDENTITY()
+GO
+
+CREATE PROCEDURE spI_VtkVolunteerCombinationAssignments
+	@Id int OUTPUT,
+	@VolunteerStationProfilesFK int,
+	@OrganizationFK int,
+	@WorkdayScheduleFK int,
+	@BenefitingServiceFK int,
+	@CombinationCode varchar(8),
+	@IsInactive bit,
+	@Ver int
+AS
+	INSERT INTO VtkVolunteerCombinationAssignments (VolunteerStationProfilesFK, OrganizationFK, WorkdayScheduleFK, BenefitingServiceFK, CombinationCode, IsInactive, Ver)
+	VALUES (@VolunteerStationProfilesFK, @OrganizationFK, @WorkdayScheduleFK, @BenefitingServiceFK, @CombinationCode, ISNULL(@IsInactive, 0), @Ver)
+	SET @Id = SCOPE_IDENTITY()
+GO
+
+CREATE PROCEDURE spU_VtkVolunteerCombinationAssignments
+	@Id int,
+	@VolunteerStationProfilesFK int,
+	@OrganizationFK int,
+	@WorkdayScheduleFK int,
+	@BenefitingServiceFK int,
+	@CombinationCode varchar(8),
+	@IsInactive bit,
+	@Ver int,
+	@ConsiderNull bit = 1
+AS
+	UPDATE VtkVolunteerCombinationAssignments SET
+		VolunteerStationProfilesFK = CASE WHEN @ConsiderNull = 1 THEN @VolunteerStationProfilesFK ELSE ISNULL(@VolunteerStationProfilesFK, VolunteerStationProfilesFK) END,
+		OrganizationFK = CASE WHEN @ConsiderNull = 1 THEN @OrganizationFK ELSE ISNULL(@OrganizationFK, OrganizationFK) END,
+		WorkdayScheduleFK = CASE WHEN @ConsiderNull = 1 THEN @WorkdayScheduleFK ELSE ISNULL(@WorkdayScheduleFK, WorkdayScheduleFK) END,
+		BenefitingServiceFK = CASE WHEN @ConsiderNull = 1 THEN @BenefitingServiceFK ELSE ISNULL(@BenefitingServiceFK, BenefitingServiceFK) END,
+		CombinationCode = CASE WHEN @ConsiderNull = 1 THEN @CombinationCode ELSE ISNULL(@CombinationCode, CombinationCode) END,
+		IsInactive = CASE WHEN @ConsiderNull = 1 THEN @IsInactive ELSE ISNULL(@IsInactive, IsInactive) END,
+		Ver = CASE WHEN @ConsiderNull = 1 THEN @Ver ELSE ISNULL(@Ver, Ver) END
+	WHERE Id = @Id
+GO
+
+CREATE PROCEDURE spD_VtkVolunteerCombinationAssignments
+	@Id int,
+	@VolunteerStationProfilesFK int,
+	@OrganizationFK int,
+	@WorkdayScheduleFK int,
+	@BenefitingServiceFK int,
+	@Ver int
+AS
+	DELETE FROM VtkVolunteerCombinationAssignments WHERE Id = @Id
+GO
+
+-- The combination assignments of the volunteer's profile at the station; @IsActive 1: active only, 0: inactive only, NULL: all.
+CREATE PROCEDURE spS_CombinationAssignments_GetQuickLists
+	@VolunteerId int,
+	@StationId int,
+	@IsActive bit = NULL
+AS
+	SELECT CA.Id ID, CA.VolunteerStationProfilesFK StationProfileId, CA.OrganizationFK OrganizationId, CA.WorkdayScheduleFK WorkdayScheduleId,
+		CA.BenefitingServiceFK BenefitingServiceId, CA.CombinationCode CombinationCode, CA.IsInactive IsInactive,
+		ORG.Code OrganizationCode, ORG.OrganizationName OrganizationName, SCH.Code WorkdayScheduleCode, SCH.AppearsAs WorkdayScheduleAppearsAs,
+		SRV.Code BenefitingServiceCode, SRV.ServiceName BenefitingServiceName
+	FROM VtkVolunteerCombinationAssignments CA
+		INNER JOIN VtkVolunteerStationProfiles SP ON SP.Id = CA.VolunteerStationProfilesFK
+		INNER JOIN VtkVolunteerOrganizations ORG ON ORG.Id = CA.OrganizationFK
+		INNER JOIN VtkVolunteerScheduleWorkdays SCH ON SCH.Id = CA.WorkdayScheduleFK
+		INNER JOIN VtkBenefitingServices SRV ON SRV.Id = CA.BenefitingServiceFK
+	WHERE SP.VolunteerFK = @VolunteerId AND SP.StationFK = @StationId
+		AND (@IsActive IS NULL OR CA.IsInactive <> @IsActive)
+	ORDER BY CA.CombinationCode
+GO
+
+-- The same, narrowed to the assignments whose benefiting service carries the games code when one is given
+CREATE PROCEDURE spS_CombinationAssignments_GetQuickListForGames
+	@VolunteerId int,
+	@StationId int,
+	@IsActive bit = NULL,
+	@GamesCode varchar(5) = NULL
+AS
+	SELECT CA.Id ID, CA.VolunteerStationProfilesFK StationProfileId, CA.OrganizationFK OrganizationId, CA.WorkdayScheduleFK WorkdayScheduleId,
+		CA.BenefitingServiceFK BenefitingServiceId, CA.CombinationCode CombinationCode, CA.IsInactive IsInactive,
+		ORG.Code OrganizationCode, ORG.OrganizationName OrganizationName, SCH.Code WorkdayScheduleCode, SCH.AppearsAs WorkdayScheduleAppearsAs,
+		SRV.Code BenefitingServiceCode, SRV.ServiceName BenefitingServiceName
+	FROM VtkVolunteerCombinationAssignments CA
+		INNER JOIN VtkVolunteerStationProfiles SP ON SP.Id = CA.VolunteerStationProfilesFK
+		INNER JOIN VtkVolunteerOrganizations ORG ON ORG.Id = CA.OrganizationFK
+		INNER JOIN VtkVolunteerScheduleWorkdays SCH ON SCH.Id = CA.WorkdayScheduleFK
+		INNER JOIN VtkBenefitingServices SRV ON SRV.Id = CA.BenefitingServiceFK
+	WHERE SP.VolunteerFK = @VolunteerId AND SP.StationFK = @StationId
+		AND (@IsActive IS NULL OR CA.IsInactive <> @IsActive)
+		AND (@GamesCode IS NULL OR SRV.Code = @GamesCode)
+	ORDER BY CA.CombinationCode
+GO
+
+-- What the sign-in kiosk offers: the active assignments of a profile that is not terminated, with active organizations
+CREATE PROCEDURE spS_CombinationAssignments_GetQuickListForAutoLogin
+	@VolunteerId int,
+	@StationId int
+AS
+	SELECT CA.Id ID, CA.VolunteerStationProfilesFK StationProfileId, CA.OrganizationFK OrganizationId, CA.WorkdayScheduleFK WorkdayScheduleId,
+		CA.BenefitingServiceFK BenefitingServiceId, CA.CombinationCode CombinationCode,
+		ORG.OrganizationName OrganizationName, SCH.AppearsAs WorkdayScheduleAppearsAs, SRV.ServiceName BenefitingServiceName
+	FROM VtkVolunteerCombinationAssignments CA
+		INNER JOIN VtkVolunteerStationProfiles SP ON SP.Id = CA.VolunteerStationProfilesFK
+		INNER JOIN VtkVolunteerOrganizations ORG ON ORG.Id = CA.OrganizationFK
+		INNER JOIN VtkVolunteerScheduleWorkdays SCH ON SCH.Id = CA.WorkdayScheduleFK
+		INNER JOIN VtkBenefitingServices SRV ON SRV.Id = CA.BenefitingServiceFK
+	WHERE SP.VolunteerFK = @VolunteerId AND SP.StationFK = @StationId AND SP.TerminationDate IS NULL
+		AND CA.IsInactive = 0 AND ORG.IsInactive = 0
+	ORDER BY CA.CombinationCode
+GO
+
+CREATE PROCEDURE spI_VtkVolunteerHoursMonthlies
+	@Id int OUTPUT,
+	@VolunteerFK int,
+	@StationFK int,
+	@OrganizationFK int,
+	@ServiceAssignmentFK int,
+	@ScheduleFK int,
+	@CalendarMonth int,
+	@CalendarYear int,
+	@FiscalMonthOrder int,
+	@FiscalYear int,
+	@Hours int,
+	@Visits int,
+	@Ver int
+AS
+	INSERT INTO VtkVolunteerHoursMonthlies (VolunteerFK, StationFK, OrganizationFK, ServiceAssignmentFK, ScheduleFK, CalendarMonth, CalendarYear,
+		FiscalMonthOrder, FiscalYear, Hours, Visits, Ver)
+	VALUES (@VolunteerFK, @StationFK, @OrganizationFK, @ServiceAssignmentFK, @ScheduleFK, @CalendarMonth, @CalendarYear,
+		@FiscalMonthOrder, @FiscalYear, @Hours, @Visits, @Ver)
+	SET @Id = SCOPE_IDENTITY()
+GO
+
+CREATE PROCEDURE spU_VtkVolunteerHoursMonthlies
+	@Id int,
+	@VolunteerFK int,
+	@StationFK int,
+	@OrganizationFK int,
+	@ServiceAssignmentFK int,
+	@ScheduleFK int,
+	@CalendarMonth int,
+	@CalendarYear int,
+	@FiscalMonthOrder int,
+	@FiscalYear int,
+	@Hours int,
+	@Visits int,
+	@Ver int,
+	@ConsiderNull bit = 1
+AS
+	UPDATE VtkVolunteerHoursMonthlies SET
+		VolunteerFK = CASE WHEN @ConsiderNull = 1 THEN @VolunteerFK ELSE ISNULL(@VolunteerFK, VolunteerFK) END,
+		StationFK = CASE WHEN @ConsiderNull = 1 THEN @StationFK ELSE ISNULL(@StationFK, StationFK) END,
+		OrganizationFK = CASE WHEN @ConsiderNull = 1 THEN @OrganizationFK ELSE ISNULL(@OrganizationFK, OrganizationFK) END,
+		ServiceAssignmentFK = CASE WHEN @ConsiderNull = 1 THEN @ServiceAssignmentFK ELSE ISNULL(@ServiceAssignmentFK, ServiceAssignmentFK) END,
+		ScheduleFK = CASE WHEN @ConsiderNull = 1 THEN @ScheduleFK ELSE ISNULL(@ScheduleFK, ScheduleFK) END,
+		CalendarMonth = CASE WHEN @ConsiderNull = 1 THEN @CalendarMonth ELSE ISNULL(@CalendarMonth, CalendarMonth) END,
+		CalendarYear = CASE WHEN @ConsiderNull = 1 THEN @CalendarYear ELSE ISNULL(@CalendarYear, CalendarYear) END,
+		FiscalMonthOrder = CASE WHEN @ConsiderNull = 1 THEN @FiscalMonthOrder ELSE ISNULL(@FiscalMonthOrder, FiscalMonthOrder) END,
+		FiscalYear = CASE WHEN @ConsiderNull = 1 THEN @FiscalYear ELSE ISNULL(@FiscalYear, FiscalYear) END,
+		Hours = CASE WHEN @ConsiderNull = 1 THEN @Hours ELSE ISNULL(@Hours, Hours) END,
+		Visits = CASE WHEN @ConsiderNull = 1 THEN @Visits ELSE ISNULL(@Visits, Visits) END,
+		Ver = CASE WHEN @ConsiderNull = 1 THEN @Ver ELSE ISNULL(@Ver, Ver) END
+	WHERE Id = @Id
+GO
+
+CREATE PROCEDURE spD_VtkVolunteerHoursMonthlies
+	@Id int,
+	@VolunteerFK int,
+	@StationFK int,
+	@OrganizationFK int,
+	@ServiceAssignmentFK int,
+	@ScheduleFK int,
+	@Ver int
+AS
+	DELETE FROM VtkVolunteerHoursMonthlies WHERE Id = @Id
+GO
+
+CREATE PROCEDURE spI_VtkOccasionalVolunteerMonthlies
+	@Id int OUTPUT,
+	@CalendarMonth int,
+	@CalendarYear int,
+	@FiscalMonthOrder int,
+	@FiscalYear int,
+	@StationFK int,
+	@OrganizationFK int,
+	@ServiceAssignmentFK int,
+	@Events int,
+	@Hours int,
+	@Volunteers int,
+	@Ver int
+AS
+	INSERT INTO VtkOccasionalVolunteerMonthlies (CalendarMonth, CalendarYear, FiscalMonthOrder, FiscalYear, StationFK, OrganizationFK,
+		ServiceAssignmentFK, Events, Hours, Volunteers, Ver)
+	VALUES (@CalendarMonth, @CalendarYear, @FiscalMonthOrder, @FiscalYear, @StationFK, @OrganizationFK,
+		@ServiceAssignmentFK, @Events, @Hours, @Volunteers, @Ver)
+	SET @Id = SCOPE_IDENTITY()
+GO
+
+CREATE PROCEDURE spU_VtkOccasionalVolunteerMonthlies
+	@Id int,
+	@CalendarMonth int,
+	@CalendarYear int,
+	@FiscalMonthOrder int,
+	@FiscalYear int,
+	@StationFK int,
+	@OrganizationFK int,
+	@ServiceAssignmentFK int,
+	@Events int,
+	@Hours int,
+	@Volunteers int,
+	@Ver int,
+	@ConsiderNull bit = 1
+AS
+	UPDATE VtkOccasionalVolunteerMonthlies SET
+		CalendarMonth = CASE WHEN @ConsiderNull = 1 THEN @CalendarMonth ELSE ISNULL(@CalendarMonth, CalendarMonth) END,
+		CalendarYear = CASE WHEN @ConsiderNull = 1 THEN @CalendarYear ELSE ISNULL(@CalendarYear, CalendarYear) END,
+		FiscalMonthOrder = CASE WHEN @ConsiderNull = 1 THEN @FiscalMonthOrder ELSE ISNULL(@FiscalMonthOrder, FiscalMonthOrder) END,
+		FiscalYear = CASE WHEN @ConsiderNull = 1 THEN @FiscalYear ELSE ISNULL(@FiscalYear, FiscalYear) END,
+		StationFK = CASE WHEN @ConsiderNull = 1 THEN @StationFK ELSE ISNULL(@StationFK, StationFK) END,
+		OrganizationFK = CASE WHEN @ConsiderNull = 1 THEN @OrganizationFK ELSE ISNULL(@OrganizationFK, OrganizationFK) END,
+		ServiceAssignmentFK = CASE WHEN @ConsiderNull = 1 THEN @ServiceAssignmentFK ELSE ISNULL(@ServiceAssignmentFK, ServiceAssignmentFK) END,
+		Events = CASE WHEN @ConsiderNull = 1 THEN @Events ELSE ISNULL(@Events, Events) END,
+		Hours = CASE WHEN @ConsiderNull = 1 THEN @Hours ELSE ISNULL(@Hours, Hours) END,
+		Volunteers = CASE WHEN @ConsiderNull = 1 THEN @Volunteers ELSE ISNULL(@Volunteers, Volunteers) END,
+		Ver = CASE WHEN @ConsiderNull = 1 THEN @Ver ELSE ISNULL(@Ver, Ver) END
+	WHERE Id = @Id
+GO
+
+CREATE PROCEDURE spD_VtkOccasionalVolunteerMonthlies
+	@Id int,
+	@StationFK int,
+	@OrganizationFK int,
+	@ServiceAssignmentFK int,
+	@Ver int
+AS
+	DELETE FROM VtkOccasionalVolunteerMonthlies WHERE Id = @Id
+GO
+
 -- ==== 012 web controls ====
 
 -- ==== end ====

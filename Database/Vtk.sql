@@ -2047,7 +2047,7 @@ AS
 	SELECT VH.Id ID, VH.VolunteerFK VolunteerId, VH.StationFK StationId, VH.OrganizationFK OrganizationId, VH.ScheduleFK ScheduleId,
 		VH.BenefitingServiceFK BenefitingServiceId, VH.DateWorked DateWorked, VH.HoursWorked HoursWorked, VH.RecordStatus RecordStatus,
 		ORG.Code OrganizationCode, ORG.OrganizationName OrganizationName, SCH.Code ScheduleCode, SRV.Code ServiceCode, SRV.ServiceName ServiceName,
-		ORG.Code + SCH.Code + SRV.Code CombinationCode, VOL.FullNameForReports VolunteerDisplayName
+		CONVERT(varchar(8), ORG.Code + SCH.Code + SRV.Code) CombinationCode, VOL.FullNameForReports VolunteerDisplayName
 	FROM VtkVolunteerHours VH
 		INNER JOIN VtkVolunteers VOL ON VOL.Id = VH.VolunteerFK
 		INNER JOIN VtkVolunteerOrganizations ORG ON ORG.Id = VH.OrganizationFK
@@ -2068,7 +2068,7 @@ AS
 	SELECT VH.Id ID, VH.VolunteerFK VolunteerId, VH.StationFK StationId, VH.OrganizationFK OrganizationId, VH.ScheduleFK ScheduleId,
 		VH.BenefitingServiceFK BenefitingServiceId, VH.DateWorked DateWorked, VH.HoursWorked HoursWorked, VH.RecordStatus RecordStatus,
 		ORG.Code OrganizationCode, ORG.OrganizationName OrganizationName, SCH.Code ScheduleCode, SRV.Code ServiceCode, SRV.ServiceName ServiceName,
-		ORG.Code + SCH.Code + SRV.Code CombinationCode
+		CONVERT(varchar(8), ORG.Code + SCH.Code + SRV.Code) CombinationCode
 	FROM VtkVolunteerHours VH
 		INNER JOIN VtkVolunteerOrganizations ORG ON ORG.Id = VH.OrganizationFK
 		INNER JOIN VtkVolunteerScheduleWorkdays SCH ON SCH.Id = VH.ScheduleFK
@@ -2095,7 +2095,7 @@ CREATE PROCEDURE spS_GetQuickListForStationForDate
 AS
 	SELECT VH.Id ID, VH.VolunteerFK VolunteerId, VH.StationFK StationId, VH.OrganizationFK OrganizationId, VH.ScheduleFK ScheduleId,
 		VH.BenefitingServiceFK BenefitingServiceId, VH.DateWorked DateWorked, VH.HoursWorked HoursWorked, VH.RecordStatus RecordStatus,
-		ORG.OrganizationName OrganizationName, SRV.ServiceName ServiceName, ORG.Code + SCH.Code + SRV.Code CombinationCode,
+		ORG.OrganizationName OrganizationName, SRV.ServiceName ServiceName, CONVERT(varchar(8), ORG.Code + SCH.Code + SRV.Code) CombinationCode,
 		VOL.FullNameForReports VolunteerDisplayName
 	FROM VtkVolunteerHours VH
 		INNER JOIN VtkVolunteers VOL ON VOL.Id = VH.VolunteerFK

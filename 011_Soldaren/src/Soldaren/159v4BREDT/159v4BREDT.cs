@@ -39,13 +39,13 @@ namespace Welneria.Vtk.TimeKeeping
 		{
 			returnStatus.Clear();
 
-			if (returnStatus.Status == 0) returnStatus = ValidateRelations();
 			if (returnStatus.Status == 0) returnStatus = ValidateStationProfileId(this.StationProfileId, appCon);
 			if (returnStatus.Status == 0) returnStatus = ValidateOrganizationId(this.OrganizationId, appCon);
 			if (returnStatus.Status == 0) returnStatus = ValidateWorkdayScheduleId(this.WorkdayScheduleId, appCon);
 			if (returnStatus.Status == 0) returnStatus = ValidateBenefitingServiceId(this.BenefitingServiceId, appCon);
 			if (returnStatus.Status == 0) returnStatus = ValidateCombinationCode(this.CombinationCode);
 			if (returnStatus.Status == 0) returnStatus = ValidateIsInactive(this.IsInactive);
+			if (returnStatus.Status == 0) returnStatus = ValidateRelations();
 
 			return returnStatus;
 		}
@@ -262,15 +262,15 @@ namespace Welneria.Vtk.TimeKeeping
 		cmd.Connection				= new SqlConnection(appCon.ConnectString);
 		cmd.Connection.Open();
 		cmd.CommandText				= "SELECT Code FROM " + OrganizationMsSqlSrv.tableName + " WHERE Id = " + orgId.ToString();
-		string						val				= cmd.ExecuteScalar().ToString();
+		string						val				= System.Convert.ToString(cmd.ExecuteScalar());
 		orgCode						= val != "" ? val : "<org>";
 
 			cmd.CommandText				= "SELECT Code FROM " + ScheduleWorkdayMsSqlSrv.tableName + " WHERE Id = " + scheduleId.ToString();
-			val							= cmd.ExecuteScalar().ToString();
+			val							= System.Convert.ToString(cmd.ExecuteScalar());
 			schedCode					= val != "" ? val : "<sch>";
 
 			cmd.CommandText				= "SELECT Code FROM " + ServiceMsSqlSrv.tableName + " WHERE Id = " + serviceId.ToString();
-			val							= cmd.ExecuteScalar().ToString();
+			val							= System.Convert.ToString(cmd.ExecuteScalar());
 			srvCode						= val != "" ? val : "<srv>";
 
 			cmd.Connection.Close();

@@ -53,7 +53,7 @@ namespace Welneria.Vtk.TimeKeeping
         public static VolunteerHours GetVolunteerHoursInstance(DataRow dr, DateTime dateWorked, ApplicationConnection appCon)
         {
             return GetVolunteerHoursInstance(Convert.ToInt32(dr["VolunteerId"].ToString()), Convert.ToInt32(dr["StationId"].ToString()),
-                                             (int) dr["OrganizationId"], (int) dr["ScheduleId"], (int) dr["BenefitingServiceId"], dateWorked, appCon);
+                                             Convert.ToInt32(dr["OrganizationId"]), Convert.ToInt32(dr["ScheduleId"]), Convert.ToInt32(dr["BenefitingServiceId"]), dateWorked, appCon);
         }
 
         /// <summary>

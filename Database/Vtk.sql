@@ -3,9 +3,54 @@
 -- Keep to the T-SQL subset listed at the top of stubs/SqlServer/TSql.cs. Each part keeps its own section below.
 
 -- ==== 006 kernel ====
+-- ---------------------------------------------------------------------------------------------------------------
+-- 006 kernel / 001 utilities: what the kernel's database jobs use (tests/KernelDatabaseTests.cs)
+-- ---------------------------------------------------------------------------------------------------------------
+
+CREATE TABLE dbo.VtkKernelNote (
+	Id int IDENTITY(1,1) NOT NULL PRIMARY KEY CLUSTERED,
+	Title nvarchar(50) NOT NULL,
+	Priority smallint NULL,
+	Amount money NULL,
+	IsDone bit NOT NULL DEFAULT (0),
+	EnteredOn datetime NOT NULL DEFAULT (getdate())
+)
+GO
+
+-- Adds a note and hands back its id; returns 1 when the title is empty
+CREATE PROCEDURE dbo.spI_VtkKernelNote
+	@Title nvarchar(50),
+	@Amount money = NULL,
+	@Id int OUTPUT
+AS
+BEGIN
+	SET NOCOUNT ON
+	IF LEN(ISNULL(@Title, '')) = 0
+		RETURN 1
+	INSERT INTO VtkKernelNote (Title, Amount) VALUES (@Title, @Amount)
+	SET @Id = SCOPE_IDENTITY()
+	RETURN 0
+END
+GO
+
+-- The notes whose title starts with @Prefix, as one XML text
+CREATE PROCEDURE dbo.spS_VtkKernelNoteXml
+	@Prefix nvarchar(50),
+	@IsDone bit = 0
+AS
+	SELECT '<Notes>' + ISNULL(STRING_AGG('<Note Id="' + CONVERT(varchar(10), Id) + '">' + Title + '</Note>', ''), '') + '</Notes>'
+	FROM VtkKernelNote
+	WHERE Title LIKE @Prefix + '%' AND IsDone = @IsDone
+GO
+
+-- Marks a note done
+CREATE PROCEDURE dbo.spU_VtkKernelNoteDone
+	@Id int
+AS
+	UPDATE VtkKernelNote SET IsDone = 1 WHERE Id = @Id
+GO
 
 -- ==== 007 system tables and users ====
-
 CREATE TABLE VtkAdministrativeUnits (
   Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
   UnitName varchar(50) NOT NULL,
@@ -611,7 +656,6 @@ AS
 GO
 
 -- ==== 008 meal tickets, 009 national officials ====
-
 CREATE TABLE VtkNACStatuses (
 	Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	MembershipStatus varchar(30) NOT NULL,
@@ -858,7 +902,6 @@ AS
 GO
 
 -- ==== 002 organizations, services, schedules, station parameters, awards ====
-
 CREATE TABLE VtkVoluntaryStationParameters (
 	InstitutionFK int NOT NULL PRIMARY KEY,
 	IntroductoryText varchar(240) NULL,
@@ -1331,6 +1374,458 @@ END
 GO
 
 -- ==== 010 services directory ====
+CREATE TABLE VtkVoluntaryServiceTypes (
+  Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+  Type varchar(20) NOT NULL,
+  Description varchar(1000) NULL,
+  Ver int NOT NULL DEFAULT 1
+)
+GO
+
+CREATE TABLE VtkStaffTitles (
+  Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+  Title varchar(30) NOT NULL,
+  IsVolChiefSupervisor bit NOT NULL DEFAULT 0,
+  Description varchar(250) NULL,
+  Scope varchar(1) NULL,
+  InstitutionFK int NULL REFERENCES VtkInstitutions (Id),
+  Ver int NOT NULL DEFAULT 1
+)
+GO
+
+CREATE TABLE VtkVoluntaryServices (
+  InstitutionFK int NOT NULL PRIMARY KEY REFERENCES VtkInstitutions (Id),
+  ServiceTitle varchar(30) NOT NULL,
+  MailStop varchar(6) NULL,
+  TypeFK int NULL REFERENCES VtkVoluntaryServiceTypes (Id),
+  IsOwnVAVSCommittee bit NOT NULL DEFAULT 0,
+  PrimaryPhone varchar(30) NULL,
+  SecondaryPhone varchar(30) NULL,
+  FaxNumber varchar(30) NULL,
+  OperatingCosts money NULL,
+  StaffCosts money NULL,
+  LastUpdated datetime NULL,
+  Ver int NOT NULL DEFAULT 1,
+  ChiefManager varchar(30) NULL
+)
+GO
+
+CREATE TABLE VtkVoluntaryPrograms (
+  Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+  Code int NOT NULL,
+  ProgramName varchar(30) NOT NULL,
+  Scope varchar(1) NOT NULL,
+  InstitutionFK int NULL REFERENCES VtkVoluntaryServices (InstitutionFK),
+  Ver int NOT NULL DEFAULT 1
+)
+GO
+
+CREATE TABLE VtkSupervisedPrograms (
+  Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+  ProgramFK int NOT NULL REFERENCES VtkVoluntaryPrograms (Id),
+  InstitutionFK int NOT NULL REFERENCES VtkVoluntaryServices (InstitutionFK),
+  Ver int NOT NULL DEFAULT 1
+)
+GO
+
+CREATE TABLE VtkVoluntaryServiceStaff (
+  Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+  UserFK int NOT NULL REFERENCES VtkUsers (Id),
+  InstitutionFK int NOT NULL REFERENCES VtkVoluntaryServices (InstitutionFK),
+  ReportOrder int NOT NULL,
+  IsChief bit NOT NULL DEFAULT 0,
+  IsVISNLiaison bit NOT NULL DEFAULT 0,
+  ProgramFK int NULL REFERENCES VtkSupervisedPrograms (Id),
+  Comment varchar(250) NULL,
+  Ver int NOT NULL DEFAULT 1
+)
+GO
+
+-- spI_/spU_/spD_ (parameters as their StoredProcedures wrappers declare them). spU: @ConsiderNull = 1 applies every
+-- parameter as sent, 0 only the non-NULL ones; required columns keep their value when NULL is sent, and a bit sent as
+-- NULL with @ConsiderNull = 1 means false (the data classes send a bit only when it is true).
+
+CREATE PROCEDURE spI_VtkVoluntaryServiceTypes
+  @Id int OUTPUT,
+  @Type varchar(20),
+  @Description varchar(1000),
+  @Ver int
+AS
+  INSERT INTO VtkVoluntaryServiceTypes (Type, Description, Ver) VALUES (@Type, @Description, 1)
+  SET @Id = SCOPE_IDENTITY()
+  RETURN 0
+GO
+
+CREATE PROCEDURE spU_VtkVoluntaryServiceTypes
+  @Id int,
+  @Type nvarchar(20),
+  @Description nvarchar(1000),
+  @Ver int,
+  @ConsiderNull bit
+AS
+  UPDATE VtkVoluntaryServiceTypes SET
+    Type = ISNULL(@Type, Type),
+    Description = CASE WHEN @ConsiderNull = 1 THEN @Description ELSE ISNULL(@Description, Description) END,
+    Ver = Ver + 1
+  WHERE Id = @Id
+  RETURN 0
+GO
+
+CREATE PROCEDURE spD_VtkVoluntaryServiceTypes
+  @Id int,
+  @Ver int
+AS
+  DELETE FROM VtkVoluntaryServiceTypes WHERE Id = @Id
+  RETURN 0
+GO
+
+CREATE PROCEDURE spI_VtkStaffTitles
+  @Id int OUTPUT,
+  @Title nvarchar(30),
+  @IsVolChiefSupervisor bit,
+  @Description nvarchar(250),
+  @Scope nvarchar(1),
+  @InstitutionFK int,
+  @Ver int
+AS
+  INSERT INTO VtkStaffTitles (Title, IsVolChiefSupervisor, Description, Scope, InstitutionFK, Ver)
+  VALUES (@Title, ISNULL(@IsVolChiefSupervisor, 0), @Description, @Scope, @InstitutionFK, 1)
+  SET @Id = SCOPE_IDENTITY()
+  RETURN 0
+GO
+
+CREATE PROCEDURE spU_VtkStaffTitles
+  @Id int,
+  @Title varchar(30),
+  @IsVolChiefSupervisor bit,
+  @Description varchar(250),
+  @Scope varchar(1),
+  @InstitutionFK int,
+  @Ver int,
+  @ConsiderNull bit
+AS
+  UPDATE VtkStaffTitles SET
+    Title = ISNULL(@Title, Title),
+    IsVolChiefSupervisor = CASE WHEN @ConsiderNull = 1 THEN ISNULL(@IsVolChiefSupervisor, 0) ELSE ISNULL(@IsVolChiefSupervisor, IsVolChiefSupervisor) END,
+    Description = CASE WHEN @ConsiderNull = 1 THEN @Description ELSE ISNULL(@Description, Description) END,
+    Scope = CASE WHEN @ConsiderNull = 1 THEN @Scope ELSE ISNULL(@Scope, Scope) END,
+    InstitutionFK = CASE WHEN @ConsiderNull = 1 THEN @InstitutionFK ELSE ISNULL(@InstitutionFK, InstitutionFK) END,
+    Ver = Ver + 1
+  WHERE Id = @Id
+  RETURN 0
+GO
+
+CREATE PROCEDURE spD_VtkStaffTitles
+  @Id int,
+  @InstitutionFK int,
+  @Ver int
+AS
+  DELETE FROM VtkStaffTitles WHERE Id = @Id
+  RETURN 0
+GO
+
+CREATE PROCEDURE spI_VtkVoluntaryServices
+  @InstitutionFK int,
+  @ServiceTitle varchar(30),
+  @MailStop varchar(6),
+  @TypeFK int,
+  @IsOwnVAVSCommittee bit,
+  @PrimaryPhone varchar(30),
+  @SecondaryPhone varchar(30),
+  @FaxNumber varchar(30),
+  @OperatingCosts money,
+  @StaffCosts money,
+  @LastUpdated datetime,
+  @Ver int,
+  @ChiefManager varchar(30)
+AS
+  INSERT INTO VtkVoluntaryServices (InstitutionFK, ServiceTitle, MailStop, TypeFK, IsOwnVAVSCommittee, PrimaryPhone, SecondaryPhone,
+    FaxNumber, OperatingCosts, StaffCosts, LastUpdated, Ver, ChiefManager)
+  VALUES (@InstitutionFK, @ServiceTitle, @MailStop, @TypeFK, ISNULL(@IsOwnVAVSCommittee, 0), @PrimaryPhone, @SecondaryPhone,
+    @FaxNumber, @OperatingCosts, @StaffCosts, ISNULL(@LastUpdated, GETDATE()), 1, @ChiefManager)
+  RETURN 0
+GO
+
+CREATE PROCEDURE spU_VtkVoluntaryServices
+  @InstitutionFK int,
+  @ServiceTitle nvarchar(30),
+  @MailStop nvarchar(6),
+  @TypeFK int,
+  @IsOwnVAVSCommittee bit,
+  @PrimaryPhone nvarchar(30),
+  @SecondaryPhone nvarchar(30),
+  @FaxNumber nvarchar(30),
+  @OperatingCosts money,
+  @StaffCosts money,
+  @LastUpdated datetime,
+  @Ver int,
+  @ChiefManager nvarchar(30),
+  @ConsiderNull bit
+AS
+  UPDATE VtkVoluntaryServices SET
+    ServiceTitle = ISNULL(@ServiceTitle, ServiceTitle),
+    MailStop = CASE WHEN @ConsiderNull = 1 THEN @MailStop ELSE ISNULL(@MailStop, MailStop) END,
+    TypeFK = CASE WHEN @ConsiderNull = 1 THEN @TypeFK ELSE ISNULL(@TypeFK, TypeFK) END,
+    IsOwnVAVSCommittee = CASE WHEN @ConsiderNull = 1 THEN ISNULL(@IsOwnVAVSCommittee, 0) ELSE ISNULL(@IsOwnVAVSCommittee, IsOwnVAVSCommittee) END,
+    PrimaryPhone = CASE WHEN @ConsiderNull = 1 THEN @PrimaryPhone ELSE ISNULL(@PrimaryPhone, PrimaryPhone) END,
+    SecondaryPhone = CASE WHEN @ConsiderNull = 1 THEN @SecondaryPhone ELSE ISNULL(@SecondaryPhone, SecondaryPhone) END,
+    FaxNumber = CASE WHEN @ConsiderNull = 1 THEN @FaxNumber ELSE ISNULL(@FaxNumber, FaxNumber) END,
+    OperatingCosts = CASE WHEN @ConsiderNull = 1 THEN @OperatingCosts ELSE ISNULL(@OperatingCosts, OperatingCosts) END,
+    StaffCosts = CASE WHEN @ConsiderNull = 1 THEN @StaffCosts ELSE ISNULL(@StaffCosts, StaffCosts) END,
+    LastUpdated = CASE WHEN @ConsiderNull = 1 THEN @LastUpdated ELSE ISNULL(@LastUpdated, LastUpdated) END,
+    ChiefManager = CASE WHEN @ConsiderNull = 1 THEN @ChiefManager ELSE ISNULL(@ChiefManager, ChiefManager) END,
+    Ver = Ver + 1
+  WHERE InstitutionFK = @InstitutionFK
+  RETURN 0
+GO
+
+CREATE PROCEDURE spD_VtkVoluntaryServices
+  @InstitutionFK int,
+  @TypeFK int,
+  @Ver int
+AS
+  DELETE FROM VtkVoluntaryServices WHERE InstitutionFK = @InstitutionFK
+  RETURN 0
+GO
+
+CREATE PROCEDURE spI_VtkVoluntaryPrograms
+  @Id int OUTPUT,
+  @Code int,
+  @ProgramName varchar(30),
+  @Scope varchar(1),
+  @InstitutionFK int,
+  @Ver int
+AS
+  INSERT INTO VtkVoluntaryPrograms (Code, ProgramName, Scope, InstitutionFK, Ver) VALUES (@Code, @ProgramName, @Scope, @InstitutionFK, 1)
+  SET @Id = SCOPE_IDENTITY()
+  RETURN 0
+GO
+
+CREATE PROCEDURE spU_VtkVoluntaryPrograms
+  @Id int,
+  @Code int,
+  @ProgramName varchar(30),
+  @Scope varchar(1),
+  @InstitutionFK int,
+  @Ver int,
+  @ConsiderNull bit
+AS
+  UPDATE VtkVoluntaryPrograms SET
+    Code = ISNULL(@Code, Code),
+    ProgramName = ISNULL(@ProgramName, ProgramName),
+    Scope = ISNULL(@Scope, Scope),
+    InstitutionFK = CASE WHEN @ConsiderNull = 1 THEN @InstitutionFK ELSE ISNULL(@InstitutionFK, InstitutionFK) END,
+    Ver = Ver + 1
+  WHERE Id = @Id
+  RETURN 0
+GO
+
+CREATE PROCEDURE spD_VtkVoluntaryPrograms
+  @Id int,
+  @InstitutionFK int,
+  @Ver int
+AS
+  DELETE FROM VtkVoluntaryPrograms WHERE Id = @Id
+  RETURN 0
+GO
+
+CREATE PROCEDURE spI_VtkSupervisedPrograms
+  @Id int OUTPUT,
+  @ProgramFK int,
+  @InstitutionFK int,
+  @Ver int
+AS
+  INSERT INTO VtkSupervisedPrograms (ProgramFK, InstitutionFK, Ver) VALUES (@ProgramFK, @InstitutionFK, 1)
+  SET @Id = SCOPE_IDENTITY()
+  RETURN 0
+GO
+
+CREATE PROCEDURE spU_VtkSupervisedPrograms
+  @Id int,
+  @ProgramFK int,
+  @InstitutionFK int,
+  @Ver int,
+  @ConsiderNull bit
+AS
+  UPDATE VtkSupervisedPrograms SET
+    ProgramFK = ISNULL(@ProgramFK, ProgramFK),
+    InstitutionFK = ISNULL(@InstitutionFK, InstitutionFK),
+    Ver = Ver + 1
+  WHERE Id = @Id
+  RETURN 0
+GO
+
+CREATE PROCEDURE spD_VtkSupervisedPrograms
+  @Id int,
+  @ProgramFK int,
+  @InstitutionFK int,
+  @Ver int
+AS
+  DELETE FROM VtkSupervisedPrograms WHERE Id = @Id
+  RETURN 0
+GO
+
+CREATE PROCEDURE spI_VtkVoluntaryServiceStaff
+  @Id int OUTPUT,
+  @UserFK int,
+  @InstitutionFK int,
+  @ReportOrder int,
+  @IsChief bit,
+  @IsVISNLiaison bit,
+  @ProgramFK int,
+  @Comment varchar(250),
+  @Ver int
+AS
+  INSERT INTO VtkVoluntaryServiceStaff (UserFK, InstitutionFK, ReportOrder, IsChief, IsVISNLiaison, ProgramFK, Comment, Ver)
+  VALUES (@UserFK, @InstitutionFK, @ReportOrder, ISNULL(@IsChief, 0), ISNULL(@IsVISNLiaison, 0), @ProgramFK, @Comment, 1)
+  SET @Id = SCOPE_IDENTITY()
+  RETURN 0
+GO
+
+CREATE PROCEDURE spU_VtkVoluntaryServiceStaff
+  @Id int,
+  @UserFK int,
+  @InstitutionFK int,
+  @ReportOrder int,
+  @IsChief bit,
+  @IsVISNLiaison bit,
+  @ProgramFK int,
+  @Comment nvarchar(250),
+  @Ver int,
+  @ConsiderNull bit
+AS
+  UPDATE VtkVoluntaryServiceStaff SET
+    UserFK = ISNULL(@UserFK, UserFK),
+    InstitutionFK = ISNULL(@InstitutionFK, InstitutionFK),
+    ReportOrder = ISNULL(@ReportOrder, ReportOrder),
+    IsChief = CASE WHEN @ConsiderNull = 1 THEN ISNULL(@IsChief, 0) ELSE ISNULL(@IsChief, IsChief) END,
+    IsVISNLiaison = CASE WHEN @ConsiderNull = 1 THEN ISNULL(@IsVISNLiaison, 0) ELSE ISNULL(@IsVISNLiaison, IsVISNLiaison) END,
+    ProgramFK = CASE WHEN @ConsiderNull = 1 THEN @ProgramFK ELSE ISNULL(@ProgramFK, ProgramFK) END,
+    Comment = CASE WHEN @ConsiderNull = 1 THEN @Comment ELSE ISNULL(@Comment, Comment) END,
+    Ver = Ver + 1
+  WHERE Id = @Id
+  RETURN 0
+GO
+
+CREATE PROCEDURE spD_VtkVoluntaryServiceStaff
+  @Id int,
+  @UserFK int,
+  @InstitutionFK int,
+  @ProgramFK int,
+  @Ver int
+AS
+  DELETE FROM VtkVoluntaryServiceStaff WHERE Id = @Id
+  RETURN 0
+GO
+
+-- Lists and duplicate checks the business classes call by name. The Exists queries RETURN 0 (a non-zero return is
+-- read as an error); with @Scope 'N' they look at the national rows, with 'L' at the institution's local rows.
+
+CREATE PROCEDURE VtkServiceTypesQuery
+AS
+  SELECT Id AS ID, Type AS Type, Description AS Description, Ver AS Version FROM VtkVoluntaryServiceTypes ORDER BY Type
+GO
+
+CREATE PROCEDURE VtkStaffTitleExistsQuery
+  @StaffTitle varchar(30),
+  @Scope varchar(1),
+  @InstitutionFK int,
+  @StaffTitleId int,
+  @IsStaffTitleExisting bit OUTPUT
+AS
+  SET @IsStaffTitleExisting = 0
+  IF @Scope = 'N' AND EXISTS (SELECT Id FROM VtkStaffTitles WHERE Title = @StaffTitle AND Scope = 'N' AND Id <> @StaffTitleId)
+    SET @IsStaffTitleExisting = 1
+  IF @Scope = 'L' AND EXISTS (SELECT Id FROM VtkStaffTitles WHERE Title = @StaffTitle AND Scope = 'L' AND InstitutionFK = @InstitutionFK AND Id <> @StaffTitleId)
+    SET @IsStaffTitleExisting = 1
+  RETURN 0
+GO
+
+CREATE PROCEDURE VtkStaffTitlesQuery
+  @InstitutionId int = NULL,
+  @IsVolChiefSupervisor tinyint = NULL
+AS
+  SELECT Id AS ID, Title AS Title, IsVolChiefSupervisor AS IsVolChiefSupervisor, Description AS Description, Scope AS Scope,
+    InstitutionFK AS InstitutionId, Ver AS Version
+  FROM VtkStaffTitles
+  WHERE (Scope = 'N' OR InstitutionFK = @InstitutionId OR @InstitutionId IS NULL)
+    AND (@IsVolChiefSupervisor IS NULL OR IsVolChiefSupervisor = @IsVolChiefSupervisor)
+  ORDER BY Title
+GO
+
+CREATE PROCEDURE VtkProgramExistsQuery
+  @ProgramName varchar(30),
+  @Code int,
+  @Scope varchar(1),
+  @InstitutionFK int,
+  @ProgramId int,
+  @IsProgramNameExisting varchar(30) OUTPUT,
+  @IsCodeExisting varchar(30) OUTPUT
+AS
+  -- the caller reads both outputs with Convert.ToByte: '0' or '1'
+  SET @IsProgramNameExisting = '0'
+  SET @IsCodeExisting = '0'
+  IF EXISTS (SELECT Id FROM VtkVoluntaryPrograms WHERE ProgramName = @ProgramName AND Scope = @Scope AND Id <> @ProgramId
+      AND (@Scope = 'N' OR InstitutionFK = @InstitutionFK))
+    SET @IsProgramNameExisting = '1'
+  IF EXISTS (SELECT Id FROM VtkVoluntaryPrograms WHERE Code = @Code AND Scope = @Scope AND Id <> @ProgramId
+      AND (@Scope = 'N' OR InstitutionFK = @InstitutionFK))
+    SET @IsCodeExisting = '1'
+  RETURN 0
+GO
+
+CREATE PROCEDURE VtkVoluntaryProgramsQuery
+  @InstitutionId int
+AS
+  SELECT Id AS ID, Code AS Code, ProgramName AS ProgramName, Scope AS Scope, InstitutionFK AS InstitutionId, Ver AS Version
+  FROM VtkVoluntaryPrograms
+  WHERE Scope = 'N' OR InstitutionFK = @InstitutionId
+  ORDER BY Code
+GO
+
+CREATE PROCEDURE VtkSupervisedProgramExistsQuery
+  @ProgramFK int,
+  @InstitutionFK int,
+  @SupervisedProgramId int,
+  @IsSupervisedProgramExisting bit OUTPUT
+AS
+  SET @IsSupervisedProgramExisting = 0
+  IF EXISTS (SELECT Id FROM VtkSupervisedPrograms WHERE ProgramFK = @ProgramFK AND InstitutionFK = @InstitutionFK AND Id <> @SupervisedProgramId)
+    SET @IsSupervisedProgramExisting = 1
+  RETURN 0
+GO
+
+CREATE PROCEDURE VtkSupervisedProgramsQuery
+  @InstitutionId int
+AS
+  SELECT SP.Id AS ID, SP.ProgramFK AS ProgramId, VP.Code AS Code, VP.ProgramName AS ProgramName, SP.InstitutionFK AS InstitutionId, SP.Ver AS Version
+  FROM VtkSupervisedPrograms SP INNER JOIN VtkVoluntaryPrograms VP ON SP.ProgramFK = VP.Id
+  WHERE SP.InstitutionFK = @InstitutionId
+  ORDER BY VP.ProgramName
+GO
+
+CREATE PROCEDURE VtkChiefExists
+  @InstitutionFK int,
+  @UserFK int,
+  @IsChiefThere int OUTPUT
+AS
+  -- another user already holds the chief post of this service
+  SET @IsChiefThere = 0
+  IF EXISTS (SELECT Id FROM VtkVoluntaryServiceStaff WHERE InstitutionFK = @InstitutionFK AND IsChief = 1 AND UserFK <> @UserFK)
+    SET @IsChiefThere = 1
+  RETURN 0
+GO
+
+CREATE PROCEDURE VtkVoluntaryServiceStaffQuery
+  @InstitutionId int
+AS
+  SELECT S.Id AS ID, S.UserFK AS UserId, U.LastName + ', ' + U.FirstName AS UserName, S.InstitutionFK AS InstitutionId,
+    S.ReportOrder AS ReportOrder, S.IsChief AS IsChief, S.IsVISNLiaison AS IsVISNLiaison, S.ProgramFK AS ProgramId,
+    S.Comment AS Comment, S.Ver AS Version
+  FROM VtkVoluntaryServiceStaff S LEFT JOIN VtkUsers U ON S.UserFK = U.Id
+  WHERE S.InstitutionFK = @InstitutionId
+  ORDER BY S.ReportOrder
+GO
 
 -- ==== 004 donations ====
 
@@ -3112,11 +3607,840 @@ AS
 GO
 
 -- ==== 005 games ====
+CREATE TABLE VtkGameType (
+	Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	Name varchar(50) NOT NULL,
+	Code varchar(5) NOT NULL,
+	InstitutionFK int NULL,
+	Ver int NULL
+)
+GO
+
+CREATE TABLE VtkGamesSchedule (
+	Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	HostStationFk int NOT NULL,
+	GameTypeFk int NOT NULL,
+	StartDate datetime NOT NULL,
+	EndDate datetime NOT NULL,
+	Ver int NULL
+)
+GO
+
+CREATE TABLE VtkShirtSizes (
+	Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	SizeName varchar(15) NOT NULL,
+	Ver int NULL
+)
+GO
+
+CREATE TABLE VtkVAEmployeeStatus (
+	Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	VAEmployeeStatus varchar(2) NOT NULL,
+	Description varchar(100) NULL,
+	Ver int NULL
+)
+GO
+
+CREATE TABLE VtkGamesRegistration (
+	Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	VolunteerStationProfilesFK int NULL,
+	VAEmployeeStatusFK int NULL,
+	GameScheduleFK int NOT NULL,
+	ShirtSizeFK int NULL,
+	TransportationStatus bit NOT NULL DEFAULT 0,
+	TransportationStation varchar(4) NULL,
+	LodgingCode varchar(50) NULL,
+	FirstTimeParticipant bit NOT NULL DEFAULT 0,
+	StartDate datetime NULL,
+	EndDate datetime NULL,
+	Ver int NULL
+)
+GO
+
+CREATE PROCEDURE spI_VtkGameType
+	@Id int OUTPUT,
+	@Name varchar(50),
+	@Code varchar(5),
+	@Ver int
+AS
+	INSERT INTO VtkGameType (Name, Code, Ver)
+	VALUES (@Name, @Code, @Ver)
+	SET @Id = SCOPE_IDENTITY()
+GO
+
+CREATE PROCEDURE spU_VtkGameType
+	@Id int,
+	@Name nvarchar(50),
+	@Code nvarchar(5),
+	@Ver int,
+	@ConsiderNull bit = 1
+AS
+	UPDATE VtkGameType SET
+		Name = CASE WHEN @ConsiderNull = 1 THEN @Name ELSE ISNULL(@Name, Name) END,
+		Code = CASE WHEN @ConsiderNull = 1 THEN @Code ELSE ISNULL(@Code, Code) END,
+		Ver = CASE WHEN @ConsiderNull = 1 THEN @Ver ELSE ISNULL(@Ver, Ver) END
+	WHERE Id = @Id
+GO
+
+CREATE PROCEDURE spD_VtkGameType
+	@Id int,
+	@Ver int
+AS
+	DELETE FROM VtkGameType WHERE Id = @Id
+GO
+
+-- The next game code of an institution, as the RETURN value: one more than the game types it has.
+CREATE PROCEDURE spS_GamesCodeByInstitutionId
+	@InstitutionId int
+AS
+	DECLARE @Count int
+	SELECT @Count = COUNT(*) FROM VtkGameType WHERE InstitutionFK = @InstitutionId
+	RETURN @Count + 1
+GO
+
+CREATE PROCEDURE spI_VtkGamesSchedule
+	@Id int OUTPUT,
+	@HostStationFk int,
+	@GameTypeFk int,
+	@StartDate datetime,
+	@EndDate datetime,
+	@Ver int
+AS
+	INSERT INTO VtkGamesSchedule (HostStationFk, GameTypeFk, StartDate, EndDate, Ver)
+	VALUES (@HostStationFk, @GameTypeFk, @StartDate, @EndDate, @Ver)
+	SET @Id = SCOPE_IDENTITY()
+GO
+
+CREATE PROCEDURE spU_VtkGamesSchedule
+	@Id int,
+	@HostStationFk int,
+	@GameTypeFk int,
+	@StartDate datetime,
+	@EndDate datetime,
+	@Ver int,
+	@ConsiderNull bit = 1
+AS
+	UPDATE VtkGamesSchedule SET
+		HostStationFk = CASE WHEN @ConsiderNull = 1 THEN @HostStationFk ELSE ISNULL(@HostStationFk, HostStationFk) END,
+		GameTypeFk = CASE WHEN @ConsiderNull = 1 THEN @GameTypeFk ELSE ISNULL(@GameTypeFk, GameTypeFk) END,
+		StartDate = CASE WHEN @ConsiderNull = 1 THEN @StartDate ELSE ISNULL(@StartDate, StartDate) END,
+		EndDate = CASE WHEN @ConsiderNull = 1 THEN @EndDate ELSE ISNULL(@EndDate, EndDate) END,
+		Ver = CASE WHEN @ConsiderNull = 1 THEN @Ver ELSE ISNULL(@Ver, Ver) END
+	WHERE Id = @Id
+GO
+
+CREATE PROCEDURE spD_VtkGamesSchedule
+	@Id int,
+	@HostStationFk int = NULL,
+	@GameTypeFk int = NULL,
+	@Ver int = NULL
+AS
+	DELETE FROM VtkGamesSchedule WHERE Id = @Id
+GO
+
+-- Games schedules filtered by exactly one of the four arguments; @InstitutionId is the institution owning the game type.
+CREATE PROCEDURE spS_GamesListByInstitutionId_GamesTypeId_HostInstitutionId_GameScheduleId
+	@GameScheduleId int = NULL,
+	@InstitutionId int = NULL,
+	@GamesTypeId int = NULL,
+	@HostInstitutionId int = NULL
+AS
+	SELECT VGS.Id AS ID, VI.NameOfInstitution AS HostInstitutionName, VGS.HostStationFk AS HostStationFk, VGT.Name AS Name, VGT.Code AS Code,
+		VGS.GameTypeFk AS GameTypeFk, VGS.StartDate AS StartDate, VGS.EndDate AS EndDate, VGS.Ver AS Version
+	FROM VtkGamesSchedule VGS
+		INNER JOIN VtkGameType VGT ON VGS.GameTypeFk = VGT.Id
+		INNER JOIN VtkInstitutions VI ON VGS.HostStationFk = VI.Id
+	WHERE (@GameScheduleId IS NULL OR VGS.Id = @GameScheduleId)
+		AND (@InstitutionId IS NULL OR VGT.InstitutionFK = @InstitutionId)
+		AND (@GamesTypeId IS NULL OR VGS.GameTypeFk = @GamesTypeId)
+		AND (@HostInstitutionId IS NULL OR VGS.HostStationFk = @HostInstitutionId)
+	ORDER BY VGS.StartDate, VGS.Id
+GO
+
+CREATE PROCEDURE spI_VtkShirtSizes
+	@Id int OUTPUT,
+	@SizeName varchar(3),
+	@Ver int
+AS
+	INSERT INTO VtkShirtSizes (SizeName, Ver)
+	VALUES (@SizeName, @Ver)
+	SET @Id = SCOPE_IDENTITY()
+GO
+
+CREATE PROCEDURE spU_VtkShirtSizes
+	@Id int,
+	@SizeName varchar(3),
+	@Ver int,
+	@ConsiderNull bit = 1
+AS
+	UPDATE VtkShirtSizes SET
+		SizeName = CASE WHEN @ConsiderNull = 1 THEN @SizeName ELSE ISNULL(@SizeName, SizeName) END,
+		Ver = CASE WHEN @ConsiderNull = 1 THEN @Ver ELSE ISNULL(@Ver, Ver) END
+	WHERE Id = @Id
+GO
+
+CREATE PROCEDURE spD_VtkShirtSizes
+	@Id int,
+	@Ver int
+AS
+	DELETE FROM VtkShirtSizes WHERE Id = @Id
+GO
+
+-- Shirt sizes: one by id, or all of them when no id (or 0) is given.
+CREATE PROCEDURE spS_GamesShirtSizes
+	@Id int = 0
+AS
+	SELECT Id AS ID, SizeName, Ver AS Version FROM VtkShirtSizes
+	WHERE ISNULL(@Id, 0) = 0 OR Id = @Id
+	ORDER BY Id
+GO
+
+CREATE PROCEDURE spI_VtkVAEmployeeStatus
+	@Id int OUTPUT,
+	@VAEmployeeStatus varchar(2),
+	@Description varchar(100),
+	@Ver int
+AS
+	INSERT INTO VtkVAEmployeeStatus (VAEmployeeStatus, Description, Ver)
+	VALUES (@VAEmployeeStatus, @Description, @Ver)
+	SET @Id = SCOPE_IDENTITY()
+GO
+
+-- The wrapper declares NChar(2) / NChar(100) and @ConsiderNull Char(1) (its bool arrives as 'T' / 'F');
+-- the strings are taken as nvarchar so that they are stored without the padding of nchar.
+CREATE PROCEDURE spU_VtkVAEmployeeStatus
+	@Id int,
+	@VAEmployeeStatus nvarchar(2),
+	@Description nvarchar(100),
+	@Ver int,
+	@ConsiderNull char(1) = 'T'
+AS
+	UPDATE VtkVAEmployeeStatus SET
+		VAEmployeeStatus = CASE WHEN @ConsiderNull = 'T' THEN @VAEmployeeStatus ELSE ISNULL(@VAEmployeeStatus, VAEmployeeStatus) END,
+		Description = CASE WHEN @ConsiderNull = 'T' THEN @Description ELSE ISNULL(@Description, Description) END,
+		Ver = CASE WHEN @ConsiderNull = 'T' THEN @Ver ELSE ISNULL(@Ver, Ver) END
+	WHERE Id = @Id
+GO
+
+CREATE PROCEDURE spD_VtkVAEmployeeStatus
+	@Id int,
+	@Ver int
+AS
+	DELETE FROM VtkVAEmployeeStatus WHERE Id = @Id
+GO
+
+CREATE PROCEDURE spI_VtkGamesRegistration
+	@Id int OUTPUT,
+	@VolunteerStationProfilesFK int,
+	@VAEmployeeStatusFK int,
+	@GameScheduleFK int,
+	@ShirtSizeFK int,
+	@TransportationStatus bit,
+	@TransportationStation varchar(4),
+	@LodgingCode varchar(50),
+	@FirstTimeParticipant bit,
+	@StartDate smalldatetime,
+	@EndDate smalldatetime,
+	@Ver int
+AS
+	INSERT INTO VtkGamesRegistration (VolunteerStationProfilesFK, VAEmployeeStatusFK, GameScheduleFK, ShirtSizeFK, TransportationStatus,
+		TransportationStation, LodgingCode, FirstTimeParticipant, StartDate, EndDate, Ver)
+	VALUES (@VolunteerStationProfilesFK, @VAEmployeeStatusFK, @GameScheduleFK, @ShirtSizeFK, @TransportationStatus,
+		@TransportationStation, @LodgingCode, @FirstTimeParticipant, @StartDate, @EndDate, @Ver)
+	SET @Id = SCOPE_IDENTITY()
+GO
+
+CREATE PROCEDURE spU_VtkGamesRegistration
+	@Id int,
+	@VolunteerStationProfilesFK int,
+	@VAEmployeeStatusFK int,
+	@GameScheduleFK int,
+	@ShirtSizeFK int,
+	@TransportationStatus bit,
+	@TransportationStation nvarchar(4),
+	@LodgingCode nvarchar(50),
+	@FirstTimeParticipant bit,
+	@StartDate datetime,
+	@EndDate datetime,
+	@Ver int,
+	@ConsiderNull bit = 1
+AS
+	UPDATE VtkGamesRegistration SET
+		VolunteerStationProfilesFK = CASE WHEN @ConsiderNull = 1 THEN @VolunteerStationProfilesFK ELSE ISNULL(@VolunteerStationProfilesFK, VolunteerStationProfilesFK) END,
+		VAEmployeeStatusFK = CASE WHEN @ConsiderNull = 1 THEN @VAEmployeeStatusFK ELSE ISNULL(@VAEmployeeStatusFK, VAEmployeeStatusFK) END,
+		GameScheduleFK = CASE WHEN @ConsiderNull = 1 THEN @GameScheduleFK ELSE ISNULL(@GameScheduleFK, GameScheduleFK) END,
+		ShirtSizeFK = CASE WHEN @ConsiderNull = 1 THEN @ShirtSizeFK ELSE ISNULL(@ShirtSizeFK, ShirtSizeFK) END,
+		TransportationStatus = CASE WHEN @ConsiderNull = 1 THEN @TransportationStatus ELSE ISNULL(@TransportationStatus, TransportationStatus) END,
+		TransportationStation = CASE WHEN @ConsiderNull = 1 THEN @TransportationStation ELSE ISNULL(@TransportationStation, TransportationStation) END,
+		LodgingCode = CASE WHEN @ConsiderNull = 1 THEN @LodgingCode ELSE ISNULL(@LodgingCode, LodgingCode) END,
+		FirstTimeParticipant = CASE WHEN @ConsiderNull = 1 THEN @FirstTimeParticipant ELSE ISNULL(@FirstTimeParticipant, FirstTimeParticipant) END,
+		StartDate = CASE WHEN @ConsiderNull = 1 THEN @StartDate ELSE ISNULL(@StartDate, StartDate) END,
+		EndDate = CASE WHEN @ConsiderNull = 1 THEN @EndDate ELSE ISNULL(@EndDate, EndDate) END,
+		Ver = CASE WHEN @ConsiderNull = 1 THEN @Ver ELSE ISNULL(@Ver, Ver) END
+	WHERE Id = @Id
+GO
+
+CREATE PROCEDURE spD_VtkGamesRegistration
+	@Id int,
+	@VolunteerStationProfilesFK int,
+	@VAEmployeeStatusFK int,
+	@GameScheduleFK int,
+	@ShirtSizeFK int,
+	@Ver int
+AS
+	DELETE FROM VtkGamesRegistration WHERE Id = @Id
+GO
+
+CREATE PROCEDURE spS_GetQuickListByGamesSchedule
+	@GamesScheduleId int
+AS
+	SELECT Id AS ID, VolunteerStationProfilesFK AS StationProfilesId, VAEmployeeStatusFK AS VAEmployeeStatusId, GameScheduleFK AS GameScheduleId,
+		ShirtSizeFK AS ShirtSizeId, TransportationStatus, TransportationStation, LodgingCode, FirstTimeParticipant, StartDate, EndDate, Ver AS Version
+	FROM VtkGamesRegistration
+	WHERE GameScheduleFK = @GamesScheduleId
+	ORDER BY Id
+GO
+
+CREATE PROCEDURE spS_FindGamesRegistrationId
+	@GamesScheduleId int,
+	@VolunteerStationProfileId int
+AS
+	SELECT Id AS ID FROM VtkGamesRegistration
+	WHERE GameScheduleFK = @GamesScheduleId AND VolunteerStationProfilesFK = @VolunteerStationProfileId
+GO
 
 -- ==== 011 volunteers, contact information, next of kin, station profiles, parking stickers ====
+-- Age is kept by the procedures that write DateOfBirth (a computed column may not use GETDATE() on the stand-in).
+CREATE TABLE VtkVolunteers (
+	Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	LastName varchar(30) NULL,
+	FirstName varchar(30) NULL,
+	MiddleName varchar(20) NULL,
+	NameSuffix varchar(10) NULL,
+	SocialSecurityNumber varchar(9) NULL,
+	Sex varchar(1) NULL,
+	DateOfBirth datetime NULL,
+	DateOfBirthImprecision varchar(1) NULL,
+	Remarks varchar(1000) NULL,
+	IsVAEmployee bit NULL,
+	IsPseudoSSN bit NULL,
+	NickName varchar(20) NULL,
+	PreferredLanguageForLoginFK int NULL,
+	Ver int NULL,
+	D0 int NULL,
+	Age int NULL,
+	LowercaseNameForDisplay AS (LOWER(ISNULL(LastName, '') + ', ' + ISNULL(FirstName, ''))),
+	UppercaseNameForDisplay AS (UPPER(ISNULL(LastName, '') + ', ' + ISNULL(FirstName, ''))),
+	IdentifyingCode AS (UPPER(LEFT(ISNULL(LastName, ''), 1)) + RIGHT(ISNULL(SocialSecurityNumber, ''), 4)),
+	FullNameForReports AS (ISNULL(LastName, '') + ', ' + ISNULL(FirstName, '') + ISNULL(' ' + MiddleName, '') + ISNULL(' ' + NameSuffix, ''))
+)
+GO
+
+CREATE PROCEDURE spI_VtkVolunteers
+	@Id int OUTPUT,
+	@LastName varchar(30),
+	@FirstName varchar(30),
+	@MiddleName varchar(20),
+	@NameSuffix varchar(10),
+	@SocialSecurityNumber varchar(9),
+	@Sex varchar(1),
+	@DateOfBirth datetime,
+	@DateOfBirthImprecision varchar(1),
+	@Remarks varchar(1000),
+	@IsVAEmployee int,
+	@IsPseudoSSN bit,
+	@NickName varchar(20),
+	@PreferredLanguageForLoginFK int,
+	@Ver int,
+	@D0 int
+AS
+	INSERT INTO VtkVolunteers (LastName, FirstName, MiddleName, NameSuffix, SocialSecurityNumber, Sex, DateOfBirth, DateOfBirthImprecision,
+		Remarks, IsVAEmployee, IsPseudoSSN, NickName, PreferredLanguageForLoginFK, Ver, D0, Age)
+	VALUES (@LastName, @FirstName, @MiddleName, @NameSuffix, @SocialSecurityNumber, @Sex, @DateOfBirth, @DateOfBirthImprecision,
+		@Remarks, @IsVAEmployee, @IsPseudoSSN, @NickName, @PreferredLanguageForLoginFK, @Ver, @D0, DATEDIFF(year, @DateOfBirth, GETDATE()))
+	SET @Id = SCOPE_IDENTITY()
+GO
+
+CREATE PROCEDURE spU_VtkVolunteers
+	@Id int,
+	@LastName varchar(30),
+	@FirstName varchar(30),
+	@MiddleName varchar(20),
+	@NameSuffix varchar(10),
+	@SocialSecurityNumber varchar(9),
+	@Sex varchar(1),
+	@DateOfBirth datetime,
+	@DateOfBirthImprecision varchar(1),
+	@Remarks varchar(1000),
+	@IsVAEmployee int,
+	@IsPseudoSSN bit,
+	@NickName varchar(20),
+	@PreferredLanguageForLoginFK int,
+	@Ver int,
+	@D0 int,
+	@ConsiderNull bit = 1
+AS
+	UPDATE VtkVolunteers SET
+		LastName = CASE WHEN @ConsiderNull = 1 THEN @LastName ELSE ISNULL(@LastName, LastName) END,
+		FirstName = CASE WHEN @ConsiderNull = 1 THEN @FirstName ELSE ISNULL(@FirstName, FirstName) END,
+		MiddleName = CASE WHEN @ConsiderNull = 1 THEN @MiddleName ELSE ISNULL(@MiddleName, MiddleName) END,
+		NameSuffix = CASE WHEN @ConsiderNull = 1 THEN @NameSuffix ELSE ISNULL(@NameSuffix, NameSuffix) END,
+		SocialSecurityNumber = CASE WHEN @ConsiderNull = 1 THEN @SocialSecurityNumber ELSE ISNULL(@SocialSecurityNumber, SocialSecurityNumber) END,
+		Sex = CASE WHEN @ConsiderNull = 1 THEN @Sex ELSE ISNULL(@Sex, Sex) END,
+		DateOfBirth = CASE WHEN @ConsiderNull = 1 THEN @DateOfBirth ELSE ISNULL(@DateOfBirth, DateOfBirth) END,
+		Age = DATEDIFF(year, CASE WHEN @ConsiderNull = 1 THEN @DateOfBirth ELSE ISNULL(@DateOfBirth, DateOfBirth) END, GETDATE()),
+		DateOfBirthImprecision = CASE WHEN @ConsiderNull = 1 THEN @DateOfBirthImprecision ELSE ISNULL(@DateOfBirthImprecision, DateOfBirthImprecision) END,
+		Remarks = CASE WHEN @ConsiderNull = 1 THEN @Remarks ELSE ISNULL(@Remarks, Remarks) END,
+		IsVAEmployee = CASE WHEN @ConsiderNull = 1 THEN @IsVAEmployee ELSE ISNULL(@IsVAEmployee, IsVAEmployee) END,
+		IsPseudoSSN = CASE WHEN @ConsiderNull = 1 THEN @IsPseudoSSN ELSE ISNULL(@IsPseudoSSN, IsPseudoSSN) END,
+		NickName = CASE WHEN @ConsiderNull = 1 THEN @NickName ELSE ISNULL(@NickName, NickName) END,
+		PreferredLanguageForLoginFK = CASE WHEN @ConsiderNull = 1 THEN @PreferredLanguageForLoginFK ELSE ISNULL(@PreferredLanguageForLoginFK, PreferredLanguageForLoginFK) END,
+		Ver = CASE WHEN @ConsiderNull = 1 THEN @Ver ELSE ISNULL(@Ver, Ver) END,
+		D0 = CASE WHEN @ConsiderNull = 1 THEN @D0 ELSE ISNULL(@D0, D0) END
+	WHERE Id = @Id
+GO
+
+CREATE PROCEDURE spD_VtkVolunteers
+	@Id int,
+	@PreferredLanguageForLoginFK int,
+	@Ver int
+AS
+	DELETE FROM VtkVolunteers WHERE Id = @Id
+GO
+
+-- @IsSSNExisting 1 when another volunteer (Id other than @VolId) has @SSN.
+CREATE PROCEDURE VtkSSNExistsQuery
+	@SSN varchar(9),
+	@VolId int,
+	@IsSSNExisting int OUTPUT
+AS
+	SET @IsSSNExisting = 0
+	IF (SELECT COUNT(*) FROM VtkVolunteers WHERE SocialSecurityNumber = @SSN AND Id <> ISNULL(@VolId, 0)) > 0
+		SET @IsSSNExisting = 1
+GO
+
+CREATE TABLE VtkVolunteerContactInformation (
+	Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	VolunteerFK int NOT NULL,
+	StreetAddress1 varchar(35) NULL,
+	StreetAddress2 varchar(35) NULL,
+	City varchar(30) NULL,
+	StateFK int NULL,
+	ZipCode varchar(10) NULL,
+	Telephone varchar(30) NULL,
+	AlternateTelephone varchar(30) NULL,
+	AlternateTelephone2 varchar(30) NULL,
+	EMailAddress varchar(50) NULL,
+	Ver int NULL
+)
+GO
+
+CREATE PROCEDURE spI_VtkVolunteerContactInformation
+	@Id int OUTPUT,
+	@VolunteerFK int,
+	@StreetAddress1 varchar(35),
+	@StreetAddress2 varchar(35),
+	@City varchar(30),
+	@StateFK int,
+	@ZipCode varchar(10),
+	@Telephone varchar(30),
+	@AlternateTelephone varchar(30),
+	@AlternateTelephone2 varchar(30),
+	@EMailAddress varchar(50),
+	@Ver int
+AS
+	INSERT INTO VtkVolunteerContactInformation (VolunteerFK, StreetAddress1, StreetAddress2, City, StateFK, ZipCode, Telephone,
+		AlternateTelephone, AlternateTelephone2, EMailAddress, Ver)
+	VALUES (@VolunteerFK, @StreetAddress1, @StreetAddress2, @City, @StateFK, @ZipCode, @Telephone,
+		@AlternateTelephone, @AlternateTelephone2, @EMailAddress, @Ver)
+	SET @Id = SCOPE_IDENTITY()
+GO
+
+CREATE PROCEDURE spU_VtkVolunteerContactInformation
+	@Id int,
+	@VolunteerFK int,
+	@StreetAddress1 varchar(35),
+	@StreetAddress2 varchar(35),
+	@City varchar(30),
+	@StateFK int,
+	@ZipCode varchar(10),
+	@Telephone varchar(30),
+	@AlternateTelephone varchar(30),
+	@AlternateTelephone2 varchar(30),
+	@EMailAddress varchar(50),
+	@Ver int,
+	@ConsiderNull bit = 1
+AS
+	UPDATE VtkVolunteerContactInformation SET
+		VolunteerFK = CASE WHEN @ConsiderNull = 1 THEN @VolunteerFK ELSE ISNULL(@VolunteerFK, VolunteerFK) END,
+		StreetAddress1 = CASE WHEN @ConsiderNull = 1 THEN @StreetAddress1 ELSE ISNULL(@StreetAddress1, StreetAddress1) END,
+		StreetAddress2 = CASE WHEN @ConsiderNull = 1 THEN @StreetAddress2 ELSE ISNULL(@StreetAddress2, StreetAddress2) END,
+		City = CASE WHEN @ConsiderNull = 1 THEN @City ELSE ISNULL(@City, City) END,
+		StateFK = CASE WHEN @ConsiderNull = 1 THEN @StateFK ELSE ISNULL(@StateFK, StateFK) END,
+		ZipCode = CASE WHEN @ConsiderNull = 1 THEN @ZipCode ELSE ISNULL(@ZipCode, ZipCode) END,
+		Telephone = CASE WHEN @ConsiderNull = 1 THEN @Telephone ELSE ISNULL(@Telephone, Telephone) END,
+		AlternateTelephone = CASE WHEN @ConsiderNull = 1 THEN @AlternateTelephone ELSE ISNULL(@AlternateTelephone, AlternateTelephone) END,
+		AlternateTelephone2 = CASE WHEN @ConsiderNull = 1 THEN @AlternateTelephone2 ELSE ISNULL(@AlternateTelephone2, AlternateTelephone2) END,
+		EMailAddress = CASE WHEN @ConsiderNull = 1 THEN @EMailAddress ELSE ISNULL(@EMailAddress, EMailAddress) END,
+		Ver = CASE WHEN @ConsiderNull = 1 THEN @Ver ELSE ISNULL(@Ver, Ver) END
+	WHERE Id = @Id
+GO
+
+CREATE PROCEDURE spD_VtkVolunteerContactInformation
+	@Id int,
+	@VolunteerFK int,
+	@StateFK int,
+	@Ver int
+AS
+	DELETE FROM VtkVolunteerContactInformation WHERE Id = @Id
+GO
+
+CREATE TABLE VtkNextOfKin (
+	Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	VolunteerFK int NOT NULL,
+	KinsName nvarchar(30) NULL,
+	Relationship nvarchar(15) NULL,
+	Telephone nvarchar(30) NULL,
+	AlternateTelephone nvarchar(30) NULL,
+	Ver int NULL
+)
+GO
+
+CREATE PROCEDURE spI_VtkNextOfKin
+	@Id int OUTPUT,
+	@VolunteerFK int,
+	@KinsName nvarchar(30),
+	@Relationship nvarchar(15),
+	@Telephone nvarchar(30),
+	@AlternateTelephone nvarchar(30),
+	@Ver int
+AS
+	INSERT INTO VtkNextOfKin (VolunteerFK, KinsName, Relationship, Telephone, AlternateTelephone, Ver)
+	VALUES (@VolunteerFK, @KinsName, @Relationship, @Telephone, @AlternateTelephone, @Ver)
+	SET @Id = SCOPE_IDENTITY()
+GO
+
+CREATE PROCEDURE spU_VtkNextOfKin
+	@Id int,
+	@VolunteerFK int,
+	@KinsName nvarchar(30),
+	@Relationship nvarchar(15),
+	@Telephone nvarchar(30),
+	@AlternateTelephone nvarchar(30),
+	@Ver int,
+	@ConsiderNull bit = 1
+AS
+	UPDATE VtkNextOfKin SET
+		VolunteerFK = CASE WHEN @ConsiderNull = 1 THEN @VolunteerFK ELSE ISNULL(@VolunteerFK, VolunteerFK) END,
+		KinsName = CASE WHEN @ConsiderNull = 1 THEN @KinsName ELSE ISNULL(@KinsName, KinsName) END,
+		Relationship = CASE WHEN @ConsiderNull = 1 THEN @Relationship ELSE ISNULL(@Relationship, Relationship) END,
+		Telephone = CASE WHEN @ConsiderNull = 1 THEN @Telephone ELSE ISNULL(@Telephone, Telephone) END,
+		AlternateTelephone = CASE WHEN @ConsiderNull = 1 THEN @AlternateTelephone ELSE ISNULL(@AlternateTelephone, AlternateTelephone) END,
+		Ver = CASE WHEN @ConsiderNull = 1 THEN @Ver ELSE ISNULL(@Ver, Ver) END
+	WHERE Id = @Id
+GO
+
+CREATE PROCEDURE spD_VtkNextOfKin
+	@Id int,
+	@VolunteerFK int,
+	@Ver int
+AS
+	DELETE FROM VtkNextOfKin WHERE Id = @Id
+GO
+
+-- Hours served start at 0 (a new profile has served none; DeleteCheck refuses a delete while either is not 0).
+CREATE TABLE VtkVolunteerStationProfiles (
+	Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	StationFK int NOT NULL,
+	VolunteerFK int NOT NULL,
+	VolunteerContactInfoFK int NULL,
+	NextOfKinFK int NULL,
+	EntryDate datetime NULL,
+	YearsAtStation int NULL,
+	PriorYearsHoursServed int NULL DEFAULT 0,
+	CurrentYearHoursServed int NULL DEFAULT 0,
+	TotalHoursServed AS (ISNULL(PriorYearsHoursServed, 0) + ISNULL(CurrentYearHoursServed, 0)),
+	HoursLastAward int NULL,
+	DateLastAward datetime NULL,
+	AwardCodesFK int NULL,
+	TerminationDate datetime NULL,
+	IsTerminatedWithCause bit NULL,
+	Remarks varchar(800) NULL,
+	MethodOfTransportation varchar(1) NULL,
+	EligibleForMeals int NULL,
+	Ver int NULL
+)
+GO
+
+CREATE PROCEDURE spI_VtkVolunteerStationProfiles
+	@Id int OUTPUT,
+	@StationFK int,
+	@VolunteerFK int,
+	@VolunteerContactInfoFK int,
+	@NextOfKinFK int,
+	@EntryDate datetime,
+	@YearsAtStation int,
+	@PriorYearsHoursServed int,
+	@CurrentYearHoursServed int,
+	@HoursLastAward int,
+	@DateLastAward datetime,
+	@AwardCodesFK int,
+	@TerminationDate datetime,
+	@IsTerminatedWithCause bit,
+	@Remarks varchar(800),
+	@MethodOfTransportation varchar(1),
+	@EligibleForMeals int,
+	@Ver int
+AS
+	INSERT INTO VtkVolunteerStationProfiles (StationFK, VolunteerFK, VolunteerContactInfoFK, NextOfKinFK, EntryDate, YearsAtStation,
+		PriorYearsHoursServed, CurrentYearHoursServed, HoursLastAward, DateLastAward, AwardCodesFK, TerminationDate,
+		IsTerminatedWithCause, Remarks, MethodOfTransportation, EligibleForMeals, Ver)
+	VALUES (@StationFK, @VolunteerFK, @VolunteerContactInfoFK, @NextOfKinFK, @EntryDate, @YearsAtStation,
+		ISNULL(@PriorYearsHoursServed, 0), ISNULL(@CurrentYearHoursServed, 0), @HoursLastAward, @DateLastAward, @AwardCodesFK, @TerminationDate,
+		@IsTerminatedWithCause, @Remarks, @MethodOfTransportation, @EligibleForMeals, @Ver)
+	SET @Id = SCOPE_IDENTITY()
+GO
+
+CREATE PROCEDURE spU_VtkVolunteerStationProfiles
+	@Id int,
+	@StationFK int,
+	@VolunteerFK int,
+	@VolunteerContactInfoFK int,
+	@NextOfKinFK int,
+	@EntryDate datetime,
+	@YearsAtStation int,
+	@PriorYearsHoursServed int,
+	@CurrentYearHoursServed int,
+	@HoursLastAward int,
+	@DateLastAward datetime,
+	@AwardCodesFK int,
+	@TerminationDate datetime,
+	@IsTerminatedWithCause tinyint,
+	@Remarks varchar(800),
+	@MethodOfTransportation varchar(1),
+	@EligibleForMeals int,
+	@Ver int,
+	@ConsiderNull tinyint = 1
+AS
+	UPDATE VtkVolunteerStationProfiles SET
+		StationFK = CASE WHEN @ConsiderNull = 1 THEN @StationFK ELSE ISNULL(@StationFK, StationFK) END,
+		VolunteerFK = CASE WHEN @ConsiderNull = 1 THEN @VolunteerFK ELSE ISNULL(@VolunteerFK, VolunteerFK) END,
+		VolunteerContactInfoFK = CASE WHEN @ConsiderNull = 1 THEN @VolunteerContactInfoFK ELSE ISNULL(@VolunteerContactInfoFK, VolunteerContactInfoFK) END,
+		NextOfKinFK = CASE WHEN @ConsiderNull = 1 THEN @NextOfKinFK ELSE ISNULL(@NextOfKinFK, NextOfKinFK) END,
+		EntryDate = CASE WHEN @ConsiderNull = 1 THEN @EntryDate ELSE ISNULL(@EntryDate, EntryDate) END,
+		YearsAtStation = CASE WHEN @ConsiderNull = 1 THEN @YearsAtStation ELSE ISNULL(@YearsAtStation, YearsAtStation) END,
+		PriorYearsHoursServed = CASE WHEN @ConsiderNull = 1 THEN @PriorYearsHoursServed ELSE ISNULL(@PriorYearsHoursServed, PriorYearsHoursServed) END,
+		CurrentYearHoursServed = CASE WHEN @ConsiderNull = 1 THEN @CurrentYearHoursServed ELSE ISNULL(@CurrentYearHoursServed, CurrentYearHoursServed) END,
+		HoursLastAward = CASE WHEN @ConsiderNull = 1 THEN @HoursLastAward ELSE ISNULL(@HoursLastAward, HoursLastAward) END,
+		DateLastAward = CASE WHEN @ConsiderNull = 1 THEN @DateLastAward ELSE ISNULL(@DateLastAward, DateLastAward) END,
+		AwardCodesFK = CASE WHEN @ConsiderNull = 1 THEN @AwardCodesFK ELSE ISNULL(@AwardCodesFK, AwardCodesFK) END,
+		TerminationDate = CASE WHEN @ConsiderNull = 1 THEN @TerminationDate ELSE ISNULL(@TerminationDate, TerminationDate) END,
+		IsTerminatedWithCause = CASE WHEN @ConsiderNull = 1 THEN @IsTerminatedWithCause ELSE ISNULL(@IsTerminatedWithCause, IsTerminatedWithCause) END,
+		Remarks = CASE WHEN @ConsiderNull = 1 THEN @Remarks ELSE ISNULL(@Remarks, Remarks) END,
+		MethodOfTransportation = CASE WHEN @ConsiderNull = 1 THEN @MethodOfTransportation ELSE ISNULL(@MethodOfTransportation, MethodOfTransportation) END,
+		EligibleForMeals = CASE WHEN @ConsiderNull = 1 THEN @EligibleForMeals ELSE ISNULL(@EligibleForMeals, EligibleForMeals) END,
+		Ver = CASE WHEN @ConsiderNull = 1 THEN @Ver ELSE ISNULL(@Ver, Ver) END
+	WHERE Id = @Id
+GO
+
+CREATE PROCEDURE spD_VtkVolunteerStationProfiles
+	@Id int,
+	@StationFK int,
+	@VolunteerFK int,
+	@VolunteerContactInfoFK int,
+	@NextOfKinFK int,
+	@AwardCodesFK int,
+	@Ver int
+AS
+	DELETE FROM VtkVolunteerStationProfiles WHERE Id = @Id
+GO
+
+-- Awards given: the four lists joined are "StationProfileId:AwardId" pairs separated by commas (e.g. "12:3,15:4").
+-- Each listed profile gets the award as its last award: its code, its required hours and today's date.
+CREATE PROCEDURE spU_VtkStationProfilesAwards
+	@AwardList1 varchar(8000),
+	@AwardList2 varchar(8000),
+	@AwardList3 varchar(8000),
+	@AwardList4 varchar(8000)
+AS
+	DECLARE @List varchar(max)
+	SET @List = ',' + ISNULL(@AwardList1, '') + ISNULL(@AwardList2, '') + ISNULL(@AwardList3, '') + ISNULL(@AwardList4, '') + ','
+	UPDATE VtkVolunteerStationProfiles SET
+		AwardCodesFK = (SELECT MAX(A.Id) FROM VtkVolunteerAwards A
+			WHERE CHARINDEX(',' + CONVERT(varchar(10), VtkVolunteerStationProfiles.Id) + ':' + CONVERT(varchar(10), A.Id) + ',', @List) > 0),
+		HoursLastAward = (SELECT MAX(A.RequiredHours) FROM VtkVolunteerAwards A
+			WHERE CHARINDEX(',' + CONVERT(varchar(10), VtkVolunteerStationProfiles.Id) + ':' + CONVERT(varchar(10), A.Id) + ',', @List) > 0),
+		DateLastAward = GETDATE()
+	WHERE CHARINDEX(',' + CONVERT(varchar(10), Id) + ':', @List) > 0
+GO
+
+-- Adds a volunteer with its contact information and its station profile in one go; returns 0 and their ids,
+-- or 1 and @ERROR_MESSAGE.
+CREATE PROCEDURE sptx_AddVolunteer
+	@Id int OUTPUT,
+	@LastName varchar(30),
+	@FirstName varchar(30),
+	@MiddleName varchar(20),
+	@NickName varchar(20),
+	@SocialSecurityNumber varchar(9),
+	@Sex varchar(1),
+	@DateOfBirth datetime,
+	@IsVAEmployee bit,
+	@IsPseudoSSN bit,
+	@PreferredLanguageForLoginFK int,
+	@Ver int,
+	@ContactInformationId int OUTPUT,
+	@StreetAddress1 varchar(35),
+	@StreetAddress2 varchar(35),
+	@City varchar(30),
+	@StateFK int,
+	@ZipCode varchar(10),
+	@Telephone varchar(30),
+	@AlternateTelephone varchar(30),
+	@AlternateTelephone2 varchar(30),
+	@EMailAddress varchar(50),
+	@ContactInformationVer int,
+	@VolunteerStationProfileId int OUTPUT,
+	@StationFK int,
+	@EntryDate datetime,
+	@EligibleForMeals int,
+	@StationProfileVer int,
+	@ERROR_MESSAGE varchar(50) OUTPUT
+AS
+BEGIN
+	SET @ERROR_MESSAGE = ''
+	IF (SELECT COUNT(*) FROM VtkVolunteers WHERE SocialSecurityNumber = @SocialSecurityNumber) > 0
+	BEGIN
+		SET @ERROR_MESSAGE = 'A Volunteer already exists with this SSN.'
+		RETURN 1
+	END
+	BEGIN TRAN
+	INSERT INTO VtkVolunteers (LastName, FirstName, MiddleName, NickName, SocialSecurityNumber, Sex, DateOfBirth, IsVAEmployee,
+		IsPseudoSSN, PreferredLanguageForLoginFK, Ver, Age)
+	VALUES (@LastName, @FirstName, @MiddleName, @NickName, @SocialSecurityNumber, @Sex, @DateOfBirth, @IsVAEmployee,
+		@IsPseudoSSN, @PreferredLanguageForLoginFK, @Ver, DATEDIFF(year, @DateOfBirth, GETDATE()))
+	SET @Id = SCOPE_IDENTITY()
+	INSERT INTO VtkVolunteerContactInformation (VolunteerFK, StreetAddress1, StreetAddress2, City, StateFK, ZipCode, Telephone,
+		AlternateTelephone, AlternateTelephone2, EMailAddress, Ver)
+	VALUES (@Id, @StreetAddress1, @StreetAddress2, @City, @StateFK, @ZipCode, @Telephone,
+		@AlternateTelephone, @AlternateTelephone2, @EMailAddress, @ContactInformationVer)
+	SET @ContactInformationId = SCOPE_IDENTITY()
+	INSERT INTO VtkVolunteerStationProfiles (StationFK, VolunteerFK, VolunteerContactInfoFK, EntryDate, PriorYearsHoursServed,
+		CurrentYearHoursServed, EligibleForMeals, Ver)
+	VALUES (@StationFK, @Id, @ContactInformationId, @EntryDate, 0, 0, @EligibleForMeals, @StationProfileVer)
+	SET @VolunteerStationProfileId = SCOPE_IDENTITY()
+	COMMIT TRAN
+	RETURN 0
+END
+GO
+
+-- Meals a volunteer may have at a station (Column1, int) and the volunteer's name (Column2).
+CREATE PROCEDURE VtkVolunteerMealQuery
+	@InstitutionId int,
+	@VolunteerId int
+AS
+	SELECT ISNULL(SP.EligibleForMeals, 0) MealsOffered, V.FullNameForReports VolunteerName
+	FROM VtkVolunteerStationProfiles SP
+		INNER JOIN VtkVolunteers V ON V.Id = SP.VolunteerFK
+	WHERE SP.StationFK = @InstitutionId AND SP.VolunteerFK = @VolunteerId
+GO
+
+-- Merges volunteer @DeprecatedVolunteer into @SelectedVolunteer: its rows are handed over, then it is removed.
+CREATE PROCEDURE ResetVolunteerFK
+	@SelectedVolunteer int,
+	@DeprecatedVolunteer int
+AS
+BEGIN
+	UPDATE VtkVolunteerContactInformation SET VolunteerFK = @SelectedVolunteer WHERE VolunteerFK = @DeprecatedVolunteer
+	UPDATE VtkNextOfKin SET VolunteerFK = @SelectedVolunteer WHERE VolunteerFK = @DeprecatedVolunteer
+	UPDATE VtkVolunteerStationProfiles SET VolunteerFK = @SelectedVolunteer WHERE VolunteerFK = @DeprecatedVolunteer
+	UPDATE VtkVolunteerHours SET VolunteerFK = @SelectedVolunteer WHERE VolunteerFK = @DeprecatedVolunteer
+	UPDATE VtkVolunteerAdjustments SET VolunteerFK = @SelectedVolunteer WHERE VolunteerFK = @DeprecatedVolunteer
+	UPDATE VtkMealsProvided SET VolunteerFK = @SelectedVolunteer WHERE VolunteerFK = @DeprecatedVolunteer
+	DELETE FROM VtkVolunteers WHERE Id = @DeprecatedVolunteer
+END
+GO
+
+CREATE VIEW Vol_Profiles AS
+	SELECT V.Id Id, V.IdentifyingCode identifyingCode, SP.StationFK stationId, V.SocialSecurityNumber SocialSecurityNumber,
+		SP.TerminationDate TerminationDate
+	FROM VtkVolunteers V
+		INNER JOIN VtkVolunteerStationProfiles SP ON SP.VolunteerFK = V.Id
+GO
+
+CREATE TABLE VtkParkingSticker (
+	Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	StationProfileFK int NOT NULL,
+	StickerNumber nvarchar(13) NULL,
+	StateFK int NULL,
+	LicensePlate nvarchar(12) NULL,
+	Ver int NULL
+)
+GO
+
+CREATE PROCEDURE spI_VtkParkingSticker
+	@Id int OUTPUT,
+	@StationProfileFK int,
+	@StickerNumber nvarchar(13),
+	@StateFK int,
+	@LicensePlate nvarchar(12),
+	@Ver int
+AS
+	INSERT INTO VtkParkingSticker (StationProfileFK, StickerNumber, StateFK, LicensePlate, Ver)
+	VALUES (@StationProfileFK, @StickerNumber, @StateFK, @LicensePlate, @Ver)
+	SET @Id = SCOPE_IDENTITY()
+GO
+
+CREATE PROCEDURE spU_VtkParkingSticker
+	@Id int,
+	@StationProfileFK int,
+	@StickerNumber varchar(13),
+	@StateFK int,
+	@LicensePlate varchar(12),
+	@Ver int,
+	@ConsiderNull bit = 1
+AS
+	UPDATE VtkParkingSticker SET
+		StationProfileFK = CASE WHEN @ConsiderNull = 1 THEN @StationProfileFK ELSE ISNULL(@StationProfileFK, StationProfileFK) END,
+		StickerNumber = CASE WHEN @ConsiderNull = 1 THEN @StickerNumber ELSE ISNULL(@StickerNumber, StickerNumber) END,
+		StateFK = CASE WHEN @ConsiderNull = 1 THEN @StateFK ELSE ISNULL(@StateFK, StateFK) END,
+		LicensePlate = CASE WHEN @ConsiderNull = 1 THEN @LicensePlate ELSE ISNULL(@LicensePlate, LicensePlate) END,
+		Ver = CASE WHEN @ConsiderNull = 1 THEN @Ver ELSE ISNULL(@Ver, Ver) END
+	WHERE Id = @Id
+GO
+
+CREATE PROCEDURE spD_VtkParkingSticker
+	@Id int,
+	@StationProfileFK int,
+	@StateFK int,
+	@Ver int
+AS
+	DELETE FROM VtkParkingSticker WHERE Id = @Id
+GO
 
 -- ==== 011 volunteer hours, occasional hours, adjustments, combination assignments ====
 
 -- ==== 012 web controls ====
+-- The stations where the user (@NtUserName, as AUTH_USER gives it) has roles, for VtkPageHeader (ApplicationConnection.GetXmlDivisionList):
+-- <DivisionList [DefaultDivision="Id"]><Division Id Number Name DisplayName><Role Name/>...</Division>...</DivisionList>.
+-- DefaultDivision is the user's DefaultInstitutionFK when the user has a role there.
+CREATE PROCEDURE VtkDivisionList
+  @NtUserName varchar(40)
+AS
+  DECLARE @UserId int
+  DECLARE @Default int
+  SELECT @UserId = Id, @Default = DefaultInstitutionFK FROM VtkUsers WHERE NtUserName = @NtUserName
+  IF NOT EXISTS (SELECT Id FROM VtkUserRoles WHERE UserFK = @UserId AND InstitutionFK = @Default)
+    SET @Default = NULL
+  SELECT CAST('<DivisionList' + ISNULL(' DefaultDivision="' + CONVERT(varchar(10), @Default) + '"', '') + '>'
+    + ISNULL((SELECT STRING_AGG('<Division Id="' + CONVERT(varchar(10), i.Id) + '" Number="' + REPLACE(REPLACE(REPLACE(i.StationNumber, '&', '&amp;'), '<', '&lt;'), '"', '&quot;')
+        + '" Name="' + REPLACE(REPLACE(REPLACE(i.NameOfInstitution, '&', '&amp;'), '<', '&lt;'), '"', '&quot;')
+        + '" DisplayName="' + REPLACE(REPLACE(REPLACE(i.StationNumber + ' ' + i.NameOfInstitution, '&', '&amp;'), '<', '&lt;'), '"', '&quot;') + '">'
+        + (SELECT STRING_AGG('<Role Name="' + REPLACE(REPLACE(REPLACE(r.RoleName, '&', '&amp;'), '<', '&lt;'), '"', '&quot;') + '"/>', '')
+          FROM VtkUserRoles ur INNER JOIN VtkRoles r ON r.Id = ur.RoleFK WHERE ur.UserFK = @UserId AND ur.InstitutionFK = i.Id)
+        + '</Division>', '') WITHIN GROUP (ORDER BY i.StationNumber)
+      FROM VtkInstitutions i WHERE i.Id IN (SELECT InstitutionFK FROM VtkUserRoles WHERE UserFK = @UserId)), '')
+    + '</DivisionList>' AS xml) AS DivisionList
+GO
 
 -- ==== end ====

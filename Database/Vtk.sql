@@ -1828,1224 +1828,6 @@ AS
 GO
 
 -- ==== 004 donations ====
-
--- ==== 005 games ====
-
--- ==== 011 volunteers, contact information, next of kin, station profiles, parking stickers ====
-
--- Age is kept by the procedures that write DateOfBirth (a computed column may not use GETDATE() on the stand-in).
-CREATE TABLE VtkVolunteers (
-	Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-	LastName varchar(30) NULL,
-	FirstName varchar(30) NULL,
-	MiddleName varchar(20) NULL,
-	NameSuffix varchar(10) NULL,
-	SocialSecurityNumber varchar(9) NULL,
-	Sex varchar(1) NULL,
-	DateOfBirth datetime NULL,
-	DateOfBirthImprecision varchar(1) NULL,
-	Remarks varchar(1000) NULL,
-	IsVAEmployee bit NULL,
-	IsPseudoSSN bit NULL,
-	NickName varchar(20) NULL,
-	PreferredLanguageForLoginFK int NULL,
-	Ver int NULL,
-	D0 int NULL,
-	Age int NULL,
-	LowercaseNameForDisplay AS (LOWER(ISNULL(LastName, '') + ', ' + ISNULL(FirstName, ''))),
-	UppercaseNameForDisplay AS (UPPER(ISNULL(LastName, '') + ', ' + ISNULL(FirstName, ''))),
-	IdentifyingCode AS (UPPER(LEFT(ISNULL(LastName, ''), 1)) + RIGHT(ISNULL(SocialSecurityNumber, ''), 4)),
-	FullNameForReports AS (ISNULL(LastName, '') + ', ' + ISNULL(FirstName, '') + ISNULL(' ' + MiddleName, '') + ISNULL(' ' + NameSuffix, ''))
-)
-GO
-
-CREATE PROCEDURE spI_VtkVolunteers
-	@Id int OUTPUT,
-	@LastName varchar(30),
-	@FirstName varchar(30),
-	@MiddleName varchar(20),
-	@NameSuffix varchar(10),
-	@SocialSecurityNumber varchar(9),
-	@Sex varchar(1),
-	@DateOfBirth datetime,
-	@DateOfBirthImprecision varchar(1),
-	@Remarks varchar(1000),
-	@IsVAEmployee int,
-	@IsPseudoSSN bit,
-	@NickName varchar(20),
-	@PreferredLanguageForLoginFK int,
-	@Ver int,
-	@D0 int
-AS
-	INSERT INTO VtkVolunteers (LastName, FirstName, MiddleName, NameSuffix, SocialSecurityNumber, Sex, DateOfBirth, DateOfBirthImprecision,
-		Remarks, IsVAEmployee, IsPseudoSSN, NickName, PreferredLanguageForLoginFK, Ver, D0, Age)
-	VALUES (@LastName, @FirstName, @MiddleName, @NameSuffix, @SocialSecurityNumber, @Sex, @DateOfBirth, @DateOfBirthImprecision,
-		@Remarks, @IsVAEmployee, @IsPseudoSSN, @NickName, @PreferredLanguageForLoginFK, @Ver, @D0, DATEDIFF(year, @DateOfBirth, GETDATE()))
-	SET @Id = SCOPE_IDENTITY()
-GO
-
-CREATE PROCEDURE spU_VtkVolunteers
-	@Id int,
-	@LastName varchar(30),
-	@FirstName varchar(30),
-	@MiddleName varchar(20),
-	@NameSuffix varchar(10),
-	@SocialSecurityNumber varchar(9),
-	@Sex varchar(1),
-	@DateOfBirth datetime,
-	@DateOfBirthImprecision varchar(1),
-	@Remarks varchar(1000),
-	@IsVAEmployee int,
-	@IsPseudoSSN bit,
-	@NickName varchar(20),
-	@PreferredLanguageForLoginFK int,
-	@Ver int,
-	@D0 int,
-	@ConsiderNull bit = 1
-AS
-	UPDATE VtkVolunteers SET
-		LastName = CASE WHEN @ConsiderNull = 1 THEN @LastName ELSE ISNULL(@LastName, LastName) END,
-		FirstName = CASE WHEN @ConsiderNull = 1 THEN @FirstName ELSE ISNULL(@FirstName, FirstName) END,
-		MiddleName = CASE WHEN @ConsiderNull = 1 THEN @MiddleName ELSE ISNULL(@MiddleName, MiddleName) END,
-		NameSuffix = CASE WHEN @ConsiderNull = 1 THEN @NameSuffix ELSE ISNULL(@NameSuffix, NameSuffix) END,
-		SocialSecurityNumber = CASE WHEN @ConsiderNull = 1 THEN @SocialSecurityNumber ELSE ISNULL(@SocialSecurityNumber, SocialSecurityNumber) END,
-		Sex = CASE WHEN @ConsiderNull = 1 THEN @Sex ELSE ISNULL(@Sex, Sex) END,
-		DateOfBirth = CASE WHEN @ConsiderNull = 1 THEN @DateOfBirth ELSE ISNULL(@DateOfBirth, DateOfBirth) END,
-		Age = DATEDIFF(year, CASE WHEN @ConsiderNull = 1 THEN @DateOfBirth ELSE ISNULL(@DateOfBirth, DateOfBirth) END, GETDATE()),
-		DateOfBirthImprecision = CASE WHEN @ConsiderNull = 1 THEN @DateOfBirthImprecision ELSE ISNULL(@DateOfBirthImprecision, DateOfBirthImprecision) END,
-		Remarks = CASE WHEN @ConsiderNull = 1 THEN @Remarks ELSE ISNULL(@Remarks, Remarks) END,
-		IsVAEmployee = CASE WHEN @ConsiderNull = 1 THEN @IsVAEmployee ELSE ISNULL(@IsVAEmployee, IsVAEmployee) END,
-		IsPseudoSSN = CASE WHEN @ConsiderNull = 1 THEN @IsPseudoSSN ELSE ISNULL(@IsPseudoSSN, IsPseudoSSN) END,
-		NickName = CASE WHEN @ConsiderNull = 1 THEN @NickName ELSE ISNULL(@NickName, NickName) END,
-		PreferredLanguageForLoginFK = CASE WHEN @ConsiderNull = 1 THEN @PreferredLanguageForLoginFK ELSE ISNULL(@PreferredLanguageForLoginFK, PreferredLanguageForLoginFK) END,
-		Ver = CASE WHEN @ConsiderNull = 1 THEN @Ver ELSE ISNULL(@Ver, Ver) END,
-		D0 = CASE WHEN @ConsiderNull = 1 THEN @D0 ELSE ISNULL(@D0, D0) END
-	WHERE Id = @Id
-GO
-
-CREATE PROCEDURE spD_VtkVolunteers
-	@Id int,
-	@PreferredLanguageForLoginFK int,
-	@Ver int
-AS
-	DELETE FROM VtkVolunteers WHERE Id = @Id
-GO
-
--- @IsSSNExisting 1 when another volunteer (Id other than @VolId) has @SSN.
-CREATE PROCEDURE VtkSSNExistsQuery
-	@SSN varchar(9),
-	@VolId int,
-	@IsSSNExisting int OUTPUT
-AS
-	SET @IsSSNExisting = 0
-	IF (SELECT COUNT(*) FROM VtkVolunteers WHERE SocialSecurityNumber = @SSN AND Id <> ISNULL(@VolId, 0)) > 0
-		SET @IsSSNExisting = 1
-GO
-
-CREATE TABLE VtkVolunteerContactInformation (
-	Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-	VolunteerFK int NOT NULL,
-	StreetAddress1 varchar(35) NULL,
-	StreetAddress2 varchar(35) NULL,
-	City varchar(30) NULL,
-	StateFK int NULL,
-	ZipCode varchar(10) NULL,
-	Telephone varchar(30) NULL,
-	AlternateTelephone varchar(30) NULL,
-	AlternateTelephone2 varchar(30) NULL,
-	EMailAddress varchar(50) NULL,
-	Ver int NULL
-)
-GO
-
-CREATE PROCEDURE spI_VtkVolunteerContactInformation
-	@Id int OUTPUT,
-	@VolunteerFK int,
-	@StreetAddress1 varchar(35),
-	@StreetAddress2 varchar(35),
-	@City varchar(30),
-	@StateFK int,
-	@ZipCode varchar(10),
-	@Telephone varchar(30),
-	@AlternateTelephone varchar(30),
-	@AlternateTelephone2 varchar(30),
-	@EMailAddress varchar(50),
-	@Ver int
-AS
-	INSERT INTO VtkVolunteerContactInformation (VolunteerFK, StreetAddress1, StreetAddress2, City, StateFK, ZipCode, Telephone,
-		AlternateTelephone, AlternateTelephone2, EMailAddress, Ver)
-	VALUES (@VolunteerFK, @StreetAddress1, @StreetAddress2, @City, @StateFK, @ZipCode, @Telephone,
-		@AlternateTelephone, @AlternateTelephone2, @EMailAddress, @Ver)
-	SET @Id = SCOPE_IDENTITY()
-GO
-
-CREATE PROCEDURE spU_VtkVolunteerContactInformation
-	@Id int,
-	@VolunteerFK int,
-	@StreetAddress1 varchar(35),
-	@StreetAddress2 varchar(35),
-	@City varchar(30),
-	@StateFK int,
-	@ZipCode varchar(10),
-	@Telephone varchar(30),
-	@AlternateTelephone varchar(30),
-	@AlternateTelephone2 varchar(30),
-	@EMailAddress varchar(50),
-	@Ver int,
-	@ConsiderNull bit = 1
-AS
-	UPDATE VtkVolunteerContactInformation SET
-		VolunteerFK = CASE WHEN @ConsiderNull = 1 THEN @VolunteerFK ELSE ISNULL(@VolunteerFK, VolunteerFK) END,
-		StreetAddress1 = CASE WHEN @ConsiderNull = 1 THEN @StreetAddress1 ELSE ISNULL(@StreetAddress1, StreetAddress1) END,
-		StreetAddress2 = CASE WHEN @ConsiderNull = 1 THEN @StreetAddress2 ELSE ISNULL(@StreetAddress2, StreetAddress2) END,
-		City = CASE WHEN @ConsiderNull = 1 THEN @City ELSE ISNULL(@City, City) END,
-		StateFK = CASE WHEN @ConsiderNull = 1 THEN @StateFK ELSE ISNULL(@StateFK, StateFK) END,
-		ZipCode = CASE WHEN @ConsiderNull = 1 THEN @ZipCode ELSE ISNULL(@ZipCode, ZipCode) END,
-		Telephone = CASE WHEN @ConsiderNull = 1 THEN @Telephone ELSE ISNULL(@Telephone, Telephone) END,
-		AlternateTelephone = CASE WHEN @ConsiderNull = 1 THEN @AlternateTelephone ELSE ISNULL(@AlternateTelephone, AlternateTelephone) END,
-		AlternateTelephone2 = CASE WHEN @ConsiderNull = 1 THEN @AlternateTelephone2 ELSE ISNULL(@AlternateTelephone2, AlternateTelephone2) END,
-		EMailAddress = CASE WHEN @ConsiderNull = 1 THEN @EMailAddress ELSE ISNULL(@EMailAddress, EMailAddress) END,
-		Ver = CASE WHEN @ConsiderNull = 1 THEN @Ver ELSE ISNULL(@Ver, Ver) END
-	WHERE Id = @Id
-GO
-
-CREATE PROCEDURE spD_VtkVolunteerContactInformation
-	@Id int,
-	@VolunteerFK int,
-	@StateFK int,
-	@Ver int
-AS
-	DELETE FROM VtkVolunteerContactInformation WHERE Id = @Id
-GO
-
-CREATE TABLE VtkNextOfKin (
-	Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-	VolunteerFK int NOT NULL,
-	KinsName nvarchar(30) NULL,
-	Relationship nvarchar(15) NULL,
-	Telephone nvarchar(30) NULL,
-	AlternateTelephone nvarchar(30) NULL,
-	Ver int NULL
-)
-GO
-
-CREATE PROCEDURE spI_VtkNextOfKin
-	@Id int OUTPUT,
-	@VolunteerFK int,
-	@KinsName nvarchar(30),
-	@Relationship nvarchar(15),
-	@Telephone nvarchar(30),
-	@AlternateTelephone nvarchar(30),
-	@Ver int
-AS
-	INSERT INTO VtkNextOfKin (VolunteerFK, KinsName, Relationship, Telephone, AlternateTelephone, Ver)
-	VALUES (@VolunteerFK, @KinsName, @Relationship, @Telephone, @AlternateTelephone, @Ver)
-	SET @Id = SCOPE_IDENTITY()
-GO
-
-CREATE PROCEDURE spU_VtkNextOfKin
-	@Id int,
-	@VolunteerFK int,
-	@KinsName nvarchar(30),
-	@Relationship nvarchar(15),
-	@Telephone nvarchar(30),
-	@AlternateTelephone nvarchar(30),
-	@Ver int,
-	@ConsiderNull bit = 1
-AS
-	UPDATE VtkNextOfKin SET
-		VolunteerFK = CASE WHEN @ConsiderNull = 1 THEN @VolunteerFK ELSE ISNULL(@VolunteerFK, VolunteerFK) END,
-		KinsName = CASE WHEN @ConsiderNull = 1 THEN @KinsName ELSE ISNULL(@KinsName, KinsName) END,
-		Relationship = CASE WHEN @ConsiderNull = 1 THEN @Relationship ELSE ISNULL(@Relationship, Relationship) END,
-		Telephone = CASE WHEN @ConsiderNull = 1 THEN @Telephone ELSE ISNULL(@Telephone, Telephone) END,
-		AlternateTelephone = CASE WHEN @ConsiderNull = 1 THEN @AlternateTelephone ELSE ISNULL(@AlternateTelephone, AlternateTelephone) END,
-		Ver = CASE WHEN @ConsiderNull = 1 THEN @Ver ELSE ISNULL(@Ver, Ver) END
-	WHERE Id = @Id
-GO
-
-CREATE PROCEDURE spD_VtkNextOfKin
-	@Id int,
-	@VolunteerFK int,
-	@Ver int
-AS
-	DELETE FROM VtkNextOfKin WHERE Id = @Id
-GO
-
--- Hours served start at 0 (a new profile has served none; DeleteCheck refuses a delete while either is not 0).
-CREATE TABLE VtkVolunteerStationProfiles (
-	Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-	StationFK int NOT NULL,
-	VolunteerFK int NOT NULL,
-	VolunteerContactInfoFK int NULL,
-	NextOfKinFK int NULL,
-	EntryDate datetime NULL,
-	YearsAtStation int NULL,
-	PriorYearsHoursServed int NULL DEFAULT 0,
-	CurrentYearHoursServed int NULL DEFAULT 0,
-	TotalHoursServed AS (ISNULL(PriorYearsHoursServed, 0) + ISNULL(CurrentYearHoursServed, 0)),
-	HoursLastAward int NULL,
-	DateLastAward datetime NULL,
-	AwardCodesFK int NULL,
-	TerminationDate datetime NULL,
-	IsTerminatedWithCause bit NULL,
-	Remarks varchar(800) NULL,
-	MethodOfTransportation varchar(1) NULL,
-	EligibleForMeals int NULL,
-	Ver int NULL
-)
-GO
-
-CREATE PROCEDURE spI_VtkVolunteerStationProfiles
-	@Id int OUTPUT,
-	@StationFK int,
-	@VolunteerFK int,
-	@VolunteerContactInfoFK int,
-	@NextOfKinFK int,
-	@EntryDate datetime,
-	@YearsAtStation int,
-	@PriorYearsHoursServed int,
-	@CurrentYearHoursServed int,
-	@HoursLastAward int,
-	@DateLastAward datetime,
-	@AwardCodesFK int,
-	@TerminationDate datetime,
-	@IsTerminatedWithCause bit,
-	@Remarks varchar(800),
-	@MethodOfTransportation varchar(1),
-	@EligibleForMeals int,
-	@Ver int
-AS
-	INSERT INTO VtkVolunteerStationProfiles (StationFK, VolunteerFK, VolunteerContactInfoFK, NextOfKinFK, EntryDate, YearsAtStation,
-		PriorYearsHoursServed, CurrentYearHoursServed, HoursLastAward, DateLastAward, AwardCodesFK, TerminationDate,
-		IsTerminatedWithCause, Remarks, MethodOfTransportation, EligibleForMeals, Ver)
-	VALUES (@StationFK, @VolunteerFK, @VolunteerContactInfoFK, @NextOfKinFK, @EntryDate, @YearsAtStation,
-		ISNULL(@PriorYearsHoursServed, 0), ISNULL(@CurrentYearHoursServed, 0), @HoursLastAward, @DateLastAward, @AwardCodesFK, @TerminationDate,
-		@IsTerminatedWithCause, @Remarks, @MethodOfTransportation, @EligibleForMeals, @Ver)
-	SET @Id = SCOPE_IDENTITY()
-GO
-
-CREATE PROCEDURE spU_VtkVolunteerStationProfiles
-	@Id int,
-	@StationFK int,
-	@VolunteerFK int,
-	@VolunteerContactInfoFK int,
-	@NextOfKinFK int,
-	@EntryDate datetime,
-	@YearsAtStation int,
-	@PriorYearsHoursServed int,
-	@CurrentYearHoursServed int,
-	@HoursLastAward int,
-	@DateLastAward datetime,
-	@AwardCodesFK int,
-	@TerminationDate datetime,
-	@IsTerminatedWithCause tinyint,
-	@Remarks varchar(800),
-	@MethodOfTransportation varchar(1),
-	@EligibleForMeals int,
-	@Ver int,
-	@ConsiderNull tinyint = 1
-AS
-	UPDATE VtkVolunteerStationProfiles SET
-		StationFK = CASE WHEN @ConsiderNull = 1 THEN @StationFK ELSE ISNULL(@StationFK, StationFK) END,
-		VolunteerFK = CASE WHEN @ConsiderNull = 1 THEN @VolunteerFK ELSE ISNULL(@VolunteerFK, VolunteerFK) END,
-		VolunteerContactInfoFK = CASE WHEN @ConsiderNull = 1 THEN @VolunteerContactInfoFK ELSE ISNULL(@VolunteerContactInfoFK, VolunteerContactInfoFK) END,
-		NextOfKinFK = CASE WHEN @ConsiderNull = 1 THEN @NextOfKinFK ELSE ISNULL(@NextOfKinFK, NextOfKinFK) END,
-		EntryDate = CASE WHEN @ConsiderNull = 1 THEN @EntryDate ELSE ISNULL(@EntryDate, EntryDate) END,
-		YearsAtStation = CASE WHEN @ConsiderNull = 1 THEN @YearsAtStation ELSE ISNULL(@YearsAtStation, YearsAtStation) END,
-		PriorYearsHoursServed = CASE WHEN @ConsiderNull = 1 THEN @PriorYearsHoursServed ELSE ISNULL(@PriorYearsHoursServed, PriorYearsHoursServed) END,
-		CurrentYearHoursServed = CASE WHEN @ConsiderNull = 1 THEN @CurrentYearHoursServed ELSE ISNULL(@CurrentYearHoursServed, CurrentYearHoursServed) END,
-		HoursLastAward = CASE WHEN @ConsiderNull = 1 THEN @HoursLastAward ELSE ISNULL(@HoursLastAward, HoursLastAward) END,
-		DateLastAward = CASE WHEN @ConsiderNull = 1 THEN @DateLastAward ELSE ISNULL(@DateLastAward, DateLastAward) END,
-		AwardCodesFK = CASE WHEN @ConsiderNull = 1 THEN @AwardCodesFK ELSE ISNULL(@AwardCodesFK, AwardCodesFK) END,
-		TerminationDate = CASE WHEN @ConsiderNull = 1 THEN @TerminationDate ELSE ISNULL(@TerminationDate, TerminationDate) END,
-		IsTerminatedWithCause = CASE WHEN @ConsiderNull = 1 THEN @IsTerminatedWithCause ELSE ISNULL(@IsTerminatedWithCause, IsTerminatedWithCause) END,
-		Remarks = CASE WHEN @ConsiderNull = 1 THEN @Remarks ELSE ISNULL(@Remarks, Remarks) END,
-		MethodOfTransportation = CASE WHEN @ConsiderNull = 1 THEN @MethodOfTransportation ELSE ISNULL(@MethodOfTransportation, MethodOfTransportation) END,
-		EligibleForMeals = CASE WHEN @ConsiderNull = 1 THEN @EligibleForMeals ELSE ISNULL(@EligibleForMeals, EligibleForMeals) END,
-		Ver = CASE WHEN @ConsiderNull = 1 THEN @Ver ELSE ISNULL(@Ver, Ver) END
-	WHERE Id = @Id
-GO
-
-CREATE PROCEDURE spD_VtkVolunteerStationProfiles
-	@Id int,
-	@StationFK int,
-	@VolunteerFK int,
-	@VolunteerContactInfoFK int,
-	@NextOfKinFK int,
-	@AwardCodesFK int,
-	@Ver int
-AS
-	DELETE FROM VtkVolunteerStationProfiles WHERE Id = @Id
-GO
-
--- Awards given: the four lists joined are "StationProfileId:AwardId" pairs separated by commas (e.g. "12:3,15:4").
--- Each listed profile gets the award as its last award: its code, its required hours and today's date.
-CREATE PROCEDURE spU_VtkStationProfilesAwards
-	@AwardList1 varchar(8000),
-	@AwardList2 varchar(8000),
-	@AwardList3 varchar(8000),
-	@AwardList4 varchar(8000)
-AS
-	DECLARE @List varchar(max)
-	SET @List = ',' + ISNULL(@AwardList1, '') + ISNULL(@AwardList2, '') + ISNULL(@AwardList3, '') + ISNULL(@AwardList4, '') + ','
-	UPDATE VtkVolunteerStationProfiles SET
-		AwardCodesFK = (SELECT MAX(A.Id) FROM VtkVolunteerAwards A
-			WHERE CHARINDEX(',' + CONVERT(varchar(10), VtkVolunteerStationProfiles.Id) + ':' + CONVERT(varchar(10), A.Id) + ',', @List) > 0),
-		HoursLastAward = (SELECT MAX(A.RequiredHours) FROM VtkVolunteerAwards A
-			WHERE CHARINDEX(',' + CONVERT(varchar(10), VtkVolunteerStationProfiles.Id) + ':' + CONVERT(varchar(10), A.Id) + ',', @List) > 0),
-		DateLastAward = GETDATE()
-	WHERE CHARINDEX(',' + CONVERT(varchar(10), Id) + ':', @List) > 0
-GO
-
--- Adds a volunteer with its contact information and its station profile in one go; returns 0 and their ids,
--- or 1 and @ERROR_MESSAGE.
-CREATE PROCEDURE sptx_AddVolunteer
-	@Id int OUTPUT,
-	@LastName varchar(30),
-	@FirstName varchar(30),
-	@MiddleName varchar(20),
-	@NickName varchar(20),
-	@SocialSecurityNumber varchar(9),
-	@Sex varchar(1),
-	@DateOfBirth datetime,
-	@IsVAEmployee bit,
-	@IsPseudoSSN bit,
-	@PreferredLanguageForLoginFK int,
-	@Ver int,
-	@ContactInformationId int OUTPUT,
-	@StreetAddress1 varchar(35),
-	@StreetAddress2 varchar(35),
-	@City varchar(30),
-	@StateFK int,
-	@ZipCode varchar(10),
-	@Telephone varchar(30),
-	@AlternateTelephone varchar(30),
-	@AlternateTelephone2 varchar(30),
-	@EMailAddress varchar(50),
-	@ContactInformationVer int,
-	@VolunteerStationProfileId int OUTPUT,
-	@StationFK int,
-	@EntryDate datetime,
-	@EligibleForMeals int,
-	@StationProfileVer int,
-	@ERROR_MESSAGE varchar(50) OUTPUT
-AS
-BEGIN
-	SET @ERROR_MESSAGE = ''
-	IF (SELECT COUNT(*) FROM VtkVolunteers WHERE SocialSecurityNumber = @SocialSecurityNumber) > 0
-	BEGIN
-		SET @ERROR_MESSAGE = 'A Volunteer already exists with this SSN.'
-		RETURN 1
-	END
-	BEGIN TRAN
-	INSERT INTO VtkVolunteers (LastName, FirstName, MiddleName, NickName, SocialSecurityNumber, Sex, DateOfBirth, IsVAEmployee,
-		IsPseudoSSN, PreferredLanguageForLoginFK, Ver, Age)
-	VALUES (@LastName, @FirstName, @MiddleName, @NickName, @SocialSecurityNumber, @Sex, @DateOfBirth, @IsVAEmployee,
-		@IsPseudoSSN, @PreferredLanguageForLoginFK, @Ver, DATEDIFF(year, @DateOfBirth, GETDATE()))
-	SET @Id = SCOPE_IDENTITY()
-	INSERT INTO VtkVolunteerContactInformation (VolunteerFK, StreetAddress1, StreetAddress2, City, StateFK, ZipCode, Telephone,
-		AlternateTelephone, AlternateTelephone2, EMailAddress, Ver)
-	VALUES (@Id, @StreetAddress1, @StreetAddress2, @City, @StateFK, @ZipCode, @Telephone,
-		@AlternateTelephone, @AlternateTelephone2, @EMailAddress, @ContactInformationVer)
-	SET @ContactInformationId = SCOPE_IDENTITY()
-	INSERT INTO VtkVolunteerStationProfiles (StationFK, VolunteerFK, VolunteerContactInfoFK, EntryDate, PriorYearsHoursServed,
-		CurrentYearHoursServed, EligibleForMeals, Ver)
-	VALUES (@StationFK, @Id, @ContactInformationId, @EntryDate, 0, 0, @EligibleForMeals, @StationProfileVer)
-	SET @VolunteerStationProfileId = SCOPE_IDENTITY()
-	COMMIT TRAN
-	RETURN 0
-END
-GO
-
--- Meals a volunteer may have at a station (Column1, int) and the volunteer's name (Column2).
-CREATE PROCEDURE VtkVolunteerMealQuery
-	@InstitutionId int,
-	@VolunteerId int
-AS
-	SELECT ISNULL(SP.EligibleForMeals, 0) MealsOffered, V.FullNameForReports VolunteerName
-	FROM VtkVolunteerStationProfiles SP
-		INNER JOIN VtkVolunteers V ON V.Id = SP.VolunteerFK
-	WHERE SP.StationFK = @InstitutionId AND SP.VolunteerFK = @VolunteerId
-GO
-
--- Merges volunteer @DeprecatedVolunteer into @SelectedVolunteer: its rows are handed over, then it is removed.
-CREATE PROCEDURE ResetVolunteerFK
-	@SelectedVolunteer int,
-	@DeprecatedVolunteer int
-AS
-BEGIN
-	UPDATE VtkVolunteerContactInformation SET VolunteerFK = @SelectedVolunteer WHERE VolunteerFK = @DeprecatedVolunteer
-	UPDATE VtkNextOfKin SET VolunteerFK = @SelectedVolunteer WHERE VolunteerFK = @DeprecatedVolunteer
-	UPDATE VtkVolunteerStationProfiles SET VolunteerFK = @SelectedVolunteer WHERE VolunteerFK = @DeprecatedVolunteer
-	UPDATE VtkVolunteerHours SET VolunteerFK = @SelectedVolunteer WHERE VolunteerFK = @DeprecatedVolunteer
-	UPDATE VtkVolunteerAdjustments SET VolunteerFK = @SelectedVolunteer WHERE VolunteerFK = @DeprecatedVolunteer
-	UPDATE VtkMealsProvided SET VolunteerFK = @SelectedVolunteer WHERE VolunteerFK = @DeprecatedVolunteer
-	DELETE FROM VtkVolunteers WHERE Id = @DeprecatedVolunteer
-END
-GO
-
-CREATE VIEW Vol_Profiles AS
-	SELECT V.Id Id, V.IdentifyingCode identifyingCode, SP.StationFK stationId, V.SocialSecurityNumber SocialSecurityNumber,
-		SP.TerminationDate TerminationDate
-	FROM VtkVolunteers V
-		INNER JOIN VtkVolunteerStationProfiles SP ON SP.VolunteerFK = V.Id
-GO
-
-CREATE TABLE VtkParkingSticker (
-	Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-	StationProfileFK int NOT NULL,
-	StickerNumber nvarchar(13) NULL,
-	StateFK int NULL,
-	LicensePlate nvarchar(12) NULL,
-	Ver int NULL
-)
-GO
-
-CREATE PROCEDURE spI_VtkParkingSticker
-	@Id int OUTPUT,
-	@StationProfileFK int,
-	@StickerNumber nvarchar(13),
-	@StateFK int,
-	@LicensePlate nvarchar(12),
-	@Ver int
-AS
-	INSERT INTO VtkParkingSticker (StationProfileFK, StickerNumber, StateFK, LicensePlate, Ver)
-	VALUES (@StationProfileFK, @StickerNumber, @StateFK, @LicensePlate, @Ver)
-	SET @Id = SCOPE_IDENTITY()
-GO
-
-CREATE PROCEDURE spU_VtkParkingSticker
-	@Id int,
-	@StationProfileFK int,
-	@StickerNumber varchar(13),
-	@StateFK int,
-	@LicensePlate varchar(12),
-	@Ver int,
-	@ConsiderNull bit = 1
-AS
-	UPDATE VtkParkingSticker SET
-		StationProfileFK = CASE WHEN @ConsiderNull = 1 THEN @StationProfileFK ELSE ISNULL(@StationProfileFK, StationProfileFK) END,
-		StickerNumber = CASE WHEN @ConsiderNull = 1 THEN @StickerNumber ELSE ISNULL(@StickerNumber, StickerNumber) END,
-		StateFK = CASE WHEN @ConsiderNull = 1 THEN @StateFK ELSE ISNULL(@StateFK, StateFK) END,
-		LicensePlate = CASE WHEN @ConsiderNull = 1 THEN @LicensePlate ELSE ISNULL(@LicensePlate, LicensePlate) END,
-		Ver = CASE WHEN @ConsiderNull = 1 THEN @Ver ELSE ISNULL(@Ver, Ver) END
-	WHERE Id = @Id
-GO
-
-CREATE PROCEDURE spD_VtkParkingSticker
-	@Id int,
-	@StationProfileFK int,
-	@StateFK int,
-	@Ver int
-AS
-	DELETE FROM VtkParkingSticker WHERE Id = @Id
-GO
-
--- ==== 011 volunteer hours, occasional hours, adjustments, combination assignments ====
-
--- Volunteer hours: one row per volunteer, station, organization, schedule, benefiting service and day.
--- VolunteerHoursMsSqlSrv.Populate reads the station, organization, schedule, service and Ver as short and HoursWorked as byte.
-CREATE TABLE VtkVolunteerHours (
-	Id int IDENTITY(1,1) NOT NULL,
-	VolunteerFK int NOT NULL,
-	StationFK smallint NOT NULL,
-	OrganizationFK smallint NOT NULL,
-	ScheduleFK smallint NOT NULL,
-	BenefitingServiceFK smallint NOT NULL,
-	DateWorked datetime NOT NULL,
-	HoursWorked tinyint NULL,
-	RecordStatus varchar(1) NULL DEFAULT 'E',
-	Ver smallint NULL,
-	CONSTRAINT PK_VtkVolunteerHours PRIMARY KEY (VolunteerFK, StationFK, OrganizationFK, ScheduleFK, BenefitingServiceFK, DateWorked)
-)
-GO
-
-CREATE TABLE VtkOccasionalVolunteerTimeSheets (
-	Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-	StationFK int NOT NULL,
-	Comments nvarchar(40) NULL,
-	OrganizationFK int NOT NULL,
-	ServiceAssignmentFK int NOT NULL,
-	NumberInGroup int NULL,
-	TotalHours int NULL,
-	DateWorkProvided datetime NOT NULL,
-	RecordStatus nvarchar(1) NULL DEFAULT 'E',
-	Ver int NULL
-)
-GO
-
-CREATE TABLE VtkVolunteerAdjustments (
-	Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-	StationFK int NOT NULL,
-	ProfilesFK int NOT NULL,
-	VolunteerFK int NOT NULL,
-	AdjustmentDate datetime NOT NULL,
-	AdjustmentHours int NOT NULL,
-	AdjustmentDescription varchar(256) NOT NULL,
-	Ver int NULL
-)
-GO
-
--- CombinationCode: organization code (3) + schedule code (1) + service code (4)
-CREATE TABLE VtkVolunteerCombinationAssignments (
-	Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-	VolunteerStationProfilesFK int NOT NULL,
-	OrganizationFK int NOT NULL,
-	WorkdayScheduleFK int NOT NULL,
-	BenefitingServiceFK int NOT NULL,
-	CombinationCode varchar(8) NOT NULL,
-	IsInactive bit NOT NULL DEFAULT 0,
-	Ver int NULL
-)
-GO
-
--- Roll-ups of a month's hours (FiscalMonthOrder 1 = October)
-CREATE TABLE VtkVolunteerHoursMonthlies (
-	Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-	VolunteerFK int NOT NULL,
-	StationFK int NOT NULL,
-	OrganizationFK int NOT NULL,
-	ServiceAssignmentFK int NOT NULL,
-	ScheduleFK int NOT NULL,
-	CalendarMonth int NOT NULL,
-	CalendarYear int NOT NULL,
-	FiscalMonthOrder int NOT NULL,
-	FiscalYear int NOT NULL,
-	Hours int NULL,
-	Visits int NULL,
-	Ver int NULL
-)
-GO
-
-CREATE TABLE VtkOccasionalVolunteerMonthlies (
-	Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-	CalendarMonth int NOT NULL,
-	CalendarYear int NOT NULL,
-	FiscalMonthOrder int NOT NULL,
-	FiscalYear int NOT NULL,
-	StationFK int NOT NULL,
-	OrganizationFK int NOT NULL,
-	ServiceAssignmentFK int NOT NULL,
-	Events int NULL,
-	Hours int NULL,
-	Volunteers int NULL,
-	Ver int NULL
-)
-GO
-
-CREATE PROCEDURE spI_VtkVolunteerHours
-	@VolunteerFK int,
-	@StationFK int,
-	@OrganizationFK int,
-	@ScheduleFK int,
-	@BenefitingServiceFK int,
-	@DateWorked datetime,
-	@HoursWorked int,
-	@RecordStatus varchar(1),
-	@Ver int
-AS
-	INSERT INTO VtkVolunteerHours (VolunteerFK, StationFK, OrganizationFK, ScheduleFK, BenefitingServiceFK, DateWorked, HoursWorked, RecordStatus, Ver)
-	VALUES (@VolunteerFK, @StationFK, @OrganizationFK, @ScheduleFK, @BenefitingServiceFK, @DateWorked, @HoursWorked, @RecordStatus, @Ver)
-GO
-
--- The key columns find the row; the others are set as sent
-CREATE PROCEDURE spU_VtkVolunteerHours
-	@VolunteerFK int,
-	@StationFK int,
-	@OrganizationFK int,
-	@ScheduleFK int,
-	@BenefitingServiceFK int,
-	@DateWorked datetime,
-	@HoursWorked int,
-	@RecordStatus varchar(1),
-	@Ver int
-AS
-	UPDATE VtkVolunteerHours SET HoursWorked = @HoursWorked, RecordStatus = @RecordStatus, Ver = @Ver
-	WHERE VolunteerFK = @VolunteerFK AND StationFK = @StationFK AND OrganizationFK = @OrganizationFK AND ScheduleFK = @ScheduleFK
-		AND BenefitingServiceFK = @BenefitingServiceFK AND DateWorked = @DateWorked
-GO
-
-CREATE PROCEDURE spD_VtkVolunteerHours
-	@VolunteerFK int,
-	@StationFK int,
-	@OrganizationFK int,
-	@ScheduleFK int,
-	@BenefitingServiceFK int,
-	@DateWorked datetime,
-	@Ver int
-AS
-	DELETE FROM VtkVolunteerHours
-	WHERE VolunteerFK = @VolunteerFK AND StationFK = @StationFK AND OrganizationFK = @OrganizationFK AND ScheduleFK = @ScheduleFK
-		AND BenefitingServiceFK = @BenefitingServiceFK AND DateWorked = @DateWorked
-GO
-
--- Returns the row when it exists (the caller counts the rows)
-CREATE PROCEDURE sp_VolunterHoursDoesExist
-	@VolunteerFK int,
-	@StationFK int,
-	@OrganizationFK int,
-	@ScheduleFK int,
-	@BenefitingServiceFK int,
-	@DateWorked datetime
-AS
-	SELECT Id FROM VtkVolunteerHours
-	WHERE VolunteerFK = @VolunteerFK AND StationFK = @StationFK AND OrganizationFK = @OrganizationFK AND ScheduleFK = @ScheduleFK
-		AND BenefitingServiceFK = @BenefitingServiceFK AND DateWorked = @DateWorked
-GO
-
-CREATE PROCEDURE spS_GetVolunteerHoursInstance
-	@VolunteerFK int,
-	@StationFK int,
-	@OrganizationFK int,
-	@ScheduleFK int,
-	@BenefitingServiceFK int,
-	@DateWorked datetime
-AS
-	SELECT VolunteerFK, StationFK, OrganizationFK, ScheduleFK, BenefitingServiceFK, DateWorked
-	FROM VtkVolunteerHours
-	WHERE VolunteerFK = @VolunteerFK AND StationFK = @StationFK AND OrganizationFK = @OrganizationFK AND ScheduleFK = @ScheduleFK
-		AND BenefitingServiceFK = @BenefitingServiceFK AND DateWorked = @DateWorked
-GO
-
--- How many of the volunteer's entries at the station on the day carry the same combination code
--- (organization + schedule + service code). The caller sends organization, service, schedule in this order.
-CREATE PROCEDURE spS_GetCombinationCodePerDayCount
-	@VolunteerFK int,
-	@StationFK int,
-	@OrganizationFK int,
-	@BenefitingServiceFK int,
-	@ScheduleFK int,
-	@DateWorked datetime
-AS
-	SELECT COUNT(*)
-	FROM VtkVolunteerHours VH
-		INNER JOIN VtkVolunteerOrganizations ORG ON ORG.Id = VH.OrganizationFK
-		INNER JOIN VtkVolunteerScheduleWorkdays SCH ON SCH.Id = VH.ScheduleFK
-		INNER JOIN VtkBenefitingServices SRV ON SRV.Id = VH.BenefitingServiceFK
-	WHERE VH.VolunteerFK = @VolunteerFK AND VH.StationFK = @StationFK AND VH.DateWorked = @DateWorked
-		AND ORG.Code = (SELECT Code FROM VtkVolunteerOrganizations WHERE Id = @OrganizationFK)
-		AND SCH.Code = (SELECT Code FROM VtkVolunteerScheduleWorkdays WHERE Id = @ScheduleFK)
-		AND SRV.Code = (SELECT Code FROM VtkBenefitingServices WHERE Id = @BenefitingServiceFK)
-GO
-
--- The lists of hours: one row per entry with the names of its organization, schedule, service and volunteer.
--- @IncludeClosedRecords is 'True' or 'False'; closed entries have RecordStatus 'C'.
-CREATE PROCEDURE spS_GetQuickList
-	@VolunteerFK int,
-	@StationFK int,
-	@OrganizationFK int,
-	@ScheduleFK int,
-	@BenefitingServiceFK int,
-	@DateWorked datetime,
-	@IncludeClosedRecords varchar(5) = 'False'
-AS
-	SELECT VH.Id ID, VH.VolunteerFK VolunteerId, VH.StationFK StationId, VH.OrganizationFK OrganizationId, VH.ScheduleFK ScheduleId,
-		VH.BenefitingServiceFK BenefitingServiceId, VH.DateWorked DateWorked, VH.HoursWorked HoursWorked, VH.RecordStatus RecordStatus,
-		ORG.Code OrganizationCode, ORG.OrganizationName OrganizationName, SCH.Code ScheduleCode, SRV.Code ServiceCode, SRV.ServiceName ServiceName,
-		CONVERT(varchar(8), ORG.Code + SCH.Code + SRV.Code) CombinationCode, VOL.FullNameForReports VolunteerDisplayName
-	FROM VtkVolunteerHours VH
-		INNER JOIN VtkVolunteers VOL ON VOL.Id = VH.VolunteerFK
-		INNER JOIN VtkVolunteerOrganizations ORG ON ORG.Id = VH.OrganizationFK
-		INNER JOIN VtkVolunteerScheduleWorkdays SCH ON SCH.Id = VH.ScheduleFK
-		INNER JOIN VtkBenefitingServices SRV ON SRV.Id = VH.BenefitingServiceFK
-	WHERE VH.VolunteerFK = @VolunteerFK AND VH.StationFK = @StationFK AND VH.OrganizationFK = @OrganizationFK AND VH.ScheduleFK = @ScheduleFK
-		AND VH.BenefitingServiceFK = @BenefitingServiceFK AND VH.DateWorked = @DateWorked
-		AND (@IncludeClosedRecords = 'True' OR VH.RecordStatus <> 'C')
-GO
-
-CREATE PROCEDURE spS_GetVolunteersMonthlyQuickList
-	@VolunteerFK int,
-	@StationFK int,
-	@StartDate datetime,
-	@EndDate datetime,
-	@IncludeClosedRecords varchar(5) = 'False'
-AS
-	SELECT VH.Id ID, VH.VolunteerFK VolunteerId, VH.StationFK StationId, VH.OrganizationFK OrganizationId, VH.ScheduleFK ScheduleId,
-		VH.BenefitingServiceFK BenefitingServiceId, VH.DateWorked DateWorked, VH.HoursWorked HoursWorked, VH.RecordStatus RecordStatus,
-		ORG.Code OrganizationCode, ORG.OrganizationName OrganizationName, SCH.Code ScheduleCode, SRV.Code ServiceCode, SRV.ServiceName ServiceName,
-		CONVERT(varchar(8), ORG.Code + SCH.Code + SRV.Code) CombinationCode
-	FROM VtkVolunteerHours VH
-		INNER JOIN VtkVolunteerOrganizations ORG ON ORG.Id = VH.OrganizationFK
-		INNER JOIN VtkVolunteerScheduleWorkdays SCH ON SCH.Id = VH.ScheduleFK
-		INNER JOIN VtkBenefitingServices SRV ON SRV.Id = VH.BenefitingServiceFK
-	WHERE VH.VolunteerFK = @VolunteerFK AND VH.StationFK = @StationFK AND VH.DateWorked >= @StartDate AND VH.DateWorked <= @EndDate
-		AND (@IncludeClosedRecords = 'True' OR VH.RecordStatus <> 'C')
-	ORDER BY VH.DateWorked, ORG.Code + SCH.Code + SRV.Code
-GO
-
-CREATE PROCEDURE spS_GetVolunteersDRMonthlyQuickList
-	@VolunteerFK int,
-	@StationFK int,
-	@StartDate datetime,
-	@EndDate datetime,
-	@IncludeClosedRecords varchar(5) = 'False'
-AS
-	EXEC spS_GetVolunteersMonthlyQuickList @VolunteerFK, @StationFK, @StartDate, @EndDate, @IncludeClosedRecords
-GO
-
-CREATE PROCEDURE spS_GetQuickListForStationForDate
-	@StationFK int,
-	@DateWorked datetime,
-	@IncludeClosedRecords varchar(5) = 'False'
-AS
-	SELECT VH.Id ID, VH.VolunteerFK VolunteerId, VH.StationFK StationId, VH.OrganizationFK OrganizationId, VH.ScheduleFK ScheduleId,
-		VH.BenefitingServiceFK BenefitingServiceId, VH.DateWorked DateWorked, VH.HoursWorked HoursWorked, VH.RecordStatus RecordStatus,
-		ORG.OrganizationName OrganizationName, SRV.ServiceName ServiceName, CONVERT(varchar(8), ORG.Code + SCH.Code + SRV.Code) CombinationCode,
-		VOL.FullNameForReports VolunteerDisplayName
-	FROM VtkVolunteerHours VH
-		INNER JOIN VtkVolunteers VOL ON VOL.Id = VH.VolunteerFK
-		INNER JOIN VtkVolunteerOrganizations ORG ON ORG.Id = VH.OrganizationFK
-		INNER JOIN VtkVolunteerScheduleWorkdays SCH ON SCH.Id = VH.ScheduleFK
-		INNER JOIN VtkBenefitingServices SRV ON SRV.Id = VH.BenefitingServiceFK
-	WHERE VH.StationFK = @StationFK AND VH.DateWorked = @DateWorked
-		AND (@IncludeClosedRecords = 'True' OR VH.RecordStatus <> 'C')
-	ORDER BY VOL.FullNameForReports
-GO
-
--- Hours served at games: the entries whose benefiting service carries the game type's code (all entries when the code is empty)
-CREATE PROCEDURE spS_VolunteerHours_GetQuickListForGamesByDate
-	@DateWorked datetime,
-	@GameTypeCode varchar(5) = ''
-AS
-	SELECT VH.Id ID, VH.VolunteerFK VolunteerId, VOL.FullNameForReports VolunteerDisplayName, VH.StationFK StationId, VH.DateWorked DateWorked,
-		VH.HoursWorked HoursWorked, VH.RecordStatus RecordStatus, ORG.OrganizationName OrganizationName, SRV.Code ServiceCode, SRV.ServiceName ServiceName
-	FROM VtkVolunteerHours VH
-		INNER JOIN VtkVolunteers VOL ON VOL.Id = VH.VolunteerFK
-		INNER JOIN VtkVolunteerOrganizations ORG ON ORG.Id = VH.OrganizationFK
-		INNER JOIN VtkBenefitingServices SRV ON SRV.Id = VH.BenefitingServiceFK
-	WHERE VH.DateWorked = @DateWorked AND (ISNULL(@GameTypeCode, '') = '' OR SRV.Code = @GameTypeCode)
-	ORDER BY VOL.FullNameForReports
-GO
-
-CREATE PROCEDURE spS_VolunteerHours_GetQuickListForGamesByVolunteer
-	@VolunteerFK int,
-	@BeginDate datetime,
-	@EndDate datetime,
-	@GameTypeCode varchar(5) = ''
-AS
-	SELECT VH.Id ID, VH.VolunteerFK VolunteerId, VOL.FullNameForReports VolunteerDisplayName, VH.StationFK StationId, VH.DateWorked DateWorked,
-		VH.HoursWorked HoursWorked, VH.RecordStatus RecordStatus, ORG.OrganizationName OrganizationName, SRV.Code ServiceCode, SRV.ServiceName ServiceName
-	FROM VtkVolunteerHours VH
-		INNER JOIN VtkVolunteers VOL ON VOL.Id = VH.VolunteerFK
-		INNER JOIN VtkVolunteerOrganizations ORG ON ORG.Id = VH.OrganizationFK
-		INNER JOIN VtkBenefitingServices SRV ON SRV.Id = VH.BenefitingServiceFK
-	WHERE VH.VolunteerFK = @VolunteerFK AND VH.DateWorked >= @BeginDate AND VH.DateWorked <= @EndDate
-		AND (ISNULL(@GameTypeCode, '') = '' OR SRV.Code = @GameTypeCode)
-	ORDER BY VH.DateWorked
-GO
-
--- VS01: per benefiting service, the regularly scheduled (volunteer hours) and occasional hours of the first @Months months
--- of fiscal year @FiscalYear (it starts on October 1st of the year before)
-CREATE PROCEDURE spQN_VtkServicesRSOccHours_VS01_excel_report
-	@FiscalYear int,
-	@Months int
-AS
-BEGIN
-	DECLARE @BeginDate datetime
-	DECLARE @EndDate datetime
-	SET @BeginDate = DATEADD(month, -3, CONVERT(datetime, CONVERT(varchar(4), @FiscalYear) + '-01-01'))
-	SET @EndDate = DATEADD(month, @Months, @BeginDate)
-	SELECT SRV.Id ServiceId, SRV.Code ServiceCode, SRV.ServiceName ServiceName,
-		(SELECT ISNULL(SUM(VH.HoursWorked), 0) FROM VtkVolunteerHours VH
-			WHERE VH.BenefitingServiceFK = SRV.Id AND VH.DateWorked >= @BeginDate AND VH.DateWorked < @EndDate) RSHours,
-		(SELECT ISNULL(SUM(OT.TotalHours), 0) FROM VtkOccasionalVolunteerTimeSheets OT
-			WHERE OT.ServiceAssignmentFK = SRV.Id AND OT.DateWorkProvided >= @BeginDate AND OT.DateWorkProvided < @EndDate) OccHours
-	FROM VtkBenefitingServices SRV
-	WHERE EXISTS (SELECT 1 FROM VtkVolunteerHours VH
-			WHERE VH.BenefitingServiceFK = SRV.Id AND VH.DateWorked >= @BeginDate AND VH.DateWorked < @EndDate)
-		OR EXISTS (SELECT 1 FROM VtkOccasionalVolunteerTimeSheets OT
-			WHERE OT.ServiceAssignmentFK = SRV.Id AND OT.DateWorkProvided >= @BeginDate AND OT.DateWorkProvided < @EndDate)
-	ORDER BY SRV.Code
-END
-GO
-
--- The volunteers of the organizations in @OrganizationList (organization ids separated by @Delimiter) with their hours
--- from @BeginDate through @EndDate
-CREATE PROCEDURE spQN_VtkVolunteersByOrganization
-	@Delimiter varchar(1),
-	@OrganizationList varchar(8000),
-	@BeginDate datetime,
-	@EndDate datetime
-AS
-	SELECT ORG.Id OrganizationId, ORG.Code OrganizationCode, ORG.OrganizationName OrganizationName,
-		VOL.Id VolunteerId, VOL.FullNameForReports VolunteerName, SUM(VH.HoursWorked) Hours
-	FROM VtkVolunteerHours VH
-		INNER JOIN VtkVolunteerOrganizations ORG ON ORG.Id = VH.OrganizationFK
-		INNER JOIN VtkVolunteers VOL ON VOL.Id = VH.VolunteerFK
-	WHERE VH.DateWorked >= @BeginDate AND VH.DateWorked <= @EndDate
-		AND CHARINDEX(@Delimiter + CONVERT(varchar(10), ORG.Id) + @Delimiter, @Delimiter + @OrganizationList + @Delimiter) > 0
-	GROUP BY ORG.Id, ORG.Code, ORG.OrganizationName, VOL.Id, VOL.FullNameForReports
-	ORDER BY ORG.OrganizationName, VOL.FullNameForReports
-GO
-
-CREATE PROCEDURE spI_VtkOccasionalVolunteerTimeSheets
-	@Id int OUTPUT,
-	@StationFK int,
-	@Comments nvarchar(40),
-	@OrganizationFK int,
-	@ServiceAssignmentFK int,
-	@NumberInGroup int,
-	@TotalHours int,
-	@DateWorkProvided smalldatetime,
-	@RecordStatus nvarchar(1),
-	@Ver int
-AS
-	INSERT INTO VtkOccasionalVolunteerTimeSheets (StationFK, Comments, OrganizationFK, ServiceAssignmentFK, NumberInGroup, TotalHours, DateWorkProvided, RecordStatus, Ver)
-	VALUES (@StationFK, @Comments, @OrganizationFK, @ServiceAssignmentFK, @NumberInGroup, @TotalHours, @DateWorkProvided, @RecordStatus, @Ver)
-	SET @Id = SCOPE_IDENTITY()
-GO
-
-CREATE PROCEDURE spU_VtkOccasionalVolunteerTimeSheets
-	@Id int,
-	@StationFK int,
-	@Comments varchar(40),
-	@OrganizationFK int,
-	@ServiceAssignmentFK int,
-	@NumberInGroup int,
-	@TotalHours int,
-	@DateWorkProvided datetime,
-	@RecordStatus varchar(1),
-	@Ver int,
-	@ConsiderNull bit = 1
-AS
-	UPDATE VtkOccasionalVolunteerTimeSheets SET
-		StationFK = CASE WHEN @ConsiderNull = 1 THEN @StationFK ELSE ISNULL(@StationFK, StationFK) END,
-		Comments = CASE WHEN @ConsiderNull = 1 THEN @Comments ELSE ISNULL(@Comments, Comments) END,
-		OrganizationFK = CASE WHEN @ConsiderNull = 1 THEN @OrganizationFK ELSE ISNULL(@OrganizationFK, OrganizationFK) END,
-		ServiceAssignmentFK = CASE WHEN @ConsiderNull = 1 THEN @ServiceAssignmentFK ELSE ISNULL(@ServiceAssignmentFK, ServiceAssignmentFK) END,
-		NumberInGroup = CASE WHEN @ConsiderNull = 1 THEN @NumberInGroup ELSE ISNULL(@NumberInGroup, NumberInGroup) END,
-		TotalHours = CASE WHEN @ConsiderNull = 1 THEN @TotalHours ELSE ISNULL(@TotalHours, TotalHours) END,
-		DateWorkProvided = CASE WHEN @ConsiderNull = 1 THEN @DateWorkProvided ELSE ISNULL(@DateWorkProvided, DateWorkProvided) END,
-		RecordStatus = CASE WHEN @ConsiderNull = 1 THEN @RecordStatus ELSE ISNULL(@RecordStatus, RecordStatus) END,
-		Ver = CASE WHEN @ConsiderNull = 1 THEN @Ver ELSE ISNULL(@Ver, Ver) END
-	WHERE Id = @Id
-GO
-
-CREATE PROCEDURE spD_VtkOccasionalVolunteerTimeSheets
-	@Id int,
-	@StationFK int,
-	@OrganizationFK int,
-	@ServiceAssignmentFK int,
-	@Ver int
-AS
-	DELETE FROM VtkOccasionalVolunteerTimeSheets WHERE Id = @Id
-GO
-
-CREATE PROCEDURE spI_VtkVolunteerAdjustments
-	@Id int OUTPUT,
-	@StationFK int,
-	@ProfilesFK int,
-	@VolunteerFK int,
-	@AdjustmentDate datetime,
-	@AdjustmentHours int,
-	@AdjustmentDescription varchar(256),
-	@Ver int
-AS
-	INSERT INTO VtkVolunteerAdjustments (StationFK, ProfilesFK, VolunteerFK, AdjustmentDate, AdjustmentHours, AdjustmentDescription, Ver)
-	VALUES (@StationFK, @ProfilesFK, @VolunteerFK, @AdjustmentDate, @AdjustmentHours, @AdjustmentDescription, @Ver)
-	SET @Id = SCOPE_IDENTITY()
-GO
-
-CREATE PROCEDURE spI_VtkVolunteerCombinationAssignments
-	@Id int OUTPUT,
-	@VolunteerStationProfilesFK int,
-	@OrganizationFK int,
-	@WorkdayScheduleFK int,
-	@BenefitingServiceFK int,
-	@CombinationCode varchar(8),
-	@IsInactive bit,
-	@Ver int
-AS
-	INSERT INTO VtkVolunteerCombinationAssignments (VolunteerStationProfilesFK, OrganizationFK, WorkdayScheduleFK, BenefitingServiceFK, CombinationCode, IsInactive, Ver)
-	VALUES (@VolunteerStationProfilesFK, @OrganizationFK, @WorkdayScheduleFK, @BenefitingServiceFK, @CombinationCode, ISNULL(@IsInactive, 0), @Ver)
-	SET @Id = SCOPE_IDENTITY()
-GO
-
-CREATE PROCEDURE spU_VtkVolunteerCombinationAssignments
-	@Id int,
-	@VolunteerStationProfilesFK int,
-	@OrganizationFK int,
-	@WorkdayScheduleFK int,
-	@BenefitingServiceFK int,
-	@CombinationCode varchar(8),
-	@IsInactive bit,
-	@Ver int,
-	@ConsiderNull bit = 1
-AS
-	UPDATE VtkVolunteerCombinationAssignments SET
-		VolunteerStationProfilesFK = CASE WHEN @ConsiderNull = 1 THEN @VolunteerStationProfilesFK ELSE ISNULL(@VolunteerStationProfilesFK, VolunteerStationProfilesFK) END,
-		OrganizationFK = CASE WHEN @ConsiderNull = 1 THEN @OrganizationFK ELSE ISNULL(@OrganizationFK, OrganizationFK) END,
-		WorkdayScheduleFK = CASE WHEN @ConsiderNull = 1 THEN @WorkdayScheduleFK ELSE ISNULL(@WorkdayScheduleFK, WorkdayScheduleFK) END,
-		BenefitingServiceFK = CASE WHEN @ConsiderNull = 1 THEN @BenefitingServiceFK ELSE ISNULL(@BenefitingServiceFK, BenefitingServiceFK) END,
-		CombinationCode = CASE WHEN @ConsiderNull = 1 THEN @CombinationCode ELSE ISNULL(@CombinationCode, CombinationCode) END,
-		IsInactive = CASE WHEN @ConsiderNull = 1 THEN @IsInactive ELSE ISNULL(@IsInactive, IsInactive) END,
-		Ver = CASE WHEN @ConsiderNull = 1 THEN @Ver ELSE ISNULL(@Ver, Ver) END
-	WHERE Id = @Id
-GO
-
-CREATE PROCEDURE spD_VtkVolunteerCombinationAssignments
-	@Id int,
-	@VolunteerStationProfilesFK int,
-	@OrganizationFK int,
-	@WorkdayScheduleFK int,
-	@BenefitingServiceFK int,
-	@Ver int
-AS
-	DELETE FROM VtkVolunteerCombinationAssignments WHERE Id = @Id
-GO
-
--- The combination assignments of the volunteer's profile at the station; @IsActive 1: active only, 0: inactive only, NULL: all.
-CREATE PROCEDURE spS_CombinationAssignments_GetQuickLists
-	@VolunteerId int,
-	@StationId int,
-	@IsActive bit = NULL
-AS
-	SELECT CA.Id ID, CA.VolunteerStationProfilesFK StationProfileId, CA.OrganizationFK OrganizationId, CA.WorkdayScheduleFK WorkdayScheduleId,
-		CA.BenefitingServiceFK BenefitingServiceId, CA.CombinationCode CombinationCode, CA.IsInactive IsInactive,
-		ORG.Code OrganizationCode, ORG.OrganizationName OrganizationName, SCH.Code WorkdayScheduleCode, SCH.AppearsAs WorkdayScheduleAppearsAs,
-		SRV.Code BenefitingServiceCode, SRV.ServiceName BenefitingServiceName
-	FROM VtkVolunteerCombinationAssignments CA
-		INNER JOIN VtkVolunteerStationProfiles SP ON SP.Id = CA.VolunteerStationProfilesFK
-		INNER JOIN VtkVolunteerOrganizations ORG ON ORG.Id = CA.OrganizationFK
-		INNER JOIN VtkVolunteerScheduleWorkdays SCH ON SCH.Id = CA.WorkdayScheduleFK
-		INNER JOIN VtkBenefitingServices SRV ON SRV.Id = CA.BenefitingServiceFK
-	WHERE SP.VolunteerFK = @VolunteerId AND SP.StationFK = @StationId
-		AND (@IsActive IS NULL OR CA.IsInactive <> @IsActive)
-	ORDER BY CA.CombinationCode
-GO
-
--- The same, narrowed to the assignments whose benefiting service carries the games code when one is given
-CREATE PROCEDURE spS_CombinationAssignments_GetQuickListForGames
-	@VolunteerId int,
-	@StationId int,
-	@IsActive bit = NULL,
-	@GamesCode varchar(5) = NULL
-AS
-	SELECT CA.Id ID, CA.VolunteerStationProfilesFK StationProfileId, CA.OrganizationFK OrganizationId, CA.WorkdayScheduleFK WorkdayScheduleId,
-		CA.BenefitingServiceFK BenefitingServiceId, CA.CombinationCode CombinationCode, CA.IsInactive IsInactive,
-		ORG.Code OrganizationCode, ORG.OrganizationName OrganizationName, SCH.Code WorkdayScheduleCode, SCH.AppearsAs WorkdayScheduleAppearsAs,
-		SRV.Code BenefitingServiceCode, SRV.ServiceName BenefitingServiceName
-	FROM VtkVolunteerCombinationAssignments CA
-		INNER JOIN VtkVolunteerStationProfiles SP ON SP.Id = CA.VolunteerStationProfilesFK
-		INNER JOIN VtkVolunteerOrganizations ORG ON ORG.Id = CA.OrganizationFK
-		INNER JOIN VtkVolunteerScheduleWorkdays SCH ON SCH.Id = CA.WorkdayScheduleFK
-		INNER JOIN VtkBenefitingServices SRV ON SRV.Id = CA.BenefitingServiceFK
-	WHERE SP.VolunteerFK = @VolunteerId AND SP.StationFK = @StationId
-		AND (@IsActive IS NULL OR CA.IsInactive <> @IsActive)
-		AND (@GamesCode IS NULL OR SRV.Code = @GamesCode)
-	ORDER BY CA.CombinationCode
-GO
-
--- What the sign-in kiosk offers: the active assignments of a profile that is not terminated, with active organizations
-CREATE PROCEDURE spS_CombinationAssignments_GetQuickListForAutoLogin
-	@VolunteerId int,
-	@StationId int
-AS
-	SELECT CA.Id ID, CA.VolunteerStationProfilesFK StationProfileId, CA.OrganizationFK OrganizationId, CA.WorkdayScheduleFK WorkdayScheduleId,
-		CA.BenefitingServiceFK BenefitingServiceId, CA.CombinationCode CombinationCode,
-		ORG.OrganizationName OrganizationName, SCH.AppearsAs WorkdayScheduleAppearsAs, SRV.ServiceName BenefitingServiceName
-	FROM VtkVolunteerCombinationAssignments CA
-		INNER JOIN VtkVolunteerStationProfiles SP ON SP.Id = CA.VolunteerStationProfilesFK
-		INNER JOIN VtkVolunteerOrganizations ORG ON ORG.Id = CA.OrganizationFK
-		INNER JOIN VtkVolunteerScheduleWorkdays SCH ON SCH.Id = CA.WorkdayScheduleFK
-		INNER JOIN VtkBenefitingServices SRV ON SRV.Id = CA.BenefitingServiceFK
-	WHERE SP.VolunteerFK = @VolunteerId AND SP.StationFK = @StationId AND SP.TerminationDate IS NULL
-		AND CA.IsInactive = 0 AND ORG.IsInactive = 0
-	ORDER BY CA.CombinationCode
-GO
-
-CREATE PROCEDURE spI_VtkVolunteerHoursMonthlies
-	@Id int OUTPUT,
-	@VolunteerFK int,
-	@StationFK int,
-	@OrganizationFK int,
-	@ServiceAssignmentFK int,
-	@ScheduleFK int,
-	@CalendarMonth int,
-	@CalendarYear int,
-	@FiscalMonthOrder int,
-	@FiscalYear int,
-	@Hours int,
-	@Visits int,
-	@Ver int
-AS
-	INSERT INTO VtkVolunteerHoursMonthlies (VolunteerFK, StationFK, OrganizationFK, ServiceAssignmentFK, ScheduleFK, CalendarMonth, CalendarYear,
-		FiscalMonthOrder, FiscalYear, Hours, Visits, Ver)
-	VALUES (@VolunteerFK, @StationFK, @OrganizationFK, @ServiceAssignmentFK, @ScheduleFK, @CalendarMonth, @CalendarYear,
-		@FiscalMonthOrder, @FiscalYear, @Hours, @Visits, @Ver)
-	SET @Id = SCOPE_IDENTITY()
-GO
-
-CREATE PROCEDURE spU_VtkVolunteerHoursMonthlies
-	@Id int,
-	@VolunteerFK int,
-	@StationFK int,
-	@OrganizationFK int,
-	@ServiceAssignmentFK int,
-	@ScheduleFK int,
-	@CalendarMonth int,
-	@CalendarYear int,
-	@FiscalMonthOrder int,
-	@FiscalYear int,
-	@Hours int,
-	@Visits int,
-	@Ver int,
-	@ConsiderNull bit = 1
-AS
-	UPDATE VtkVolunteerHoursMonthlies SET
-		VolunteerFK = CASE WHEN @ConsiderNull = 1 THEN @VolunteerFK ELSE ISNULL(@VolunteerFK, VolunteerFK) END,
-		StationFK = CASE WHEN @ConsiderNull = 1 THEN @StationFK ELSE ISNULL(@StationFK, StationFK) END,
-		OrganizationFK = CASE WHEN @ConsiderNull = 1 THEN @OrganizationFK ELSE ISNULL(@OrganizationFK, OrganizationFK) END,
-		ServiceAssignmentFK = CASE WHEN @ConsiderNull = 1 THEN @ServiceAssignmentFK ELSE ISNULL(@ServiceAssignmentFK, ServiceAssignmentFK) END,
-		ScheduleFK = CASE WHEN @ConsiderNull = 1 THEN @ScheduleFK ELSE ISNULL(@ScheduleFK, ScheduleFK) END,
-		CalendarMonth = CASE WHEN @ConsiderNull = 1 THEN @CalendarMonth ELSE ISNULL(@CalendarMonth, CalendarMonth) END,
-		CalendarYear = CASE WHEN @ConsiderNull = 1 THEN @CalendarYear ELSE ISNULL(@CalendarYear, CalendarYear) END,
-		FiscalMonthOrder = CASE WHEN @ConsiderNull = 1 THEN @FiscalMonthOrder ELSE ISNULL(@FiscalMonthOrder, FiscalMonthOrder) END,
-		FiscalYear = CASE WHEN @ConsiderNull = 1 THEN @FiscalYear ELSE ISNULL(@FiscalYear, FiscalYear) END,
-		Hours = CASE WHEN @ConsiderNull = 1 THEN @Hours ELSE ISNULL(@Hours, Hours) END,
-		Visits = CASE WHEN @ConsiderNull = 1 THEN @Visits ELSE ISNULL(@Visits, Visits) END,
-		Ver = CASE WHEN @ConsiderNull = 1 THEN @Ver ELSE ISNULL(@Ver, Ver) END
-	WHERE Id = @Id
-GO
-
-CREATE PROCEDURE spD_VtkVolunteerHoursMonthlies
-	@Id int,
-	@VolunteerFK int,
-	@StationFK int,
-	@OrganizationFK int,
-	@ServiceAssignmentFK int,
-	@ScheduleFK int,
-	@Ver int
-AS
-	DELETE FROM VtkVolunteerHoursMonthlies WHERE Id = @Id
-GO
-
-CREATE PROCEDURE spI_VtkOccasionalVolunteerMonthlies
-	@Id int OUTPUT,
-	@CalendarMonth int,
-	@CalendarYear int,
-	@FiscalMonthOrder int,
-	@FiscalYear int,
-	@StationFK int,
-	@OrganizationFK int,
-	@ServiceAssignmentFK int,
-	@Events int,
-	@Hours int,
-	@Volunteers int,
-	@Ver int
-AS
-	INSERT INTO VtkOccasionalVolunteerMonthlies (CalendarMonth, CalendarYear, FiscalMonthOrder, FiscalYear, StationFK, OrganizationFK,
-		ServiceAssignmentFK, Events, Hours, Volunteers, Ver)
-	VALUES (@CalendarMonth, @CalendarYear, @FiscalMonthOrder, @FiscalYear, @StationFK, @OrganizationFK,
-		@ServiceAssignmentFK, @Events, @Hours, @Volunteers, @Ver)
-	SET @Id = SCOPE_IDENTITY()
-GO
-
-CREATE PROCEDURE spU_VtkOccasionalVolunteerMonthlies
-	@Id int,
-	@CalendarMonth int,
-	@CalendarYear int,
-	@FiscalMonthOrder int,
-	@FiscalYear int,
-	@StationFK int,
-	@OrganizationFK int,
-	@ServiceAssignmentFK int,
-	@Events int,
-	@Hours int,
-	@Volunteers int,
-	@Ver int,
-	@ConsiderNull bit = 1
-AS
-	UPDATE VtkOccasionalVolunteerMonthlies SET
-		CalendarMonth = CASE WHEN @ConsiderNull = 1 THEN @CalendarMonth ELSE ISNULL(@CalendarMonth, CalendarMonth) END,
-		CalendarYear = CASE WHEN @ConsiderNull = 1 THEN @CalendarYear ELSE ISNULL(@CalendarYear, CalendarYear) END,
-		FiscalMonthOrder = CASE WHEN @ConsiderNull = 1 THEN @FiscalMonthOrder ELSE ISNULL(@FiscalMonthOrder, FiscalMonthOrder) END,
-		FiscalYear = CASE WHEN @ConsiderNull = 1 THEN @FiscalYear ELSE ISNULL(@FiscalYear, FiscalYear) END,
-		StationFK = CASE WHEN @ConsiderNull = 1 THEN @StationFK ELSE ISNULL(@StationFK, StationFK) END,
-		OrganizationFK = CASE WHEN @ConsiderNull = 1 THEN @OrganizationFK ELSE ISNULL(@OrganizationFK, OrganizationFK) END,
-		ServiceAssignmentFK = CASE WHEN @ConsiderNull = 1 THEN @ServiceAssignmentFK ELSE ISNULL(@ServiceAssignmentFK, ServiceAssignmentFK) END,
-		Events = CASE WHEN @ConsiderNull = 1 THEN @Events ELSE ISNULL(@Events, Events) END,
-		Hours = CASE WHEN @ConsiderNull = 1 THEN @Hours ELSE ISNULL(@Hours, Hours) END,
-		Volunteers = CASE WHEN @ConsiderNull = 1 THEN @Volunteers ELSE ISNULL(@Volunteers, Volunteers) END,
-		Ver = CASE WHEN @ConsiderNull = 1 THEN @Ver ELSE ISNULL(@Ver, Ver) END
-	WHERE Id = @Id
-GO
-
-CREATE PROCEDURE spD_VtkOccasionalVolunteerMonthlies
-	@Id int,
-	@StationFK int,
-	@OrganizationFK int,
-	@ServiceAssignmentFK int,
-	@Ver int
-AS
-	DELETE FROM VtkOccasionalVolunteerMonthlies WHERE Id = @Id
-GO
-
--- ==== 012 web controls ====
-
--- ==== end ====
--- VTK back end: the database schema for Microsoft SQL Server (tables, views, stored procedures).
--- One T-SQL script, batches separated by GO. The SQL Server stand-in (stubs/SqlServer) loads this same file
--- at its start, so keep to the T-SQL subset listed at the top of stubs/SqlServer/TSql.cs.
--- Each part appends its tables and procedures in its own section below, headed by a comment with the part's name.
-
--- ---------------------------------------------------------------------------------------------------------------
--- 006 kernel / 001 utilities: what the kernel's database jobs use (tests/KernelDatabaseTests.cs)
--- ---------------------------------------------------------------------------------------------------------------
-
-CREATE TABLE dbo.VtkKernelNote (
-	Id int IDENTITY(1,1) NOT NULL PRIMARY KEY CLUSTERED,
-	Title nvarchar(50) NOT NULL,
-	Priority smallint NULL,
-	Amount money NULL,
-	IsDone bit NOT NULL DEFAULT (0),
-	EnteredOn datetime NOT NULL DEFAULT (getdate())
-)
-GO
-
--- Adds a note and hands back its id; returns 1 when the title is empty
-CREATE PROCEDURE dbo.spI_VtkKernelNote
-	@Title nvarchar(50),
-	@Amount money = NULL,
-	@Id int OUTPUT
-AS
-BEGIN
-	SET NOCOUNT ON
-	IF LEN(ISNULL(@Title, '')) = 0
-		RETURN 1
-	INSERT INTO VtkKernelNote (Title, Amount) VALUES (@Title, @Amount)
-	SET @Id = SCOPE_IDENTITY()
-	RETURN 0
-END
-GO
-
--- The notes whose title starts with @Prefix, as one XML text
-CREATE PROCEDURE dbo.spS_VtkKernelNoteXml
-	@Prefix nvarchar(50),
-	@IsDone bit = 0
-AS
-	SELECT '<Notes>' + ISNULL(STRING_AGG('<Note Id="' + CONVERT(varchar(10), Id) + '">' + Title + '</Note>', ''), '') + '</Notes>'
-	FROM VtkKernelNote
-	WHERE Title LIKE @Prefix + '%' AND IsDone = @IsDone
-GO
-
--- Marks a note done
-CREATE PROCEDURE dbo.spU_VtkKernelNoteDone
-	@Id int
-AS
-	UPDATE VtkKernelNote SET IsDone = 1 WHERE Id = @Id
-GO
-
--- ==== 007 system tables and users ====
-
--- ==== 008 meal tickets, 009 national officials ====
-
--- ==== 002 organizations, services, schedules, station parameters, awards ====
-
--- ==== 010 services directory ====
-
--- ==== 004 donations ====
-
 CREATE TABLE VtkDonationType (
 	ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	DonationType nvarchar(20) NOT NULL,
@@ -4419,6 +3201,644 @@ AS
 GO
 
 -- ==== 011 volunteer hours, occasional hours, adjustments, combination assignments ====
+
+-- Volunteer hours: one row per volunteer, station, organization, schedule, benefiting service and day.
+-- VolunteerHoursMsSqlSrv.Populate reads the station, organization, schedule, service and Ver as short and HoursWorked as byte.
+CREATE TABLE VtkVolunteerHours (
+	Id int IDENTITY(1,1) NOT NULL,
+	VolunteerFK int NOT NULL,
+	StationFK smallint NOT NULL,
+	OrganizationFK smallint NOT NULL,
+	ScheduleFK smallint NOT NULL,
+	BenefitingServiceFK smallint NOT NULL,
+	DateWorked datetime NOT NULL,
+	HoursWorked tinyint NULL,
+	RecordStatus varchar(1) NULL DEFAULT 'E',
+	Ver smallint NULL,
+	CONSTRAINT PK_VtkVolunteerHours PRIMARY KEY (VolunteerFK, StationFK, OrganizationFK, ScheduleFK, BenefitingServiceFK, DateWorked)
+)
+GO
+
+CREATE TABLE VtkOccasionalVolunteerTimeSheets (
+	Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	StationFK int NOT NULL,
+	Comments nvarchar(40) NULL,
+	OrganizationFK int NOT NULL,
+	ServiceAssignmentFK int NOT NULL,
+	NumberInGroup int NULL,
+	TotalHours int NULL,
+	DateWorkProvided datetime NOT NULL,
+	RecordStatus nvarchar(1) NULL DEFAULT 'E',
+	Ver int NULL
+)
+GO
+
+CREATE TABLE VtkVolunteerAdjustments (
+	Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	StationFK int NOT NULL,
+	ProfilesFK int NOT NULL,
+	VolunteerFK int NOT NULL,
+	AdjustmentDate datetime NOT NULL,
+	AdjustmentHours int NOT NULL,
+	AdjustmentDescription varchar(256) NOT NULL,
+	Ver int NULL
+)
+GO
+
+-- CombinationCode: organization code (3) + schedule code (1) + service code (4)
+CREATE TABLE VtkVolunteerCombinationAssignments (
+	Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	VolunteerStationProfilesFK int NOT NULL,
+	OrganizationFK int NOT NULL,
+	WorkdayScheduleFK int NOT NULL,
+	BenefitingServiceFK int NOT NULL,
+	CombinationCode varchar(8) NOT NULL,
+	IsInactive bit NOT NULL DEFAULT 0,
+	Ver int NULL
+)
+GO
+
+-- Roll-ups of a month's hours (FiscalMonthOrder 1 = October)
+CREATE TABLE VtkVolunteerHoursMonthlies (
+	Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	VolunteerFK int NOT NULL,
+	StationFK int NOT NULL,
+	OrganizationFK int NOT NULL,
+	ServiceAssignmentFK int NOT NULL,
+	ScheduleFK int NOT NULL,
+	CalendarMonth int NOT NULL,
+	CalendarYear int NOT NULL,
+	FiscalMonthOrder int NOT NULL,
+	FiscalYear int NOT NULL,
+	Hours int NULL,
+	Visits int NULL,
+	Ver int NULL
+)
+GO
+
+CREATE TABLE VtkOccasionalVolunteerMonthlies (
+	Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	CalendarMonth int NOT NULL,
+	CalendarYear int NOT NULL,
+	FiscalMonthOrder int NOT NULL,
+	FiscalYear int NOT NULL,
+	StationFK int NOT NULL,
+	OrganizationFK int NOT NULL,
+	ServiceAssignmentFK int NOT NULL,
+	Events int NULL,
+	Hours int NULL,
+	Volunteers int NULL,
+	Ver int NULL
+)
+GO
+
+CREATE PROCEDURE spI_VtkVolunteerHours
+	@VolunteerFK int,
+	@StationFK int,
+	@OrganizationFK int,
+	@ScheduleFK int,
+	@BenefitingServiceFK int,
+	@DateWorked datetime,
+	@HoursWorked int,
+	@RecordStatus varchar(1),
+	@Ver int
+AS
+	INSERT INTO VtkVolunteerHours (VolunteerFK, StationFK, OrganizationFK, ScheduleFK, BenefitingServiceFK, DateWorked, HoursWorked, RecordStatus, Ver)
+	VALUES (@VolunteerFK, @StationFK, @OrganizationFK, @ScheduleFK, @BenefitingServiceFK, @DateWorked, @HoursWorked, @RecordStatus, @Ver)
+GO
+
+-- The key columns find the row; the others are set as sent
+CREATE PROCEDURE spU_VtkVolunteerHours
+	@VolunteerFK int,
+	@StationFK int,
+	@OrganizationFK int,
+	@ScheduleFK int,
+	@BenefitingServiceFK int,
+	@DateWorked datetime,
+	@HoursWorked int,
+	@RecordStatus varchar(1),
+	@Ver int
+AS
+	UPDATE VtkVolunteerHours SET HoursWorked = @HoursWorked, RecordStatus = @RecordStatus, Ver = @Ver
+	WHERE VolunteerFK = @VolunteerFK AND StationFK = @StationFK AND OrganizationFK = @OrganizationFK AND ScheduleFK = @ScheduleFK
+		AND BenefitingServiceFK = @BenefitingServiceFK AND DateWorked = @DateWorked
+GO
+
+CREATE PROCEDURE spD_VtkVolunteerHours
+	@VolunteerFK int,
+	@StationFK int,
+	@OrganizationFK int,
+	@ScheduleFK int,
+	@BenefitingServiceFK int,
+	@DateWorked datetime,
+	@Ver int
+AS
+	DELETE FROM VtkVolunteerHours
+	WHERE VolunteerFK = @VolunteerFK AND StationFK = @StationFK AND OrganizationFK = @OrganizationFK AND ScheduleFK = @ScheduleFK
+		AND BenefitingServiceFK = @BenefitingServiceFK AND DateWorked = @DateWorked
+GO
+
+-- Returns the row when it exists (the caller counts the rows)
+CREATE PROCEDURE sp_VolunterHoursDoesExist
+	@VolunteerFK int,
+	@StationFK int,
+	@OrganizationFK int,
+	@ScheduleFK int,
+	@BenefitingServiceFK int,
+	@DateWorked datetime
+AS
+	SELECT Id FROM VtkVolunteerHours
+	WHERE VolunteerFK = @VolunteerFK AND StationFK = @StationFK AND OrganizationFK = @OrganizationFK AND ScheduleFK = @ScheduleFK
+		AND BenefitingServiceFK = @BenefitingServiceFK AND DateWorked = @DateWorked
+GO
+
+CREATE PROCEDURE spS_GetVolunteerHoursInstance
+	@VolunteerFK int,
+	@StationFK int,
+	@OrganizationFK int,
+	@ScheduleFK int,
+	@BenefitingServiceFK int,
+	@DateWorked datetime
+AS
+	SELECT VolunteerFK, StationFK, OrganizationFK, ScheduleFK, BenefitingServiceFK, DateWorked
+	FROM VtkVolunteerHours
+	WHERE VolunteerFK = @VolunteerFK AND StationFK = @StationFK AND OrganizationFK = @OrganizationFK AND ScheduleFK = @ScheduleFK
+		AND BenefitingServiceFK = @BenefitingServiceFK AND DateWorked = @DateWorked
+GO
+
+-- How many of the volunteer's entries at the station on the day carry the same combination code
+-- (organization + schedule + service code). The caller sends organization, service, schedule in this order.
+CREATE PROCEDURE spS_GetCombinationCodePerDayCount
+	@VolunteerFK int,
+	@StationFK int,
+	@OrganizationFK int,
+	@BenefitingServiceFK int,
+	@ScheduleFK int,
+	@DateWorked datetime
+AS
+	SELECT COUNT(*)
+	FROM VtkVolunteerHours VH
+		INNER JOIN VtkVolunteerOrganizations ORG ON ORG.Id = VH.OrganizationFK
+		INNER JOIN VtkVolunteerScheduleWorkdays SCH ON SCH.Id = VH.ScheduleFK
+		INNER JOIN VtkBenefitingServices SRV ON SRV.Id = VH.BenefitingServiceFK
+	WHERE VH.VolunteerFK = @VolunteerFK AND VH.StationFK = @StationFK AND VH.DateWorked = @DateWorked
+		AND ORG.Code = (SELECT Code FROM VtkVolunteerOrganizations WHERE Id = @OrganizationFK)
+		AND SCH.Code = (SELECT Code FROM VtkVolunteerScheduleWorkdays WHERE Id = @ScheduleFK)
+		AND SRV.Code = (SELECT Code FROM VtkBenefitingServices WHERE Id = @BenefitingServiceFK)
+GO
+
+-- The lists of hours: one row per entry with the names of its organization, schedule, service and volunteer.
+-- @IncludeClosedRecords is 'True' or 'False'; closed entries have RecordStatus 'C'.
+CREATE PROCEDURE spS_GetQuickList
+	@VolunteerFK int,
+	@StationFK int,
+	@OrganizationFK int,
+	@ScheduleFK int,
+	@BenefitingServiceFK int,
+	@DateWorked datetime,
+	@IncludeClosedRecords varchar(5) = 'False'
+AS
+	SELECT VH.Id ID, VH.VolunteerFK VolunteerId, VH.StationFK StationId, VH.OrganizationFK OrganizationId, VH.ScheduleFK ScheduleId,
+		VH.BenefitingServiceFK BenefitingServiceId, VH.DateWorked DateWorked, VH.HoursWorked HoursWorked, VH.RecordStatus RecordStatus,
+		ORG.Code OrganizationCode, ORG.OrganizationName OrganizationName, SCH.Code ScheduleCode, SRV.Code ServiceCode, SRV.ServiceName ServiceName,
+		CONVERT(varchar(8), ORG.Code + SCH.Code + SRV.Code) CombinationCode, VOL.FullNameForReports VolunteerDisplayName
+	FROM VtkVolunteerHours VH
+		INNER JOIN VtkVolunteers VOL ON VOL.Id = VH.VolunteerFK
+		INNER JOIN VtkVolunteerOrganizations ORG ON ORG.Id = VH.OrganizationFK
+		INNER JOIN VtkVolunteerScheduleWorkdays SCH ON SCH.Id = VH.ScheduleFK
+		INNER JOIN VtkBenefitingServices SRV ON SRV.Id = VH.BenefitingServiceFK
+	WHERE VH.VolunteerFK = @VolunteerFK AND VH.StationFK = @StationFK AND VH.OrganizationFK = @OrganizationFK AND VH.ScheduleFK = @ScheduleFK
+		AND VH.BenefitingServiceFK = @BenefitingServiceFK AND VH.DateWorked = @DateWorked
+		AND (@IncludeClosedRecords = 'True' OR VH.RecordStatus <> 'C')
+GO
+
+CREATE PROCEDURE spS_GetVolunteersMonthlyQuickList
+	@VolunteerFK int,
+	@StationFK int,
+	@StartDate datetime,
+	@EndDate datetime,
+	@IncludeClosedRecords varchar(5) = 'False'
+AS
+	SELECT VH.Id ID, VH.VolunteerFK VolunteerId, VH.StationFK StationId, VH.OrganizationFK OrganizationId, VH.ScheduleFK ScheduleId,
+		VH.BenefitingServiceFK BenefitingServiceId, VH.DateWorked DateWorked, VH.HoursWorked HoursWorked, VH.RecordStatus RecordStatus,
+		ORG.Code OrganizationCode, ORG.OrganizationName OrganizationName, SCH.Code ScheduleCode, SRV.Code ServiceCode, SRV.ServiceName ServiceName,
+		CONVERT(varchar(8), ORG.Code + SCH.Code + SRV.Code) CombinationCode
+	FROM VtkVolunteerHours VH
+		INNER JOIN VtkVolunteerOrganizations ORG ON ORG.Id = VH.OrganizationFK
+		INNER JOIN VtkVolunteerScheduleWorkdays SCH ON SCH.Id = VH.ScheduleFK
+		INNER JOIN VtkBenefitingServices SRV ON SRV.Id = VH.BenefitingServiceFK
+	WHERE VH.VolunteerFK = @VolunteerFK AND VH.StationFK = @StationFK AND VH.DateWorked >= @StartDate AND VH.DateWorked <= @EndDate
+		AND (@IncludeClosedRecords = 'True' OR VH.RecordStatus <> 'C')
+	ORDER BY VH.DateWorked, ORG.Code + SCH.Code + SRV.Code
+GO
+
+CREATE PROCEDURE spS_GetVolunteersDRMonthlyQuickList
+	@VolunteerFK int,
+	@StationFK int,
+	@StartDate datetime,
+	@EndDate datetime,
+	@IncludeClosedRecords varchar(5) = 'False'
+AS
+	EXEC spS_GetVolunteersMonthlyQuickList @VolunteerFK, @StationFK, @StartDate, @EndDate, @IncludeClosedRecords
+GO
+
+CREATE PROCEDURE spS_GetQuickListForStationForDate
+	@StationFK int,
+	@DateWorked datetime,
+	@IncludeClosedRecords varchar(5) = 'False'
+AS
+	SELECT VH.Id ID, VH.VolunteerFK VolunteerId, VH.StationFK StationId, VH.OrganizationFK OrganizationId, VH.ScheduleFK ScheduleId,
+		VH.BenefitingServiceFK BenefitingServiceId, VH.DateWorked DateWorked, VH.HoursWorked HoursWorked, VH.RecordStatus RecordStatus,
+		ORG.OrganizationName OrganizationName, SRV.ServiceName ServiceName, CONVERT(varchar(8), ORG.Code + SCH.Code + SRV.Code) CombinationCode,
+		VOL.FullNameForReports VolunteerDisplayName
+	FROM VtkVolunteerHours VH
+		INNER JOIN VtkVolunteers VOL ON VOL.Id = VH.VolunteerFK
+		INNER JOIN VtkVolunteerOrganizations ORG ON ORG.Id = VH.OrganizationFK
+		INNER JOIN VtkVolunteerScheduleWorkdays SCH ON SCH.Id = VH.ScheduleFK
+		INNER JOIN VtkBenefitingServices SRV ON SRV.Id = VH.BenefitingServiceFK
+	WHERE VH.StationFK = @StationFK AND VH.DateWorked = @DateWorked
+		AND (@IncludeClosedRecords = 'True' OR VH.RecordStatus <> 'C')
+	ORDER BY VOL.FullNameForReports
+GO
+
+-- Hours served at games: the entries whose benefiting service carries the game type's code (all entries when the code is empty)
+CREATE PROCEDURE spS_VolunteerHours_GetQuickListForGamesByDate
+	@DateWorked datetime,
+	@GameTypeCode varchar(5) = ''
+AS
+	SELECT VH.Id ID, VH.VolunteerFK VolunteerId, VOL.FullNameForReports VolunteerDisplayName, VH.StationFK StationId, VH.DateWorked DateWorked,
+		VH.HoursWorked HoursWorked, VH.RecordStatus RecordStatus, ORG.OrganizationName OrganizationName, SRV.Code ServiceCode, SRV.ServiceName ServiceName
+	FROM VtkVolunteerHours VH
+		INNER JOIN VtkVolunteers VOL ON VOL.Id = VH.VolunteerFK
+		INNER JOIN VtkVolunteerOrganizations ORG ON ORG.Id = VH.OrganizationFK
+		INNER JOIN VtkBenefitingServices SRV ON SRV.Id = VH.BenefitingServiceFK
+	WHERE VH.DateWorked = @DateWorked AND (ISNULL(@GameTypeCode, '') = '' OR SRV.Code = @GameTypeCode)
+	ORDER BY VOL.FullNameForReports
+GO
+
+CREATE PROCEDURE spS_VolunteerHours_GetQuickListForGamesByVolunteer
+	@VolunteerFK int,
+	@BeginDate datetime,
+	@EndDate datetime,
+	@GameTypeCode varchar(5) = ''
+AS
+	SELECT VH.Id ID, VH.VolunteerFK VolunteerId, VOL.FullNameForReports VolunteerDisplayName, VH.StationFK StationId, VH.DateWorked DateWorked,
+		VH.HoursWorked HoursWorked, VH.RecordStatus RecordStatus, ORG.OrganizationName OrganizationName, SRV.Code ServiceCode, SRV.ServiceName ServiceName
+	FROM VtkVolunteerHours VH
+		INNER JOIN VtkVolunteers VOL ON VOL.Id = VH.VolunteerFK
+		INNER JOIN VtkVolunteerOrganizations ORG ON ORG.Id = VH.OrganizationFK
+		INNER JOIN VtkBenefitingServices SRV ON SRV.Id = VH.BenefitingServiceFK
+	WHERE VH.VolunteerFK = @VolunteerFK AND VH.DateWorked >= @BeginDate AND VH.DateWorked <= @EndDate
+		AND (ISNULL(@GameTypeCode, '') = '' OR SRV.Code = @GameTypeCode)
+	ORDER BY VH.DateWorked
+GO
+
+-- VS01: per benefiting service, the regularly scheduled (volunteer hours) and occasional hours of the first @Months months
+-- of fiscal year @FiscalYear (it starts on October 1st of the year before)
+CREATE PROCEDURE spQN_VtkServicesRSOccHours_VS01_excel_report
+	@FiscalYear int,
+	@Months int
+AS
+BEGIN
+	DECLARE @BeginDate datetime
+	DECLARE @EndDate datetime
+	SET @BeginDate = DATEADD(month, -3, CONVERT(datetime, CONVERT(varchar(4), @FiscalYear) + '-01-01'))
+	SET @EndDate = DATEADD(month, @Months, @BeginDate)
+	SELECT SRV.Id ServiceId, SRV.Code ServiceCode, SRV.ServiceName ServiceName,
+		(SELECT ISNULL(SUM(VH.HoursWorked), 0) FROM VtkVolunteerHours VH
+			WHERE VH.BenefitingServiceFK = SRV.Id AND VH.DateWorked >= @BeginDate AND VH.DateWorked < @EndDate) RSHours,
+		(SELECT ISNULL(SUM(OT.TotalHours), 0) FROM VtkOccasionalVolunteerTimeSheets OT
+			WHERE OT.ServiceAssignmentFK = SRV.Id AND OT.DateWorkProvided >= @BeginDate AND OT.DateWorkProvided < @EndDate) OccHours
+	FROM VtkBenefitingServices SRV
+	WHERE EXISTS (SELECT 1 FROM VtkVolunteerHours VH
+			WHERE VH.BenefitingServiceFK = SRV.Id AND VH.DateWorked >= @BeginDate AND VH.DateWorked < @EndDate)
+		OR EXISTS (SELECT 1 FROM VtkOccasionalVolunteerTimeSheets OT
+			WHERE OT.ServiceAssignmentFK = SRV.Id AND OT.DateWorkProvided >= @BeginDate AND OT.DateWorkProvided < @EndDate)
+	ORDER BY SRV.Code
+END
+GO
+
+-- The volunteers of the organizations in @OrganizationList (organization ids separated by @Delimiter) with their hours
+-- from @BeginDate through @EndDate
+CREATE PROCEDURE spQN_VtkVolunteersByOrganization
+	@Delimiter varchar(1),
+	@OrganizationList varchar(8000),
+	@BeginDate datetime,
+	@EndDate datetime
+AS
+	SELECT ORG.Id OrganizationId, ORG.Code OrganizationCode, ORG.OrganizationName OrganizationName,
+		VOL.Id VolunteerId, VOL.FullNameForReports VolunteerName, SUM(VH.HoursWorked) Hours
+	FROM VtkVolunteerHours VH
+		INNER JOIN VtkVolunteerOrganizations ORG ON ORG.Id = VH.OrganizationFK
+		INNER JOIN VtkVolunteers VOL ON VOL.Id = VH.VolunteerFK
+	WHERE VH.DateWorked >= @BeginDate AND VH.DateWorked <= @EndDate
+		AND CHARINDEX(@Delimiter + CONVERT(varchar(10), ORG.Id) + @Delimiter, @Delimiter + @OrganizationList + @Delimiter) > 0
+	GROUP BY ORG.Id, ORG.Code, ORG.OrganizationName, VOL.Id, VOL.FullNameForReports
+	ORDER BY ORG.OrganizationName, VOL.FullNameForReports
+GO
+
+CREATE PROCEDURE spI_VtkOccasionalVolunteerTimeSheets
+	@Id int OUTPUT,
+	@StationFK int,
+	@Comments nvarchar(40),
+	@OrganizationFK int,
+	@ServiceAssignmentFK int,
+	@NumberInGroup int,
+	@TotalHours int,
+	@DateWorkProvided smalldatetime,
+	@RecordStatus nvarchar(1),
+	@Ver int
+AS
+	INSERT INTO VtkOccasionalVolunteerTimeSheets (StationFK, Comments, OrganizationFK, ServiceAssignmentFK, NumberInGroup, TotalHours, DateWorkProvided, RecordStatus, Ver)
+	VALUES (@StationFK, @Comments, @OrganizationFK, @ServiceAssignmentFK, @NumberInGroup, @TotalHours, @DateWorkProvided, @RecordStatus, @Ver)
+	SET @Id = SCOPE_IDENTITY()
+GO
+
+CREATE PROCEDURE spU_VtkOccasionalVolunteerTimeSheets
+	@Id int,
+	@StationFK int,
+	@Comments varchar(40),
+	@OrganizationFK int,
+	@ServiceAssignmentFK int,
+	@NumberInGroup int,
+	@TotalHours int,
+	@DateWorkProvided datetime,
+	@RecordStatus varchar(1),
+	@Ver int,
+	@ConsiderNull bit = 1
+AS
+	UPDATE VtkOccasionalVolunteerTimeSheets SET
+		StationFK = CASE WHEN @ConsiderNull = 1 THEN @StationFK ELSE ISNULL(@StationFK, StationFK) END,
+		Comments = CASE WHEN @ConsiderNull = 1 THEN @Comments ELSE ISNULL(@Comments, Comments) END,
+		OrganizationFK = CASE WHEN @ConsiderNull = 1 THEN @OrganizationFK ELSE ISNULL(@OrganizationFK, OrganizationFK) END,
+		ServiceAssignmentFK = CASE WHEN @ConsiderNull = 1 THEN @ServiceAssignmentFK ELSE ISNULL(@ServiceAssignmentFK, ServiceAssignmentFK) END,
+		NumberInGroup = CASE WHEN @ConsiderNull = 1 THEN @NumberInGroup ELSE ISNULL(@NumberInGroup, NumberInGroup) END,
+		TotalHours = CASE WHEN @ConsiderNull = 1 THEN @TotalHours ELSE ISNULL(@TotalHours, TotalHours) END,
+		DateWorkProvided = CASE WHEN @ConsiderNull = 1 THEN @DateWorkProvided ELSE ISNULL(@DateWorkProvided, DateWorkProvided) END,
+		RecordStatus = CASE WHEN @ConsiderNull = 1 THEN @RecordStatus ELSE ISNULL(@RecordStatus, RecordStatus) END,
+		Ver = CASE WHEN @ConsiderNull = 1 THEN @Ver ELSE ISNULL(@Ver, Ver) END
+	WHERE Id = @Id
+GO
+
+CREATE PROCEDURE spD_VtkOccasionalVolunteerTimeSheets
+	@Id int,
+	@StationFK int,
+	@OrganizationFK int,
+	@ServiceAssignmentFK int,
+	@Ver int
+AS
+	DELETE FROM VtkOccasionalVolunteerTimeSheets WHERE Id = @Id
+GO
+
+CREATE PROCEDURE spI_VtkVolunteerAdjustments
+	@Id int OUTPUT,
+	@StationFK int,
+	@ProfilesFK int,
+	@VolunteerFK int,
+	@AdjustmentDate datetime,
+	@AdjustmentHours int,
+	@AdjustmentDescription varchar(256),
+	@Ver int
+AS
+	INSERT INTO VtkVolunteerAdjustments (StationFK, ProfilesFK, VolunteerFK, AdjustmentDate, AdjustmentHours, AdjustmentDescription, Ver)
+	VALUES (@StationFK, @ProfilesFK, @VolunteerFK, @AdjustmentDate, @AdjustmentHours, @AdjustmentDescription, @Ver)
+	SET @Id = SCOPE_IDENTITY()
+GO
+
+CREATE PROCEDURE spI_VtkVolunteerCombinationAssignments
+	@Id int OUTPUT,
+	@VolunteerStationProfilesFK int,
+	@OrganizationFK int,
+	@WorkdayScheduleFK int,
+	@BenefitingServiceFK int,
+	@CombinationCode varchar(8),
+	@IsInactive bit,
+	@Ver int
+AS
+	INSERT INTO VtkVolunteerCombinationAssignments (VolunteerStationProfilesFK, OrganizationFK, WorkdayScheduleFK, BenefitingServiceFK, CombinationCode, IsInactive, Ver)
+	VALUES (@VolunteerStationProfilesFK, @OrganizationFK, @WorkdayScheduleFK, @BenefitingServiceFK, @CombinationCode, ISNULL(@IsInactive, 0), @Ver)
+	SET @Id = SCOPE_IDENTITY()
+GO
+
+CREATE PROCEDURE spU_VtkVolunteerCombinationAssignments
+	@Id int,
+	@VolunteerStationProfilesFK int,
+	@OrganizationFK int,
+	@WorkdayScheduleFK int,
+	@BenefitingServiceFK int,
+	@CombinationCode varchar(8),
+	@IsInactive bit,
+	@Ver int,
+	@ConsiderNull bit = 1
+AS
+	UPDATE VtkVolunteerCombinationAssignments SET
+		VolunteerStationProfilesFK = CASE WHEN @ConsiderNull = 1 THEN @VolunteerStationProfilesFK ELSE ISNULL(@VolunteerStationProfilesFK, VolunteerStationProfilesFK) END,
+		OrganizationFK = CASE WHEN @ConsiderNull = 1 THEN @OrganizationFK ELSE ISNULL(@OrganizationFK, OrganizationFK) END,
+		WorkdayScheduleFK = CASE WHEN @ConsiderNull = 1 THEN @WorkdayScheduleFK ELSE ISNULL(@WorkdayScheduleFK, WorkdayScheduleFK) END,
+		BenefitingServiceFK = CASE WHEN @ConsiderNull = 1 THEN @BenefitingServiceFK ELSE ISNULL(@BenefitingServiceFK, BenefitingServiceFK) END,
+		CombinationCode = CASE WHEN @ConsiderNull = 1 THEN @CombinationCode ELSE ISNULL(@CombinationCode, CombinationCode) END,
+		IsInactive = CASE WHEN @ConsiderNull = 1 THEN @IsInactive ELSE ISNULL(@IsInactive, IsInactive) END,
+		Ver = CASE WHEN @ConsiderNull = 1 THEN @Ver ELSE ISNULL(@Ver, Ver) END
+	WHERE Id = @Id
+GO
+
+CREATE PROCEDURE spD_VtkVolunteerCombinationAssignments
+	@Id int,
+	@VolunteerStationProfilesFK int,
+	@OrganizationFK int,
+	@WorkdayScheduleFK int,
+	@BenefitingServiceFK int,
+	@Ver int
+AS
+	DELETE FROM VtkVolunteerCombinationAssignments WHERE Id = @Id
+GO
+
+-- The combination assignments of the volunteer's profile at the station; @IsActive 1: active only, 0: inactive only, NULL: all.
+CREATE PROCEDURE spS_CombinationAssignments_GetQuickLists
+	@VolunteerId int,
+	@StationId int,
+	@IsActive bit = NULL
+AS
+	SELECT CA.Id ID, CA.VolunteerStationProfilesFK StationProfileId, CA.OrganizationFK OrganizationId, CA.WorkdayScheduleFK WorkdayScheduleId,
+		CA.BenefitingServiceFK BenefitingServiceId, CA.CombinationCode CombinationCode, CA.IsInactive IsInactive,
+		ORG.Code OrganizationCode, ORG.OrganizationName OrganizationName, SCH.Code WorkdayScheduleCode, SCH.AppearsAs WorkdayScheduleAppearsAs,
+		SRV.Code BenefitingServiceCode, SRV.ServiceName BenefitingServiceName
+	FROM VtkVolunteerCombinationAssignments CA
+		INNER JOIN VtkVolunteerStationProfiles SP ON SP.Id = CA.VolunteerStationProfilesFK
+		INNER JOIN VtkVolunteerOrganizations ORG ON ORG.Id = CA.OrganizationFK
+		INNER JOIN VtkVolunteerScheduleWorkdays SCH ON SCH.Id = CA.WorkdayScheduleFK
+		INNER JOIN VtkBenefitingServices SRV ON SRV.Id = CA.BenefitingServiceFK
+	WHERE SP.VolunteerFK = @VolunteerId AND SP.StationFK = @StationId
+		AND (@IsActive IS NULL OR CA.IsInactive <> @IsActive)
+	ORDER BY CA.CombinationCode
+GO
+
+-- The same, narrowed to the assignments whose benefiting service carries the games code when one is given
+CREATE PROCEDURE spS_CombinationAssignments_GetQuickListForGames
+	@VolunteerId int,
+	@StationId int,
+	@IsActive bit = NULL,
+	@GamesCode varchar(5) = NULL
+AS
+	SELECT CA.Id ID, CA.VolunteerStationProfilesFK StationProfileId, CA.OrganizationFK OrganizationId, CA.WorkdayScheduleFK WorkdayScheduleId,
+		CA.BenefitingServiceFK BenefitingServiceId, CA.CombinationCode CombinationCode, CA.IsInactive IsInactive,
+		ORG.Code OrganizationCode, ORG.OrganizationName OrganizationName, SCH.Code WorkdayScheduleCode, SCH.AppearsAs WorkdayScheduleAppearsAs,
+		SRV.Code BenefitingServiceCode, SRV.ServiceName BenefitingServiceName
+	FROM VtkVolunteerCombinationAssignments CA
+		INNER JOIN VtkVolunteerStationProfiles SP ON SP.Id = CA.VolunteerStationProfilesFK
+		INNER JOIN VtkVolunteerOrganizations ORG ON ORG.Id = CA.OrganizationFK
+		INNER JOIN VtkVolunteerScheduleWorkdays SCH ON SCH.Id = CA.WorkdayScheduleFK
+		INNER JOIN VtkBenefitingServices SRV ON SRV.Id = CA.BenefitingServiceFK
+	WHERE SP.VolunteerFK = @VolunteerId AND SP.StationFK = @StationId
+		AND (@IsActive IS NULL OR CA.IsInactive <> @IsActive)
+		AND (@GamesCode IS NULL OR SRV.Code = @GamesCode)
+	ORDER BY CA.CombinationCode
+GO
+
+-- What the sign-in kiosk offers: the active assignments of a profile that is not terminated, with active organizations
+CREATE PROCEDURE spS_CombinationAssignments_GetQuickListForAutoLogin
+	@VolunteerId int,
+	@StationId int
+AS
+	SELECT CA.Id ID, CA.VolunteerStationProfilesFK StationProfileId, CA.OrganizationFK OrganizationId, CA.WorkdayScheduleFK WorkdayScheduleId,
+		CA.BenefitingServiceFK BenefitingServiceId, CA.CombinationCode CombinationCode,
+		ORG.OrganizationName OrganizationName, SCH.AppearsAs WorkdayScheduleAppearsAs, SRV.ServiceName BenefitingServiceName
+	FROM VtkVolunteerCombinationAssignments CA
+		INNER JOIN VtkVolunteerStationProfiles SP ON SP.Id = CA.VolunteerStationProfilesFK
+		INNER JOIN VtkVolunteerOrganizations ORG ON ORG.Id = CA.OrganizationFK
+		INNER JOIN VtkVolunteerScheduleWorkdays SCH ON SCH.Id = CA.WorkdayScheduleFK
+		INNER JOIN VtkBenefitingServices SRV ON SRV.Id = CA.BenefitingServiceFK
+	WHERE SP.VolunteerFK = @VolunteerId AND SP.StationFK = @StationId AND SP.TerminationDate IS NULL
+		AND CA.IsInactive = 0 AND ORG.IsInactive = 0
+	ORDER BY CA.CombinationCode
+GO
+
+CREATE PROCEDURE spI_VtkVolunteerHoursMonthlies
+	@Id int OUTPUT,
+	@VolunteerFK int,
+	@StationFK int,
+	@OrganizationFK int,
+	@ServiceAssignmentFK int,
+	@ScheduleFK int,
+	@CalendarMonth int,
+	@CalendarYear int,
+	@FiscalMonthOrder int,
+	@FiscalYear int,
+	@Hours int,
+	@Visits int,
+	@Ver int
+AS
+	INSERT INTO VtkVolunteerHoursMonthlies (VolunteerFK, StationFK, OrganizationFK, ServiceAssignmentFK, ScheduleFK, CalendarMonth, CalendarYear,
+		FiscalMonthOrder, FiscalYear, Hours, Visits, Ver)
+	VALUES (@VolunteerFK, @StationFK, @OrganizationFK, @ServiceAssignmentFK, @ScheduleFK, @CalendarMonth, @CalendarYear,
+		@FiscalMonthOrder, @FiscalYear, @Hours, @Visits, @Ver)
+	SET @Id = SCOPE_IDENTITY()
+GO
+
+CREATE PROCEDURE spU_VtkVolunteerHoursMonthlies
+	@Id int,
+	@VolunteerFK int,
+	@StationFK int,
+	@OrganizationFK int,
+	@ServiceAssignmentFK int,
+	@ScheduleFK int,
+	@CalendarMonth int,
+	@CalendarYear int,
+	@FiscalMonthOrder int,
+	@FiscalYear int,
+	@Hours int,
+	@Visits int,
+	@Ver int,
+	@ConsiderNull bit = 1
+AS
+	UPDATE VtkVolunteerHoursMonthlies SET
+		VolunteerFK = CASE WHEN @ConsiderNull = 1 THEN @VolunteerFK ELSE ISNULL(@VolunteerFK, VolunteerFK) END,
+		StationFK = CASE WHEN @ConsiderNull = 1 THEN @StationFK ELSE ISNULL(@StationFK, StationFK) END,
+		OrganizationFK = CASE WHEN @ConsiderNull = 1 THEN @OrganizationFK ELSE ISNULL(@OrganizationFK, OrganizationFK) END,
+		ServiceAssignmentFK = CASE WHEN @ConsiderNull = 1 THEN @ServiceAssignmentFK ELSE ISNULL(@ServiceAssignmentFK, ServiceAssignmentFK) END,
+		ScheduleFK = CASE WHEN @ConsiderNull = 1 THEN @ScheduleFK ELSE ISNULL(@ScheduleFK, ScheduleFK) END,
+		CalendarMonth = CASE WHEN @ConsiderNull = 1 THEN @CalendarMonth ELSE ISNULL(@CalendarMonth, CalendarMonth) END,
+		CalendarYear = CASE WHEN @ConsiderNull = 1 THEN @CalendarYear ELSE ISNULL(@CalendarYear, CalendarYear) END,
+		FiscalMonthOrder = CASE WHEN @ConsiderNull = 1 THEN @FiscalMonthOrder ELSE ISNULL(@FiscalMonthOrder, FiscalMonthOrder) END,
+		FiscalYear = CASE WHEN @ConsiderNull = 1 THEN @FiscalYear ELSE ISNULL(@FiscalYear, FiscalYear) END,
+		Hours = CASE WHEN @ConsiderNull = 1 THEN @Hours ELSE ISNULL(@Hours, Hours) END,
+		Visits = CASE WHEN @ConsiderNull = 1 THEN @Visits ELSE ISNULL(@Visits, Visits) END,
+		Ver = CASE WHEN @ConsiderNull = 1 THEN @Ver ELSE ISNULL(@Ver, Ver) END
+	WHERE Id = @Id
+GO
+
+CREATE PROCEDURE spD_VtkVolunteerHoursMonthlies
+	@Id int,
+	@VolunteerFK int,
+	@StationFK int,
+	@OrganizationFK int,
+	@ServiceAssignmentFK int,
+	@ScheduleFK int,
+	@Ver int
+AS
+	DELETE FROM VtkVolunteerHoursMonthlies WHERE Id = @Id
+GO
+
+CREATE PROCEDURE spI_VtkOccasionalVolunteerMonthlies
+	@Id int OUTPUT,
+	@CalendarMonth int,
+	@CalendarYear int,
+	@FiscalMonthOrder int,
+	@FiscalYear int,
+	@StationFK int,
+	@OrganizationFK int,
+	@ServiceAssignmentFK int,
+	@Events int,
+	@Hours int,
+	@Volunteers int,
+	@Ver int
+AS
+	INSERT INTO VtkOccasionalVolunteerMonthlies (CalendarMonth, CalendarYear, FiscalMonthOrder, FiscalYear, StationFK, OrganizationFK,
+		ServiceAssignmentFK, Events, Hours, Volunteers, Ver)
+	VALUES (@CalendarMonth, @CalendarYear, @FiscalMonthOrder, @FiscalYear, @StationFK, @OrganizationFK,
+		@ServiceAssignmentFK, @Events, @Hours, @Volunteers, @Ver)
+	SET @Id = SCOPE_IDENTITY()
+GO
+
+CREATE PROCEDURE spU_VtkOccasionalVolunteerMonthlies
+	@Id int,
+	@CalendarMonth int,
+	@CalendarYear int,
+	@FiscalMonthOrder int,
+	@FiscalYear int,
+	@StationFK int,
+	@OrganizationFK int,
+	@ServiceAssignmentFK int,
+	@Events int,
+	@Hours int,
+	@Volunteers int,
+	@Ver int,
+	@ConsiderNull bit = 1
+AS
+	UPDATE VtkOccasionalVolunteerMonthlies SET
+		CalendarMonth = CASE WHEN @ConsiderNull = 1 THEN @CalendarMonth ELSE ISNULL(@CalendarMonth, CalendarMonth) END,
+		CalendarYear = CASE WHEN @ConsiderNull = 1 THEN @CalendarYear ELSE ISNULL(@CalendarYear, CalendarYear) END,
+		FiscalMonthOrder = CASE WHEN @ConsiderNull = 1 THEN @FiscalMonthOrder ELSE ISNULL(@FiscalMonthOrder, FiscalMonthOrder) END,
+		FiscalYear = CASE WHEN @ConsiderNull = 1 THEN @FiscalYear ELSE ISNULL(@FiscalYear, FiscalYear) END,
+		StationFK = CASE WHEN @ConsiderNull = 1 THEN @StationFK ELSE ISNULL(@StationFK, StationFK) END,
+		OrganizationFK = CASE WHEN @ConsiderNull = 1 THEN @OrganizationFK ELSE ISNULL(@OrganizationFK, OrganizationFK) END,
+		ServiceAssignmentFK = CASE WHEN @ConsiderNull = 1 THEN @ServiceAssignmentFK ELSE ISNULL(@ServiceAssignmentFK, ServiceAssignmentFK) END,
+		Events = CASE WHEN @ConsiderNull = 1 THEN @Events ELSE ISNULL(@Events, Events) END,
+		Hours = CASE WHEN @ConsiderNull = 1 THEN @Hours ELSE ISNULL(@Hours, Hours) END,
+		Volunteers = CASE WHEN @ConsiderNull = 1 THEN @Volunteers ELSE ISNULL(@Volunteers, Volunteers) END,
+		Ver = CASE WHEN @ConsiderNull = 1 THEN @Ver ELSE ISNULL(@Ver, Ver) END
+	WHERE Id = @Id
+GO
+
+CREATE PROCEDURE spD_VtkOccasionalVolunteerMonthlies
+	@Id int,
+	@StationFK int,
+	@OrganizationFK int,
+	@ServiceAssignmentFK int,
+	@Ver int
+AS
+	DELETE FROM VtkOccasionalVolunteerMonthlies WHERE Id = @Id
+GO
 
 -- ==== 012 web controls ====
 -- The stations where the user (@NtUserName, as AUTH_USER gives it) has roles, for VtkPageHeader (ApplicationConnection.GetXmlDivisionList):

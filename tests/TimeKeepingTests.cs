@@ -21,6 +21,15 @@ namespace Welneria.Vtk.Tests
 		static int seq = (int)(DateTime.Now.Ticks / 10000000 % 1000);
 		static int Next() => System.Threading.Interlocked.Increment(ref seq);
 		static string U(string prefix) => MealTicketsTests.Unique(prefix);
+		// codes no other part's tests use: 'Q' and base-36 digits of a counter
+		static string Code(int digits)
+		{
+			int n = Next();
+			string code = "Q";
+			for (int i = 0; i < digits; i++, n /= 36)
+				code += "0123456789ABCDEFGHIJKLMNOPQRSTUVWXYZ"[n % 36];
+			return code;
+		}
 
 		static object Scalar(string sql)
 		{
@@ -46,9 +55,9 @@ namespace Welneria.Vtk.Tests
 				Scalar("INSERT INTO VtkVoluntaryStationParameters (InstitutionFK, MealAuthorization, Ver) VALUES (" + Station + ", 'L', 1)");
 				Volunteer = MealTicketsTests.Insert("VtkVolunteers", "LastName, FirstName, Ver", "'" + U("Hours") + "', 'Vera', 1");
 				Profile = MealTicketsTests.Insert("VtkVolunteerStationProfiles", "StationFK, VolunteerFK, EntryDate, Ver", Station + ", " + Volunteer + ", '2020-01-01', 1");
-				OrgCode = (100 + Next() % 900).ToString();
+				OrgCode = Code(2);
 				ScheduleCode = "R";
-				ServiceCode = (1000 + Next() % 9000).ToString();
+				ServiceCode = Code(3);
 				Organization = MealTicketsTests.Insert("VtkVolunteerOrganizations", "Code, OrganizationName, Scope, StationFK, Ver",
 					"'" + OrgCode + "', '" + U("Org ") + "', '" + scope + "', " + (localStation == 0 ? "NULL" : localStation.ToString()) + ", 1");
 				Schedule = MealTicketsTests.Insert("VtkVolunteerScheduleWorkdays", "Code, Days, AppearsAs, Ver", "'R', 'Regular', 'Regular', 1");
@@ -142,6 +151,9 @@ namespace Welneria.Vtk.Tests
 			DataTable daily = VolunteerHours.GetQuickListForStationForDate(w.Station, day).Tables["VolunteerHourListDaily"];
 			Assert.Equal((1, w.Volunteer), (daily.Rows.Count, Convert.ToInt32(daily.Rows[0]["VolunteerId"])));
 			Assert.Empty(VolunteerHours.GetQuickListForStationForDate(w.Station, day.AddDays(3)).Tables[0].Rows);
+			NameObjectCollection stationDay = VolunteerHours.GetQuickDRListForStationForDate(w.Station, day, false, "VH.HoursWorked > 1", " ORDER BY VRS.FullNameForReports");
+			Assert.Equal((1, w.Volunteer), (stationDay.Count, Convert.ToInt32(((NameObjectCollection)stationDay.Get("1")).Get("Column10"))));
+			Assert.Equal(4, Convert.ToInt32(((NameObjectCollection)VolunteerHours.GetQuickDRSortListForStationForDate(w.Station, day, string.Empty, string.Empty, "HoursWorked").Get("1")).Get("Column2")));
 
 			Assert.Single(VolunteerHours.GetQuickListForGamesByDate(day, w.ServiceCode).Tables[0].Rows.Cast<DataRow>().Where(r => Convert.ToInt32(r["VolunteerId"]) == w.Volunteer));
 			Assert.Equal(new[] { day, day.AddDays(2) }, dates(VolunteerHours.GetQuickListForGamesByVolunteer(w.Volunteer, day, day.AddDays(2), w.ServiceCode)));
@@ -174,7 +186,7 @@ namespace Welneria.Vtk.Tests
 			Assert.Equal("DateWorked", h.Validate().PropertyName);
 			h.DateWorked = day;
 
-			int local = MealTicketsTests.Insert("VtkVolunteerOrganizations", "Code, OrganizationName, Scope, StationFK, Ver", "'LOC', 'Local elsewhere', 'L', " + other.Station + ", 1");
+			int local = MealTicketsTests.Insert("VtkVolunteerOrganizations", "Code, OrganizationName, Scope, StationFK, Ver", "'" + Code(2) + "', 'Local elsewhere', 'L', " + other.Station + ", 1");
 			h.OrganizationId = local;
 			Assert.Equal("[Relations Check]", h.Validate().PropertyName);
 			h.OrganizationId = w.Organization;
@@ -328,7 +340,7 @@ namespace Welneria.Vtk.Tests
 		{
 			World w = new World();
 			CombinationAssignment active = w.Assignment(), inactive = w.Assignment();
-			int games = MealTicketsTests.Insert("VtkBenefitingServices", "Code, ServiceName, Scope, Ver", "N'G" + Next() % 1000 + "', N'" + U("Games ") + "', N'N', 1");
+			int games = MealTicketsTests.Insert("VtkBenefitingServices", "Code, ServiceName, Scope, Ver", "N'" + Code(3) + "', N'" + U("Games ") + "', N'N', 1");
 			string gamesCode = (string)Scalar("SELECT Code FROM VtkBenefitingServices WHERE Id = " + games);
 			inactive.BenefitingServiceId = games;
 			inactive.IsInactive = true;
@@ -367,7 +379,7 @@ namespace Welneria.Vtk.Tests
 			Assert.Equal("OrganizationId", Assert.Throws<WelneriaValidationException>(() => c.Save()).PropertyName);
 
 			// Save sets the combination code, then checks the relations
-			c.OrganizationId = MealTicketsTests.Insert("VtkVolunteerOrganizations", "Code, OrganizationName, Scope, StationFK, Ver", "'LOC', 'Local elsewhere', 'L', " + other.Station + ", 1");
+			c.OrganizationId = MealTicketsTests.Insert("VtkVolunteerOrganizations", "Code, OrganizationName, Scope, StationFK, Ver", "'" + Code(2) + "', 'Local elsewhere', 'L', " + other.Station + ", 1");
 			Assert.StartsWith("Current station is not associated with the local organization", Assert.Throws<WelneriaValidationException>(() => c.Save()).Message);
 			c.OrganizationId = w.Organization;
 			c.BenefitingServiceId = MealTicketsTests.Insert("VtkBenefitingServices", "Code, ServiceName, Scope, Ver", "N'135A', N'" + U("Service ") + "', N'N', 1");

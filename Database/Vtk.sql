@@ -3201,7 +3201,6 @@ AS
 GO
 
 -- ==== 011 volunteer hours, occasional hours, adjustments, combination assignments ====
-
 -- Volunteer hours: one row per volunteer, station, organization, schedule, benefiting service and day.
 -- VolunteerHoursMsSqlSrv.Populate reads the station, organization, schedule, service and Ver as short and HoursWorked as byte.
 CREATE TABLE VtkVolunteerHours (

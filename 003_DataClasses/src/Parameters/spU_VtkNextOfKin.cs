@@ -45,7 +45,6 @@ namespace Welneria.Vtk.DataClasses.Parameters
 				this._InternalTelephone = null;
 				this._InternalAlternateTelephone = null;
 				this._InternalVer = null;
-			this._InternalConsiderNull = null;
 				this._InternalConsiderNull = null;
 				this.sqlException = null;
 				this.otherException = null;
@@ -53,53 +52,15 @@ namespace Welneria.Vtk.DataClasses.Parameters
 				this.sqlTransaction = null;
 			}
 		}
-		
-		/// <summary>
-		/// Destructor for the class with a call to the Dispose function.
-		/// </summary>
-		protected void Finalize()
-		{
-			this.Dispose(false);
-		}
 		#endregion
 
 		#region General functions and properties
-		/// <summary>
-		/// Name of the stored procedure.
-		/// </summary>
-		public string StoredProcedure
-		{
-			get
-			{
-				return "spU_VtkNextOfKin";
-			}
-		}
-
 		/// <summary>
 		/// Source of the last error that occurred, or ErrorSourceEnum.Err0_NoError if no errors occurred.
 		/// </summary>
 		public ErrorSourceEnum ErrorSource
 		{
 			get { return this.errorSource; }
-		}
-
-		/// <summary>
-		/// Resets all parameters in the container to initial values: Null.
-		/// </summary>
-		public void Reset()
-		{
-			this._InternalRETURN_VALUE = null;
-			this._InternalId = null;
-			this._InternalVolunteerFK = null;
-			this._InternalKinsName = null;
-			this._InternalRelationship = null;
-			this._InternalTelephone = null;
-			this._InternalAlternateTelephone = null;
-			this._InternalVer = null;
-			this._InternalConsiderNull = null;
-			this.errorSource = ErrorSourceEnum.Err0_NoError;
-			this.sqlException = null;
-			this.otherException = null;
 		}
 		#endregion
 
@@ -152,7 +113,6 @@ namespace Welneria.Vtk.DataClasses.Parameters
 		public string ConnectionString
 		{
 			get { return this.connectionString; }
-			set { this.connectionString = value; }
 		}
 		
 		/// <summary>
@@ -161,26 +121,12 @@ namespace Welneria.Vtk.DataClasses.Parameters
 		public int CommandTimeOut
 		{
 			get { return this.commandTimeOut; }
-			set
-			{
-				this.commandTimeOut = value;
-				if (this.commandTimeOut <= 0)
-					this.commandTimeOut = 30;
-			}
 		}
 		#endregion
 
 		#region Parameter properties
 
 		#region _RETURN_VALUE
-		/// <summary>
-		/// This property refers to the return value of the stored procedure.
-		/// </summary>
-		public object _RETURN_VALUE
-		{
-			get { return this._InternalRETURN_VALUE; }
-		}
-
 		/// <summary>
 		/// Private function to set the value of the stored procedure return value.
 		/// </summary>

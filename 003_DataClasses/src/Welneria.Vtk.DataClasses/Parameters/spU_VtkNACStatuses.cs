@@ -46,32 +46,10 @@ namespace Welneria.Vtk.DataClasses.Parameters {
             }
         }
         
-        protected void Finalize() {
-            this.Dispose(false);
-        }
-
-        public string StoredProcedure {
-            get {
-                return "spU_VtkNACStatuses";
-            }
-        }
-
         public ErrorSourceEnum ErrorSource {
             get {
                 return this.errorSource;
             }
-        }
-        
-        public void Reset() {
-            this._InternalRETURN_VALUE = null;
-            this._InternalId = null;
-            this._InternalMembershipStatus = null;
-            this._InternalDescription = null;
-            this._InternalVer = null;
-            this._InternalConsiderNull = null;
-            this.errorSource = ErrorSourceEnum.Err0_NoError;
-            this.sqlException = null;
-            this.otherException = null;
         }
 
         public SqlTransaction SqlTransaction {
@@ -108,29 +86,14 @@ namespace Welneria.Vtk.DataClasses.Parameters {
             get {
                 return this.connectionString;
             }
-            set {
-                this.connectionString= value;
-            }
         }
         
         public Int32 CommandTimeOut {
             get {
                 return this.commandTimeOut;
             }
-            set {
-                this.commandTimeOut = value;
-                if ((this.commandTimeOut <= 0)) {
-                    this.commandTimeOut = 30;
-                }
-            }
         }
 
-        public object _RETURN_VALUE {
-            get {
-                return this._InternalRETURN_VALUE;
-            }
-        }
-        
 		internal void setRETURN_VALUE(object value)
 		{
 			this._InternalRETURN_VALUE = value;

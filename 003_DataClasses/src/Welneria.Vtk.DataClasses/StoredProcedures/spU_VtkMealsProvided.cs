@@ -24,11 +24,6 @@ namespace Welneria.Vtk.DataClasses.StoredProcedures
 			}
 		}
 
-		protected void Finalize() 
-		{
-			Dispose(false);
-		}
-
 		private bool InitializeConnection(ref Parameters.spU_VtkMealsProvided Parameters,
 			out SqlConnection SqlConnection,
 			out SqlCommand SqlCommand)

@@ -20,10 +20,6 @@ namespace Welneria.Vtk.DataClasses.StoredProcedures {
             }
         }
         
-        protected void Finalize() {
-            Dispose(false);
-        }
-        
         private bool InitializeConnection(ref Welneria.Vtk.DataClasses.Parameters.spU_VtkNACStatuses Parameters, out SqlConnection SqlConnection, out SqlCommand SqlCommand) {
             try {
                 if ((Parameters.SqlConnection == null)) {

@@ -1,38 +1,16 @@
 using System;
 using System.Data;
-using System.Data.SqlClient;
 using System.Linq;
 using Welneria.Vtk.Donations;
 using Welneria.Vtk.Kernel.Common;
 using Xunit;
+using static Welneria.Vtk.Tests.TestRows;
 
 namespace Welneria.Vtk.Tests
 {
 	[Collection("Database")]
 	public class DonationsTests
 	{
-		// rows of other parts' tables that the checks need, by plain SQL; values unique for the run
-		static int seq = (int)(DateTime.Now.Ticks / 10000000 % 100000);
-		static string Unique(string prefix) => prefix + System.Threading.Interlocked.Increment(ref seq);
-
-		static int Insert(string table, string columns, string values)
-		{
-			using (SqlConnection con = new SqlConnection(ApplicationConnection.GetConnectionString()))
-			{
-				con.Open();
-				new SqlCommand("INSERT INTO " + table + " (" + columns + ") VALUES (" + values + ")", con).ExecuteNonQuery();
-				return Convert.ToInt32(new SqlCommand("SELECT MAX(Id) FROM " + table, con).ExecuteScalar());
-			}
-		}
-
-		static int NewState() => Insert("VtkState", "StateName, Abbreviation, Ver", "'" + Unique("State ") + "', 'ZZ', 1");
-		static int NewInstitution() => Insert("VtkInstitutions", "NameOfInstitution, StationNumber, Ver", "'" + Unique("Hospital ") + "', '" + Unique("D") + "', 1");
-		static int NewOrganization() => Insert("VtkVolunteerOrganizations", "Code, OrganizationName, Scope, Ver", "'D', '" + Unique("Legion ") + "', 'N', 1");
-
-		static readonly ApplicationConnection appCon = new ApplicationConnection();
-
-		static int[] Ids(DataSet ds) => ds.Tables[0].Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["ID"])).ToArray();
-
 		static void AssertInvalid(ReturnStatus rs, string property)
 		{
 			Assert.NotEqual(ReturnStatusIndicator.Success, rs.Status);

@@ -1,38 +1,19 @@
 using System;
 using System.Data;
-using System.Data.SqlClient;
 using System.Linq;
 using Welneria.Vtk.Kernel.Common;
 using Welneria.Vtk.Games;
 using Xunit;
+using static Welneria.Vtk.Tests.TestRows;
 
 namespace Welneria.Vtk.Tests
 {
 	[Collection("Database")]
 	public class GamesTests
 	{
-		// rows of other parts' tables that the checks need, by plain SQL; values unique for the run
-		static int seq = (int)(DateTime.Now.Ticks / 10000000 % 100000);
-		static string Unique(string prefix) => prefix + System.Threading.Interlocked.Increment(ref seq);
+		static void OwnGameType(int gameType, int institution) => Scalar("UPDATE VtkGameType SET InstitutionFK = " + institution + " WHERE Id = " + gameType);
 
-		static object Sql(params string[] statements)
-		{
-			using (SqlConnection con = new SqlConnection(ApplicationConnection.GetConnectionString()))
-			{
-				con.Open();
-				return statements.Select(sql => new SqlCommand(sql, con).ExecuteScalar()).ToArray().Last();
-			}
-		}
-
-		static int NewInstitution() => Convert.ToInt32(Sql("INSERT INTO VtkInstitutions (NameOfInstitution, StationNumber, Ver) VALUES ('" + Unique("Games host ") + "', '" + Unique("G") + "', 1)",
-			"SELECT MAX(Id) FROM VtkInstitutions"));
-
-		static void OwnGameType(int gameType, int institution) => Sql("UPDATE VtkGameType SET InstitutionFK = " + institution + " WHERE Id = " + gameType);
-
-		static readonly ApplicationConnection appCon = new ApplicationConnection();
 		static readonly DateTime opens = new DateTime(2024, 6, 1), closes = new DateTime(2024, 6, 30);
-
-		static int[] Ids(DataSet ds) => ds.Tables[0].Rows.Cast<DataRow>().Select(r => (int)r["ID"]).ToArray();
 
 		static GameType NewGameType(string code)
 		{
@@ -95,7 +76,7 @@ namespace Welneria.Vtk.Tests
 		[Fact]
 		public void GameTypeQuickListAndGameCode()
 		{
-			int institution = NewInstitution();
+			int institution = NewInstitution("Games host ");
 			GameType first = NewGameType("CRT"), second = NewGameType("SKI");
 			Assert.Equal(1, GameType.GetGameCode(institution));
 			OwnGameType(first.ID, institution);
@@ -130,7 +111,7 @@ namespace Welneria.Vtk.Tests
 		[Fact]
 		public void GamesScheduleRoundTrip()
 		{
-			int host = NewInstitution();
+			int host = NewInstitution("Games host ");
 			GameType wheelchair = NewGameType("WCG"), golden = NewGameType("GAG");
 			GamesSchedule s = NewSchedule(host, wheelchair.ID);
 			Assert.True(s.ID > 0);
@@ -151,7 +132,7 @@ namespace Welneria.Vtk.Tests
 		[Fact]
 		public void GamesScheduleStaticAddUpdateDelete()
 		{
-			int host = NewInstitution(), otherHost = NewInstitution();
+			int host = NewInstitution("Games host "), otherHost = NewInstitution("Games host ");
 			GameType g = NewGameType("WCG");
 			int id = GamesSchedule.AddRecord(host, g.ID, opens, closes);
 			GamesSchedule loaded = new GamesSchedule(id);
@@ -170,7 +151,7 @@ namespace Welneria.Vtk.Tests
 		[Fact]
 		public void GamesScheduleLists()
 		{
-			int host = NewInstitution(), otherHost = NewInstitution(), owner = NewInstitution();
+			int host = NewInstitution("Games host "), otherHost = NewInstitution("Games host "), owner = NewInstitution("Games host ");
 			GameType owned = NewGameType("WCG"), other = NewGameType("GAG");
 			OwnGameType(owned.ID, owner);
 			GamesSchedule first = NewSchedule(host, owned.ID), second = NewSchedule(otherHost, other.ID), third = NewSchedule(host, other.ID);
@@ -191,7 +172,7 @@ namespace Welneria.Vtk.Tests
 		public void GamesScheduleValidation()
 		{
 			GamesSchedule s = GamesSchedule.AddRecord(appCon);
-			s.HostStationFk = NewInstitution();
+			s.HostStationFk = NewInstitution("Games host ");
 			s.StartDate = opens;
 			s.EndDate = closes;
 			ReturnStatus rs = s.Validate();
@@ -202,7 +183,7 @@ namespace Welneria.Vtk.Tests
 			s.HostStationFk = -1;
 			Assert.Equal(("HostStationFk", "Error: 'HostStationFk' is not valid. (-1)"), (s.Validate().PropertyName, s.Validate().ErrorText));
 
-			s.HostStationFk = NewInstitution();
+			s.HostStationFk = NewInstitution("Games host ");
 			s.EndDate = DateTime.MinValue;
 			Assert.Equal("EndDate", s.Validate().PropertyName);
 			Assert.Equal(0, GamesSchedule.UpdateRecord(s));
@@ -318,7 +299,7 @@ namespace Welneria.Vtk.Tests
 		[Fact]
 		public void GamesRegistrationRoundTrip()
 		{
-			GamesSchedule schedule = NewSchedule(NewInstitution(), NewGameType("WCG").ID);
+			GamesSchedule schedule = NewSchedule(NewInstitution("Games host "), NewGameType("WCG").ID);
 			ShirtSize large = NewShirtSize("L"), small = NewShirtSize("S");
 			VAEmployeeStatus employee = NewEmployeeStatus("E", "Employee");
 
@@ -363,7 +344,7 @@ namespace Welneria.Vtk.Tests
 			// the station profiles (VtkVolunteerStationProfiles) belong to part 011: their foreign-key check is off here
 			ApplicationConnection noChecks = new ApplicationConnection();
 			noChecks.DoForeignKeyChecks = false;
-			GamesSchedule schedule = NewSchedule(NewInstitution(), NewGameType("WCG").ID), other = NewSchedule(NewInstitution(), NewGameType("GAG").ID);
+			GamesSchedule schedule = NewSchedule(NewInstitution("Games host "), NewGameType("WCG").ID), other = NewSchedule(NewInstitution("Games host "), NewGameType("GAG").ID);
 			int profile = int.Parse(Unique("1")), otherProfile = int.Parse(Unique("2"));
 			GamesRegistration first = NewRegistration(noChecks, schedule.ID, profile), second = NewRegistration(noChecks, schedule.ID, otherProfile),
 				elsewhere = NewRegistration(noChecks, other.ID, profile);
@@ -389,7 +370,7 @@ namespace Welneria.Vtk.Tests
 			Assert.Equal("Error: 'GameScheduleId' is not valid. (-1)", r.Validate().ErrorText);
 			Assert.Equal("GameScheduleId", Assert.Throws<WelneriaValidationException>(() => r.Save()).PropertyName);
 
-			r.GameScheduleId = NewSchedule(NewInstitution(), NewGameType("WCG").ID).ID;
+			r.GameScheduleId = NewSchedule(NewInstitution("Games host "), NewGameType("WCG").ID).ID;
 			r.ShirtSizeId = -1;
 			Assert.Equal("ShirtSizeId", r.Validate().PropertyName);
 			r.ShirtSizeId = NewShirtSize("M").ID;

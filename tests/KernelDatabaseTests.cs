@@ -13,7 +13,7 @@ namespace Welneria.Vtk.Tests
 	[Collection("Database")]
 	public class KernelDatabaseTests
 	{
-		static string NewTitle() => "k-" + Guid.NewGuid().ToString("N").Substring(0, 12);
+		static string NewTitle() => "k-" + TestRows.U(12);
 
 		static int AddNote(string title, int priority = 1)
 		{

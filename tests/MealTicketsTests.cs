@@ -1,38 +1,18 @@
 using System;
 using System.Data;
-using System.Data.SqlClient;
 using System.Linq;
 using Welneria.Fennodex.Utility;
 using Welneria.Vtk.Kernel.Common;
 using Welneria.Vtk.Kernel.Data.SystemTables;
 using Welneria.Vtk.MealTickets;
 using Xunit;
+using static Welneria.Vtk.Tests.TestRows;
 
 namespace Welneria.Vtk.Tests
 {
 	[Collection("Database")]
 	public class MealTicketsTests
 	{
-		// rows of other parts' tables that the checks need, by plain SQL; values unique for the run
-		static int seq = (int)(DateTime.Now.Ticks / 10000000 % 100000);
-		internal static string Unique(string prefix) => prefix + System.Threading.Interlocked.Increment(ref seq);
-
-		internal static int Insert(string table, string columns, string values)
-		{
-			using (SqlConnection con = new SqlConnection(ApplicationConnection.GetConnectionString()))
-			{
-				con.Open();
-				new SqlCommand("INSERT INTO " + table + " (" + columns + ") VALUES (" + values + ")", con).ExecuteNonQuery();
-				return Convert.ToInt32(new SqlCommand("SELECT MAX(Id) FROM " + table, con).ExecuteScalar());
-			}
-		}
-
-		internal static int NewState() => Insert("VtkState", "StateName, Abbreviation, VACode, Ver", "'" + Unique("State ") + "', 'ZZ', '99', 1");
-
-		internal static int NewInstitution() => Insert("VtkInstitutions", "NameOfInstitution, StationNumber, AdministrativeParentFK, StateFK, Ver",
-			"'" + Unique("Hospital ") + "', '" + Unique("M") + "', 1, " + NewState() + ", 1");
-
-		static readonly ApplicationConnection appCon = new ApplicationConnection();
 		static readonly DateTime day = new DateTime(2024, 3, 5);
 
 		static MealsProvided NewMeal(int institution, DateTime date, int meals, string guest)
@@ -50,7 +30,7 @@ namespace Welneria.Vtk.Tests
 		[Fact]
 		public void MealTicketRoundTrip()
 		{
-			int institution = NewInstitution();
+			int institution = NewInstitutionInState();
 			MealsProvided m = NewMeal(institution, day, 2, "Guest of the day");
 			m.Save();
 			Assert.True(m.ID > 0);
@@ -77,7 +57,7 @@ namespace Welneria.Vtk.Tests
 		[Fact]
 		public void MealTicketListsOfTheDayAndMonthsList()
 		{
-			int institution = NewInstitution();
+			int institution = NewInstitutionInState();
 			MealsProvided two = NewMeal(institution, day, 2, "Two meals"), one = NewMeal(institution, day, 1, "One meal"),
 				removed = NewMeal(institution, day, 2, "Removed"), nextDay = NewMeal(institution, day.AddDays(1), 2, "Next day");
 			removed.IsRemovedFromList = true;
@@ -118,7 +98,7 @@ namespace Welneria.Vtk.Tests
 		[Fact]
 		public void MealTicketValidation()
 		{
-			int institution = NewInstitution();
+			int institution = NewInstitutionInState();
 			MealsProvided m = NewMeal(institution, DateTime.MinValue, 1, "No date");
 
 			ReturnStatus rs = m.Validate();

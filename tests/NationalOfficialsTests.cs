@@ -4,20 +4,14 @@ using System.Linq;
 using Welneria.Vtk.Kernel.Common;
 using Welneria.Vtk.NationalOfficials;
 using Xunit;
+using static Welneria.Vtk.Tests.TestRows;
 using Official = Welneria.Vtk.NationalOfficials.NationalOfficials;
-using static Welneria.Vtk.Tests.MealTicketsTests;
 
 namespace Welneria.Vtk.Tests
 {
 	[Collection("Database")]
 	public class NationalOfficialsTests
 	{
-		static readonly ApplicationConnection appCon = new ApplicationConnection();
-
-		static int NewOrganization() => Insert("VtkVolunteerOrganizations", "Code, OrganizationName, Scope, Ver", "'N', '" + Unique("Organization ") + "', 'N', 1");
-
-		static int[] Ids(DataSet ds) => ds.Tables[0].Rows.Cast<DataRow>().Select(r => (int)r[0]).ToArray();
-
 		static Official NewOfficial(int organization, int state, string lastName, string repOrDep, bool certifying)
 		{
 			Official o = Official.AddRecord(appCon);

@@ -6,6 +6,7 @@ using Welneria.Fennodex.Utility;
 using Welneria.Vtk.Common;
 using Welneria.Vtk.Kernel.Common;
 using Xunit;
+using static Welneria.Vtk.Tests.TestRows;
 
 namespace Welneria.Vtk.Tests
 {
@@ -13,19 +14,13 @@ namespace Welneria.Vtk.Tests
 	[Collection("Database")]
 	public class OrganizationsServicesTests
 	{
-		static readonly ApplicationConnection appCon = new ApplicationConnection();
-		static int seq = (int)(DateTime.Now.Ticks / 10000000 % 1000);
-		static int Next() => System.Threading.Interlocked.Increment(ref seq);
-		static string Unique(string prefix) => MealTicketsTests.Unique(prefix);
 		static string Code(int first, int span) => (first + Next() % span).ToString();
-
-		static int[] Ids(DataSet ds) => ds.Tables[0].Rows.Cast<DataRow>().Select(r => (int)r["ID"]).ToArray();
 
 		// an institution with its station parameters, saved through StationParameters
 		static int NewStation()
 		{
 			StationParameters p = StationParameters.AddRecord(appCon);
-			p.ID = MealTicketsTests.NewInstitution();
+			p.ID = NewInstitutionInState();
 			p.MealAuthorization = "L";
 			p.Save();
 			return p.ID;
@@ -54,7 +49,7 @@ namespace Welneria.Vtk.Tests
 		[Fact]
 		public void OrganizationRoundTrip()
 		{
-			int nac = MealTicketsTests.Insert("VtkNACStatuses", "MembershipStatus, Ver", "'" + Unique("Member ") + "', 1");
+			int nac = Insert("VtkNACStatuses", "MembershipStatus, Ver", "'" + Unique("Member ") + "', 1");
 			Organization o = NewOrganization(Code(100, 800), "N", int.MinValue);
 			o.Abbreviation = "ORG";
 			o.IsOnNationalAdvisoryCommittee = true;
@@ -268,9 +263,9 @@ namespace Welneria.Vtk.Tests
 		[Fact]
 		public void StationParametersRoundTrip()
 		{
-			int language = MealTicketsTests.Insert("VtkLanguages", "LanguageName, Culture, Ver", "'" + Unique("Lang ") + "', 'en-US', 1");
+			int language = NewLanguage();
 			StationParameters p = StationParameters.AddRecord(appCon);
-			p.ID = MealTicketsTests.NewInstitution();
+			p.ID = NewInstitutionInState();
 			p.IntroductoryText = "Welcome";
 			p.DefaultLanguageId = language;
 			p.NumberOfMeals = 2;
@@ -303,7 +298,7 @@ namespace Welneria.Vtk.Tests
 		public void StationParametersListsAndMealTicketParameters()
 		{
 			StationParameters p = StationParameters.AddRecord(appCon);
-			p.ID = MealTicketsTests.NewInstitution();
+			p.ID = NewInstitutionInState();
 			p.NumberOfMeals = 2;
 			p.MealAuthorization = "L";
 			p.IsSundayMeal = true;
@@ -336,7 +331,7 @@ namespace Welneria.Vtk.Tests
 			Assert.Equal((ReturnStatusIndicator.Invalid, "Id"), (rs.Status, rs.PropertyName));
 			Assert.Throws<WelneriaValidationException>(() => p.Save());
 
-			p.ID = MealTicketsTests.NewInstitution();
+			p.ID = NewInstitutionInState();
 			p.MealAuthorization = "X";
 			Assert.Equal("MealAuthorization", p.Validate().PropertyName);
 			p.MealAuthorization = "L";
@@ -485,10 +480,10 @@ namespace Welneria.Vtk.Tests
 			Assert.Equal(100001, ((NameObjectCollection)hours.Get(0)).Get("Column1"));
 
 			// potential awards: hours served past the adult award, none given yet; a terminated volunteer only on request
-			int station = NewStation(), volunteer = MealTicketsTests.Insert("VtkVolunteers", "LastName, FirstName, Ver", "'" + Unique("Vol") + "', 'Ann', 1");
-			MealTicketsTests.Insert("VtkVolunteerStationProfiles", "StationFK, VolunteerFK, PriorYearsHoursServed, CurrentYearHoursServed, HoursLastAward, Ver",
+			int station = NewStation(), volunteer = Insert("VtkVolunteers", "LastName, FirstName, Ver", "'" + Unique("Vol") + "', 'Ann', 1");
+			Insert("VtkVolunteerStationProfiles", "StationFK, VolunteerFK, PriorYearsHoursServed, CurrentYearHoursServed, HoursLastAward, Ver",
 				station + ", " + volunteer + ", 99000, 1500, 0, 1");
-			MealTicketsTests.Insert("VtkVolunteerStationProfiles", "StationFK, VolunteerFK, PriorYearsHoursServed, HoursLastAward, TerminationDate, Ver",
+			Insert("VtkVolunteerStationProfiles", "StationFK, VolunteerFK, PriorYearsHoursServed, HoursLastAward, TerminationDate, Ver",
 				station + ", " + volunteer + ", 200000, 0, '2020-01-01', 1");
 			Func<string, int, (int, int)[]> potential = (type, terminated) => Award.GetQuickListBy_StationId(station, type, terminated, DateTime.Today).Tables[0]
 				.Rows.Cast<DataRow>().Where(r => (int)r["AwardId"] == adult.ID || (int)r["AwardId"] == youth.ID).Select(r => ((int)r["AwardId"], (int)r["TotalHoursServed"])).ToArray();

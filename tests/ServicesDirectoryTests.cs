@@ -2,32 +2,18 @@
 // against the SQL Server stand-in. Rows persist for the whole run: every test makes its own institution and unique names.
 using System;
 using System.Data;
-using System.Data.SqlClient;
 using Welneria.Vtk.Kernel.Common;
 using Welneria.Vtk.ServicesDirectory;
 using Xunit;
+using static Welneria.Vtk.Tests.TestRows;
 
 [Collection("Database")]
 public class ServicesDirectoryTests
 {
 	readonly ApplicationConnection appCon = new ApplicationConnection();
-	static int serial;
-
-	static string Unique(string prefix) { return prefix + " " + (Environment.TickCount % 100000) + "-" + (++serial); }
-
-	static int Scalar(string sql)
-	{
-		using (SqlConnection con = new SqlConnection(ApplicationConnection.GetConnectionString()))
-		using (SqlCommand cmd = new SqlCommand(sql, con))
-		{
-			con.Open();
-			return Convert.ToInt32(cmd.ExecuteScalar());
-		}
-	}
 
 	// Rows of other parts' tables (007) that the foreign-key checks look up.
-	static int NewInstitution() { return Scalar("INSERT INTO VtkInstitutions (NameOfInstitution, StationNumber, Ver) VALUES ('Services directory', '999', 1); SELECT SCOPE_IDENTITY()"); }
-	static int NewUser() { return Scalar("INSERT INTO VtkUsers (LastName, FirstName, Ver) VALUES ('Staff', 'Member', 1); SELECT SCOPE_IDENTITY()"); }
+	static int NewUser() { return Insert("VtkUsers", "LastName, FirstName, Ver", "'Staff', 'Member', 1"); }
 
 	int NewService()
 	{

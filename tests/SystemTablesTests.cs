@@ -4,6 +4,7 @@ using System.Linq;
 using Welneria.Vtk.Kernel.Common;
 using Welneria.Vtk.Kernel.Data.SystemTables;
 using Xunit;
+using static Welneria.Vtk.Tests.TestRows;
 using P = Welneria.Vtk.DataClasses.Parameters;
 using S = Welneria.Vtk.DataClasses.StoredProcedures;
 
@@ -13,7 +14,6 @@ namespace Welneria.Vtk.Tests
 	[Collection("Database")]
 	public class SystemTablesTests
 	{
-		static string U(int n) => Guid.NewGuid().ToString("N").Substring(0, n);
 		static string Nt() => "VHA\\" + U(10);
 		static ApplicationConnection Con() => new ApplicationConnection();
 		static DataRow[] Rows(DataSet ds) => ds.Tables[0].Rows.Cast<DataRow>().ToArray();

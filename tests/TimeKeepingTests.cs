@@ -1,12 +1,12 @@
 using System;
 using System.Data;
-using System.Data.SqlClient;
 using System.Linq;
 using Welneria.Fennodex.Utility;
 using Welneria.Vtk.DataClasses;
 using Welneria.Vtk.Kernel.Common;
 using Welneria.Vtk.TimeKeeping;
 using Xunit;
+using static Welneria.Vtk.Tests.TestRows;
 using P = Welneria.Vtk.DataClasses.Parameters;
 using S = Welneria.Vtk.DataClasses.StoredProcedures;
 
@@ -16,11 +16,7 @@ namespace Welneria.Vtk.Tests
 	[Collection("Database")]
 	public class TimeKeepingTests
 	{
-		static readonly ApplicationConnection appCon = new ApplicationConnection();
 		static readonly DateTime day = new DateTime(2024, 3, 5);
-		static int seq = (int)(DateTime.Now.Ticks / 10000000 % 1000);
-		static int Next() => System.Threading.Interlocked.Increment(ref seq);
-		static string U(string prefix) => MealTicketsTests.Unique(prefix);
 		// codes no other part's tests use: 'Q' and base-36 digits of a counter
 		static string Code(int digits)
 		{
@@ -31,17 +27,6 @@ namespace Welneria.Vtk.Tests
 			return code;
 		}
 
-		static object Scalar(string sql)
-		{
-			using (SqlConnection con = new SqlConnection(ApplicationConnection.GetConnectionString()))
-			{
-				con.Open();
-				return new SqlCommand(sql, con).ExecuteScalar();
-			}
-		}
-
-		static int[] Ids(DataSet ds) => ds.Tables[0].Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["ID"])).ToArray();
-
 		/// <summary>A station with its parameters, a volunteer with a profile there, and an organization, schedule and service,
 		/// made by plain SQL (their owners' parts test their classes).</summary>
 		class World
@@ -51,17 +36,17 @@ namespace Welneria.Vtk.Tests
 
 			public World(string scope = "N", int localStation = 0)
 			{
-				Station = MealTicketsTests.NewInstitution();
+				Station = NewInstitutionInState();
 				Scalar("INSERT INTO VtkVoluntaryStationParameters (InstitutionFK, MealAuthorization, Ver) VALUES (" + Station + ", 'L', 1)");
-				Volunteer = MealTicketsTests.Insert("VtkVolunteers", "LastName, FirstName, Ver", "'" + U("Hours") + "', 'Vera', 1");
-				Profile = MealTicketsTests.Insert("VtkVolunteerStationProfiles", "StationFK, VolunteerFK, EntryDate, Ver", Station + ", " + Volunteer + ", '2020-01-01', 1");
+				Volunteer = Insert("VtkVolunteers", "LastName, FirstName, Ver", "'" + Unique("Hours") + "', 'Vera', 1");
+				Profile = Insert("VtkVolunteerStationProfiles", "StationFK, VolunteerFK, EntryDate, Ver", Station + ", " + Volunteer + ", '2020-01-01', 1");
 				OrgCode = Code(2);
 				ScheduleCode = "R";
 				ServiceCode = Code(3);
-				Organization = MealTicketsTests.Insert("VtkVolunteerOrganizations", "Code, OrganizationName, Scope, StationFK, Ver",
-					"'" + OrgCode + "', '" + U("Org ") + "', '" + scope + "', " + (localStation == 0 ? "NULL" : localStation.ToString()) + ", 1");
-				Schedule = MealTicketsTests.Insert("VtkVolunteerScheduleWorkdays", "Code, Days, AppearsAs, Ver", "'R', 'Regular', 'Regular', 1");
-				Service = MealTicketsTests.Insert("VtkBenefitingServices", "Code, ServiceName, Scope, Ver", "N'" + ServiceCode + "', N'" + U("Service ") + "', N'N', 1");
+				Organization = Insert("VtkVolunteerOrganizations", "Code, OrganizationName, Scope, StationFK, Ver",
+					"'" + OrgCode + "', '" + Unique("Org ") + "', '" + scope + "', " + (localStation == 0 ? "NULL" : localStation.ToString()) + ", 1");
+				Schedule = Insert("VtkVolunteerScheduleWorkdays", "Code, Days, AppearsAs, Ver", "'R', 'Regular', 'Regular', 1");
+				Service = Insert("VtkBenefitingServices", "Code, ServiceName, Scope, Ver", "N'" + ServiceCode + "', N'" + Unique("Service ") + "', N'N', 1");
 			}
 
 			public VolunteerHours Hours(DateTime date, int hours)
@@ -186,7 +171,7 @@ namespace Welneria.Vtk.Tests
 			Assert.Equal("DateWorked", h.Validate().PropertyName);
 			h.DateWorked = day;
 
-			int local = MealTicketsTests.Insert("VtkVolunteerOrganizations", "Code, OrganizationName, Scope, StationFK, Ver", "'" + Code(2) + "', 'Local elsewhere', 'L', " + other.Station + ", 1");
+			int local = Insert("VtkVolunteerOrganizations", "Code, OrganizationName, Scope, StationFK, Ver", "'" + Code(2) + "', 'Local elsewhere', 'L', " + other.Station + ", 1");
 			h.OrganizationId = local;
 			Assert.Equal("[Relations Check]", h.Validate().PropertyName);
 			h.OrganizationId = w.Organization;
@@ -323,7 +308,7 @@ namespace Welneria.Vtk.Tests
 			Assert.Equal((w.Profile, w.Organization, w.Schedule, w.Service, w.OrgCode + "R" + w.ServiceCode, false, 1),
 				(loaded.StationProfileId, loaded.OrganizationId, loaded.WorkdayScheduleId, loaded.BenefitingServiceId, loaded.CombinationCode, loaded.IsInactive, loaded.Version));
 
-			int schedule = MealTicketsTests.Insert("VtkVolunteerScheduleWorkdays", "Code, Days, AppearsAs, Ver", "'D', 'Days', 'Days', 1");
+			int schedule = Insert("VtkVolunteerScheduleWorkdays", "Code, Days, AppearsAs, Ver", "'D', 'Days', 'Days', 1");
 			loaded.WorkdayScheduleId = schedule;
 			loaded.IsInactive = true;
 			loaded.Save();
@@ -340,7 +325,7 @@ namespace Welneria.Vtk.Tests
 		{
 			World w = new World();
 			CombinationAssignment active = w.Assignment(), inactive = w.Assignment();
-			int games = MealTicketsTests.Insert("VtkBenefitingServices", "Code, ServiceName, Scope, Ver", "N'" + Code(3) + "', N'" + U("Games ") + "', N'N', 1");
+			int games = Insert("VtkBenefitingServices", "Code, ServiceName, Scope, Ver", "N'" + Code(3) + "', N'" + Unique("Games ") + "', N'N', 1");
 			string gamesCode = (string)Scalar("SELECT Code FROM VtkBenefitingServices WHERE Id = " + games);
 			inactive.BenefitingServiceId = games;
 			inactive.IsInactive = true;
@@ -379,11 +364,11 @@ namespace Welneria.Vtk.Tests
 			Assert.Equal("OrganizationId", Assert.Throws<WelneriaValidationException>(() => c.Save()).PropertyName);
 
 			// Save sets the combination code, then checks the relations
-			c.OrganizationId = MealTicketsTests.Insert("VtkVolunteerOrganizations", "Code, OrganizationName, Scope, StationFK, Ver", "'" + Code(2) + "', 'Local elsewhere', 'L', " + other.Station + ", 1");
+			c.OrganizationId = Insert("VtkVolunteerOrganizations", "Code, OrganizationName, Scope, StationFK, Ver", "'" + Code(2) + "', 'Local elsewhere', 'L', " + other.Station + ", 1");
 			Assert.StartsWith("Current station is not associated with the local organization", Assert.Throws<WelneriaValidationException>(() => c.Save()).Message);
 			c.OrganizationId = w.Organization;
-			c.BenefitingServiceId = MealTicketsTests.Insert("VtkBenefitingServices", "Code, ServiceName, Scope, Ver", "N'135A', N'" + U("Service ") + "', N'N', 1");
-			c.WorkdayScheduleId = MealTicketsTests.Insert("VtkVolunteerScheduleWorkdays", "Code, Days, AppearsAs, Ver", "'W', 'Weekends', 'Weekends', 1");
+			c.BenefitingServiceId = Insert("VtkBenefitingServices", "Code, ServiceName, Scope, Ver", "N'135A', N'" + Unique("Service ") + "', N'N', 1");
+			c.WorkdayScheduleId = Insert("VtkVolunteerScheduleWorkdays", "Code, Days, AppearsAs, Ver", "'W', 'Weekends', 'Weekends', 1");
 			Assert.StartsWith("Service Code '135A' must be paired", Assert.Throws<WelneriaValidationException>(() => c.Save()).Message);
 			Assert.Equal(0, c.ID);
 

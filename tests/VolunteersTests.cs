@@ -1,10 +1,10 @@
 using System;
 using System.Data;
-using System.Data.SqlClient;
 using System.Linq;
 using Welneria.Vtk.Kernel.Common;
 using Welneria.Vtk.TimeKeeping;
 using Xunit;
+using static Welneria.Vtk.Tests.TestRows;
 
 namespace Welneria.Vtk.Tests
 {
@@ -12,35 +12,15 @@ namespace Welneria.Vtk.Tests
 	[Collection("Database")]
 	public class VolunteersTests
 	{
-		static readonly ApplicationConnection appCon = new ApplicationConnection();
-		static int seq = (int)(DateTime.Now.Ticks / 10000000 % 100000);
-		static string Unique(string prefix) => prefix + System.Threading.Interlocked.Increment(ref seq);
-		static string NewSsn() => (800000000 + System.Threading.Interlocked.Increment(ref seq)).ToString();
+		static string NewSsn() => (800000000 + Next()).ToString();
 
-		// rows of other parts' tables, by plain SQL
-		static object Scalar(string sql)
-		{
-			using (SqlConnection con = new SqlConnection(ApplicationConnection.GetConnectionString()))
-			{
-				con.Open();
-				return new SqlCommand(sql, con).ExecuteScalar();
-			}
-		}
-
-		static int Insert(string table, string columns, string values)
-		{
-			Scalar("INSERT INTO " + table + " (" + columns + ") VALUES (" + values + ")");
-			return Convert.ToInt32(Scalar("SELECT MAX(Id) FROM " + table));
-		}
-
-		static int NewState() => Insert("VtkState", "StateName, Abbreviation, Ver", "'" + Unique("State ") + "', 'ZZ', 1");
+		// a station with its parameters, by plain SQL
 		static int NewStation()
 		{
-			int station = Insert("VtkInstitutions", "NameOfInstitution, StationNumber, Ver", "'" + Unique("Hospital ") + "', '" + Unique("V") + "', 1");
+			int station = NewInstitution();
 			Scalar("INSERT INTO VtkVoluntaryStationParameters (InstitutionFK, Ver) VALUES (" + station + ", 1)");
 			return station;
 		}
-		static int NewLanguage() => Insert("VtkLanguages", "LanguageName, Culture, Ver", "'" + Unique("Lang") + "', 'en-US', 1");
 
 		static Volunteer NewVolunteer(string lastName, string firstName = "Ann")
 		{

@@ -17,6 +17,7 @@ using System.Xml;
 using Welneria.Vtk.Kernel.Common;
 using Welneria.Vtk.WebControlLibrary;
 using Xunit;
+using static Welneria.Vtk.Tests.TestRows;
 
 namespace Welneria.Vtk.Tests
 {
@@ -28,24 +29,16 @@ namespace Welneria.Vtk.Tests
 	{
 		static readonly Lazy<WebHost> host = new Lazy<WebHost>(WebHost.Start);
 
-		static string U(int n) => Guid.NewGuid().ToString("N").Substring(0, n);
-
-		static int Insert(string sql, string table)
-		{
-			ApplicationConnection.ExecuteNonQuery(sql);
-			return (int)ApplicationConnection.ExecuteQuery("SELECT MAX(Id) AS Id FROM " + table, table).Tables[0].Rows[0]["Id"];
-		}
-
-		static int Station(string number) => Insert("INSERT INTO VtkInstitutions (NameOfInstitution, StationNumber) VALUES ('Station " + number + "', '" + number + "')", "VtkInstitutions");
+		static int Station(string number) => Insert("VtkInstitutions", "NameOfInstitution, StationNumber", "'Station " + number + "', '" + number + "'");
 
 		/// <summary>A user (NT name DOM\..) with the given roles at the given stations.</summary>
 		static string User(int? defaultStation, params (int station, string role)[] roles)
 		{
 			string nt = "DOM\\" + U(10);
-			int user = Insert("INSERT INTO VtkUsers (NtUserName, LastName, FirstName, DefaultInstitutionFK) VALUES ('" + nt + "', 'Web', 'User', " + (defaultStation?.ToString() ?? "NULL") + ")", "VtkUsers");
+			int user = Insert("VtkUsers", "NtUserName, LastName, FirstName, DefaultInstitutionFK", "'" + nt + "', 'Web', 'User', " + (defaultStation?.ToString() ?? "NULL"));
 			foreach (var (station, role) in roles)
 			{
-				int roleId = Insert("INSERT INTO VtkRoles (RoleName) VALUES ('" + role + "')", "VtkRoles");
+				int roleId = Insert("VtkRoles", "RoleName", "'" + role + "'");
 				ApplicationConnection.ExecuteNonQuery("INSERT INTO VtkUserRoles (InstitutionFK, UserFK, RoleFK) VALUES (" + station + ", " + user + ", " + roleId + ")");
 			}
 			return nt;

@@ -1,30 +1,25 @@
 // Stand-in for Microsoft SQL Server (TDS 7.4 over in-memory SQLite): the T-SQL translator.
 //
-// The T-SQL subset that the stand-in runs (what the schema script and the code's SQL text may use):
-//   Batches separated by GO lines (in script files). Comments -- and /* */. [brackets], "quotes", dbo. prefixes, N'..'.
-//   CREATE TABLE with int, bigint, smallint, tinyint, bit, money, smallmoney, decimal/numeric(p,s), float, real,
-//     datetime, smalldatetime, date, char/varchar/nchar/nvarchar(n|max), text, ntext, varbinary, uniqueidentifier,
-//     IDENTITY(s,i), PRIMARY KEY [CLUSTERED], UNIQUE, NULL/NOT NULL, DEFAULT, CHECK, REFERENCES (not enforced),
-//     computed columns `Col AS (expr)`; CREATE INDEX; CREATE VIEW; DROP TABLE/VIEW/PROCEDURE [IF EXISTS].
-//   CREATE [OR ALTER] PROCEDURE name @p type [= default] [OUTPUT], ... AS [BEGIN] ... [END] with statements:
+// The T-SQL subset that the stand-in runs (what the schema script and the code's SQL text use):
+//   Batches separated by GO lines (in script files). Comments -- and /* */. [brackets], dbo. prefixes, N'..'.
+//   CREATE TABLE with int, smallint, tinyint, bit, money, datetime, smalldatetime, char/varchar/nchar/nvarchar(n|max),
+//     IDENTITY(s,i), PRIMARY KEY [CLUSTERED], table-level CONSTRAINT .. PRIMARY KEY, NULL/NOT NULL, DEFAULT,
+//     REFERENCES (not enforced), computed columns `Col AS (expr)`; CREATE VIEW name AS SELECT ...
+//   CREATE PROCEDURE name @p type [= default] [OUTPUT], ... AS [BEGIN] ... [END] with statements:
 //     SELECT (result sets), INSERT, UPDATE, DELETE, DECLARE @x type [= expr], SET @x = expr | (SELECT ...),
-//     SELECT @x = col, ... FROM ..., IF cond stmt|BEGIN..END [ELSE ...], WHILE cond stmt (BREAK), RETURN [expr],
-//     EXEC[UTE] [@rc =] proc args [OUTPUT], RAISERROR('msg', 16, 1), THROW n, 'msg', s; ignored: SET NOCOUNT/ANSI_..,
-//     PRINT, BEGIN/COMMIT/ROLLBACK TRAN inside procedures. #temp tables (dropped when the batch or procedure ends).
+//     SELECT @x = col, ... FROM ..., IF cond stmt|BEGIN..END [ELSE ...], RETURN [expr], EXEC proc arg, ...;
+//     ignored: SET NOCOUNT ON, BEGIN/COMMIT TRAN inside procedures.
 //   Batches sent by clients: the same statements; a procedure called by name without EXEC ("spS_X 1, 'a'").
-//   Expressions: `+` adds numbers and concatenates strings (NULL + x = NULL), TOP n / TOP (n) (-> LIMIT),
-//     ISNULL, COALESCE, NULLIF, GETDATE(), GETUTCDATE(), CONVERT(type, x [, style 101/103/110/112/120/121/23/108/126]),
-//     CAST(x AS type), YEAR/MONTH/DAY, DATEPART/DATENAME/DATEDIFF/DATEADD, LEN, DATALENGTH, SUBSTRING, CHARINDEX,
-//     LEFT, RIGHT, UPPER, LOWER, LTRIM, RTRIM, REPLACE, REPLICATE, SPACE, ABS, ROUND, FLOOR, CEILING, NEWID(),
-//     ISNUMERIC, OBJECT_ID, SUSER_SNAME() (-> 'sa'), DB_NAME(), STRING_AGG(x, sep) [WITHIN GROUP (ORDER BY ..)], @@VERSION, @@IDENTITY, SCOPE_IDENTITY(),
-//     @@ROWCOUNT, @@ERROR, @@TRANCOUNT, WITH (NOLOCK) hints (dropped), 'MM/dd/yyyy' and 'yyyy-MM-dd' date literals.
+//   Expressions: `+` adds numbers and concatenates strings (NULL + x = NULL), TOP n (-> LIMIT), ISNULL, GETDATE(),
+//     CONVERT(type, x [, style 101/120]), CAST(x AS type), YEAR/MONTH, DATEDIFF(year, ..), DATEADD(day|month, ..), LEN,
+//     CHARINDEX, LEFT, RIGHT, UPPER, LOWER, RTRIM, REPLACE, STRING_AGG(x, sep) [WITHIN GROUP (ORDER BY ..)],
+//     @@VERSION, SCOPE_IDENTITY(), 'MM/dd/yyyy' and 'yyyy-MM-dd' date literals.
 //   Dates are stored as text 'yyyy-MM-dd HH:mm:ss.fff'; string comparisons on char columns ignore case.
 //   Result columns carry the declared type of a table/view column, of a CAST/CONVERT, of a @variable, or of the
 //     money/decimal/varchar column in an arithmetic expression; else the type of the values (integer -> int,
 //     real -> float, text -> nvarchar). For ExecuteXmlReader return one column CAST(... AS xml) built with STRING_AGG.
-// Not supported: cursors, table variables, TRY/CATCH, MERGE, FOR XML, UPDATE/DELETE with FROM joins, functions.
+// Not supported: anything not listed (WHILE, TRY/CATCH, #temp tables, table variables, cursors, ALTER/DROP, functions ...).
 // Foreign keys are kept in the schema but not enforced. SQLite's message for a failing statement goes to stderr.
-using System.Globalization;
 using System.Text;
 using System.Text.RegularExpressions;
 
@@ -53,20 +48,15 @@ public static class TSql
 {
 	public static readonly HashSet<string> Keywords = new(StringComparer.OrdinalIgnoreCase)
 	{
-		"ADD","ALL","ALTER","AND","ANY","AS","ASC","BEGIN","BETWEEN","BREAK","BY","CASCADE","CASE","CHECK","CLUSTERED","COALESCE",
-		"COLLATE","COLUMN","COMMIT","CONSTRAINT","CONTINUE","CONVERT","CREATE","CROSS","CURRENT_TIMESTAMP","CURRENT_USER","CURSOR",
-		"DECLARE","DEFAULT","DELETE","DESC","DISTINCT","DROP","ELSE","END","ESCAPE","EXCEPT","EXEC","EXECUTE","EXISTS","FETCH","FOR",
-		"FOREIGN","FROM","FULL","FUNCTION","GRANT","GROUP","HAVING","IDENTITY","IF","IN","INDEX","INNER","INSERT","INTERSECT","INTO",
-		"IS","JOIN","KEY","LEFT","LIKE","NOCHECK","NONCLUSTERED","NOT","NULL","NULLIF","OF","OFF","ON","OPTION","OR","ORDER","OUTER",
-		"OVER","PERCENT","PRIMARY","PRINT","PROC","PROCEDURE","RAISERROR","REFERENCES","RETURN","RIGHT","ROLLBACK","SAVE","SELECT",
-		"SET","TABLE","THEN","TOP","TRAN","TRANSACTION","TRUNCATE","UNION","UNIQUE","UPDATE","USE","VALUES","VIEW","WHEN","WHERE",
-		"WHILE","WITH","LIMIT","AUTOINCREMENT","NOCASE","GENERATED","ALWAYS","VIRTUAL","OUTPUT","OUT","THROW","PARTITION","ROWS","GO",
+		"AND","AS","BEGIN","BETWEEN","BY","CASE","COMMIT","CONSTRAINT","CONVERT","CREATE","DECLARE","DEFAULT","DELETE","DESC",
+		"DISTINCT","ELSE","END","EXEC","EXISTS","FROM","GROUP","HAVING","IDENTITY","IF","IN","INNER","INSERT","INTO","IS","JOIN","KEY",
+		"LEFT","LIKE","NOT","NULL","ON","OR","ORDER","OUTER","PRIMARY","PROCEDURE","REFERENCES","RETURN","RIGHT","SELECT","SET","TABLE",
+		"THEN","TOP","TRAN","UPDATE","VALUES","WHEN","WHERE","WITH","LIMIT","OUTPUT",
 	};
 
 	static readonly HashSet<string> StatementStarts = new(StringComparer.OrdinalIgnoreCase)
 	{
-		"SELECT","INSERT","UPDATE","DELETE","DECLARE","SET","IF","WHILE","BEGIN","END","ELSE","RETURN","EXEC","EXECUTE","PRINT",
-		"RAISERROR","THROW","CREATE","DROP","ALTER","TRUNCATE","COMMIT","ROLLBACK","GRANT","BREAK","CONTINUE","SAVE","USE",
+		"SELECT","INSERT","UPDATE","DELETE","DECLARE","SET","IF","BEGIN","END","ELSE","RETURN","EXEC","CREATE","COMMIT",
 	};
 
 	// ---------------------------------------------------------------- tokens
@@ -96,29 +86,24 @@ public static class TSql
 				}
 				list.Add(new Tok(TK.Str, sb.ToString())); continue;
 			}
-			if (c == '[' || c == '"')
+			if (c == '[')
 			{
-				char close = c == '[' ? ']' : '"';
-				int e = s.IndexOf(close, i + 1);
+				int e = s.IndexOf(']', i + 1);
 				if (e < 0) e = s.Length;
 				list.Add(new Tok(TK.QIdent, s[(i + 1)..e])); i = e + 1; continue;
 			}
 			if (char.IsDigit(c) || c == '.' && i + 1 < s.Length && char.IsDigit(s[i + 1]))
 			{
 				int st = i;
-				if (c == '0' && i + 1 < s.Length && (s[i + 1] == 'x' || s[i + 1] == 'X')) { i += 2; while (i < s.Length && Uri.IsHexDigit(s[i])) i++; }
-				else
-				{
-					while (i < s.Length && (char.IsDigit(s[i]) || s[i] == '.')) i++;
-					if (i < s.Length && (s[i] == 'e' || s[i] == 'E') && i + 1 < s.Length && (char.IsDigit(s[i + 1]) || s[i + 1] is '-' or '+')) { i += 2; while (i < s.Length && char.IsDigit(s[i])) i++; }
-				}
+				while (i < s.Length && (char.IsDigit(s[i]) || s[i] == '.')) i++;
+				if (i < s.Length && (s[i] == 'e' || s[i] == 'E') && i + 1 < s.Length && (char.IsDigit(s[i + 1]) || s[i + 1] is '-' or '+')) { i += 2; while (i < s.Length && char.IsDigit(s[i])) i++; }
 				list.Add(new Tok(TK.Num, s[st..i])); continue;
 			}
-			if (c == '@' || char.IsLetter(c) || c == '_' || c == '#')
+			if (c == '@' || char.IsLetter(c) || c == '_')
 			{
 				int st = i; i++;
 				if (c == '@' && i < s.Length && s[i] == '@') i++;
-				while (i < s.Length && (char.IsLetterOrDigit(s[i]) || s[i] is '_' or '$' or '#' or '@')) i++;
+				while (i < s.Length && (char.IsLetterOrDigit(s[i]) || s[i] == '_')) i++;
 				string w = s[st..i];
 				list.Add(w.StartsWith("@@") ? new Tok(TK.SysVar, w.ToUpperInvariant()) : w.StartsWith('@') ? new Tok(TK.Var, w.ToLowerInvariant()) : new Tok(TK.Ident, w));
 				continue;
@@ -132,7 +117,7 @@ public static class TSql
 				case '.': list.Add(new Tok(TK.Dot, ".")); i++; continue;
 			}
 			string two = i + 1 < s.Length ? s.Substring(i, 2) : "";
-			if (two is "<=" or ">=" or "<>" or "!=" or "!<" or "!>" or "||" or "+=" or "-=")
+			if (two is "<=" or ">=" or "<>" or "!=")
 			{ list.Add(new Tok(TK.Op, two)); i += 2; continue; }
 			list.Add(new Tok(TK.Op, c.ToString())); i++;
 		}
@@ -140,7 +125,7 @@ public static class TSql
 	}
 
 	static readonly Regex UsDate = new(@"^\s*\d{1,2}/\d{1,2}/\d{4}(\s+\d{1,2}:\d{2}(:\d{2}(\.\d+)?)?\s*([AaPp][Mm])?)?\s*$");
-	static readonly Regex IsoDate = new(@"^\s*\d{4}-\d{2}-\d{2}([ T]\d{2}:\d{2}(:\d{2}(\.\d+)?)?)?\s*$");
+	static readonly Regex IsoDate = new(@"^\s*\d{4}-\d{2}-\d{2}( \d{2}:\d{2}(:\d{2}(\.\d+)?)?)?\s*$");
 
 	/// <summary>Text of one token for SQLite.</summary>
 	public static string Emit(Tok t) => t.K switch
@@ -150,13 +135,6 @@ public static class TSql
 		TK.Ident => Keywords.Contains(t.T) ? t.T : "[" + t.T + "]",
 		_ => t.T
 	};
-
-	public static string Emit(IEnumerable<Tok> toks)
-	{
-		var sb = new StringBuilder();
-		foreach (var t in toks) { if (sb.Length > 0) sb.Append(' '); sb.Append(Emit(t)); }
-		return sb.ToString();
-	}
 
 	// ---------------------------------------------------------------- tree
 
@@ -214,8 +192,6 @@ public static class TSql
 	{
 		int i = 0;
 		var tree = Tree(toks, ref i, false);
-		if (tree.Count > 1 && tree[0].IsTok(t => t.Is("INSERT")) && !tree[1].IsTok(t => t.Is("INTO"))) tree.Insert(1, T("INTO"));
-		if (tree.Count > 1 && tree[0].IsTok(t => t.Is("DELETE")) && !tree[1].IsTok(t => t.Is("FROM"))) tree.Insert(1, T("FROM"));
 		var sb = new StringBuilder();
 		Flatten(Level(tree), sb);
 		return sb.ToString().Trim();
@@ -258,27 +234,10 @@ public static class TSql
 			if ((t.Is("dbo") || t.K == TK.QIdent && t.T.Equals("dbo", StringComparison.OrdinalIgnoreCase)) && next != null && next.IsTok(x => x.K == TK.Dot)) { i++; continue; }
 			if (t.K == TK.SysVar)
 			{
-				o.Add(t.T switch
-				{
-					"@@VERSION" => T("Microsoft SQL Server 2012 - 11.0.3128.0 (stand-in: TDS 7.4 over SQLite " + Funcs.SqliteVersion + ")", TK.Str),
-					"@@IDENTITY" => T("last_insert_rowid()", TK.Op),
-					"@@ROWCOUNT" => T("tsql_rowcount()", TK.Op),
-					"@@SERVERNAME" => T("STANDIN", TK.Str),
-					_ => T("0", TK.Num)
-				});
+				o.Add(T("Microsoft SQL Server 2012 - 11.0.3128.0 (stand-in: TDS 7.4 over SQLite " + Funcs.SqliteVersion + ")", TK.Str));
 				continue;
 			}
-			if (t.Is("TOP") && next != null)
-			{
-				var count = next.Paren ? next.Kids : new List<Node> { next };
-				i++;
-				if (i + 1 < nodes.Count && nodes[i + 1].IsTok(x => x.Is("PERCENT"))) i++;
-				else { var sb = new StringBuilder(); Flatten(count, sb); limit = sb.ToString(); }
-				continue;
-			}
-			if (t.Is("WITH") && next != null && next.Paren && next.Kids.Count > 0 && next.Kids[0].IsTok(x => x.Is("NOLOCK") || x.Is("ROWLOCK") || x.Is("UPDLOCK") || x.Is("READPAST") || x.Is("HOLDLOCK")))
-			{ i++; continue; }
-			if (t.Is("CURRENT_TIMESTAMP")) { o.Add(T("tsql_now()", TK.Op)); continue; }
+			if (t.Is("TOP") && next != null) { limit = next.Tok.T; i++; continue; }
 			if (IsFunc(n, next))
 			{
 				var args = SplitArgs(next.Kids);
@@ -286,26 +245,14 @@ public static class TSql
 				Node rewritten = name switch
 				{
 					"ISNULL" => Fn("ifnull", args.ToArray()),
-					"GETDATE" or "GETUTCDATE" or "SYSDATETIME" => T("tsql_now()", TK.Op),
+					"GETDATE" => T("tsql_now()", TK.Op),
 					"SCOPE_IDENTITY" => T("last_insert_rowid()", TK.Op),
 					"LEN" => Fn("tsql_len", args.ToArray()),
-					"DATALENGTH" => Fn("length", args.ToArray()),
-					"SUBSTRING" => Fn("substr", args.ToArray()),
 					"CHARINDEX" => Fn("tsql_charindex", args.ToArray()),
 					"LEFT" => Fn("tsql_left", args.ToArray()),
 					"RIGHT" => Fn("tsql_right", args.ToArray()),
-					"NEWID" => T("tsql_newid()", TK.Op),
-					"SUSER_SNAME" or "SUSER_NAME" or "USER_NAME" or "HOST_NAME" or "APP_NAME" => T("sa", TK.Str),
-					"DB_NAME" => T("Vtk", TK.Str),
-					"OBJECT_ID" => Fn("tsql_object_id", args.ToArray()),
-					"ISNUMERIC" => Fn("tsql_isnumeric", args.ToArray()),
-					"FLOOR" => Fn("tsql_floor", args.ToArray()),
-					"CEILING" => Fn("tsql_ceiling", args.ToArray()),
-					"REPLICATE" => Fn("tsql_replicate", args.ToArray()),
-					"SPACE" => Fn("tsql_replicate", new List<Node> { T(" ", TK.Str) }, args[0]),
-					"COUNT_BIG" => Fn("count", args.ToArray()),
-					"YEAR" or "MONTH" or "DAY" => Fn("tsql_datepart", new List<Node> { T(name.ToLowerInvariant(), TK.Str) }, args[0]),
-					"DATEPART" or "DATENAME" or "DATEDIFF" or "DATEADD" =>
+					"YEAR" or "MONTH" => Fn("tsql_datepart", new List<Node> { T(name.ToLowerInvariant(), TK.Str) }, args[0]),
+					"DATEDIFF" or "DATEADD" =>
 						Fn("tsql_" + name.ToLowerInvariant(), new[] { new List<Node> { T(args[0][0].Tok.T.ToLowerInvariant(), TK.Str) } }.Concat(args.Skip(1)).ToArray()),
 					"CONVERT" => Fn("tsql_convert", new[] { new List<Node> { T(TypeText(args[0]), TK.Str) } }.Concat(args.Skip(1)).ToArray()),
 					"CAST" => CastNode(next.Kids),
@@ -335,7 +282,7 @@ public static class TSql
 	{
 		i++;
 		var inner = new List<Node>(args[0]) { T(",", TK.Comma) };
-		inner.AddRange(args.Count > 1 ? args[1] : new List<Node> { T(",", TK.Str) });
+		inner.AddRange(args[1]);
 		if (i + 2 < nodes.Count && nodes[i + 1].IsTok(t => t.Is("WITHIN")) && nodes[i + 2].IsTok(t => t.Is("GROUP")) && i + 3 < nodes.Count && nodes[i + 3].Paren)
 		{
 			inner.AddRange(nodes[i + 3].Kids);
@@ -352,7 +299,7 @@ public static class TSql
 	/// <summary>Reads one operand (unary signs, a name chain, a call, a group) starting at i; returns its end.</summary>
 	static int Operand(List<Node> n, int i)
 	{
-		while (i < n.Count && n[i].IsTok(t => t.IsOp("-") || t.IsOp("+") || t.IsOp("~"))) i++;
+		while (i < n.Count && n[i].IsTok(t => t.IsOp("-") || t.IsOp("+"))) i++;
 		if (i >= n.Count || !StartsOperand(n[i])) return -1;
 		i++;
 		while (i + 1 < n.Count && n[i].IsTok(t => t.K == TK.Dot)) i += 2;
@@ -370,7 +317,7 @@ public static class TSql
 			bool prevOperand = o.Count > 0 && (o[^1].Tok == null || o[^1].Tok.K is TK.Str or TK.Num or TK.Var or TK.QIdent || o[^1].Tok.K == TK.Ident && !Keywords.Contains(o[^1].Tok.T));
 			int end = prevOperand ? -1 : Operand(n, i);
 			if (end < 0) { o.Add(n[i++]); continue; }
-			// term := operand ((* / % ||) operand)*; sum := term ((+|-) term)*
+			// term := operand ((* / %) operand)*; sum := term ((+|-) term)*
 			var terms = new List<List<Node>>(); var ops = new List<string>();
 			int p = i;
 			while (true)
@@ -381,7 +328,7 @@ public static class TSql
 					int e = Operand(n, p);
 					if (e < 0) break;
 					p = e;
-					if (p < n.Count && n[p].IsTok(t => t.IsOp("*") || t.IsOp("/") || t.IsOp("%") || t.IsOp("||")) && Operand(n, p + 1) > 0) { p++; continue; }
+					if (p < n.Count && n[p].IsTok(t => t.IsOp("*") || t.IsOp("/") || t.IsOp("%")) && Operand(n, p + 1) > 0) { p++; continue; }
 					break;
 				}
 				terms.Add(n.GetRange(ts, p - ts));
@@ -421,8 +368,7 @@ public static class TSql
 		while (p < toks.Count && toks[p].K == TK.Semi) p++;
 		if (p >= toks.Count) return new Stmt { Kind = "NOOP" };
 		var t = toks[p];
-		if (t.Is("BEGIN") && p + 1 < toks.Count && (toks[p + 1].Is("TRAN") || toks[p + 1].Is("TRANSACTION")))
-		{ p += 2; if (p < toks.Count && toks[p].K == TK.Ident && !StatementStarts.Contains(toks[p].T)) p++; return new Stmt { Kind = "NOOP" }; }
+		if (t.Is("BEGIN") && p + 1 < toks.Count && toks[p + 1].Is("TRAN")) { p += 2; return new Stmt { Kind = "NOOP" }; }
 		if (t.Is("BEGIN"))
 		{
 			p++;
@@ -435,21 +381,20 @@ public static class TSql
 			p++;
 			return block;
 		}
-		if (t.Is("IF") || t.Is("WHILE"))
+		if (t.Is("IF"))
 		{
 			p++;
-			var s = new Stmt { Kind = t.T.ToUpperInvariant(), Toks = Collect(toks, ref p, "IF") };
+			var s = new Stmt { Kind = "IF", Toks = Collect(toks, ref p, "IF") };
 			s.Then = Statement(toks, ref p);
 			while (p < toks.Count && toks[p].K == TK.Semi) p++;
-			if (t.Is("IF") && p < toks.Count && toks[p].Is("ELSE")) { p++; s.Else = Statement(toks, ref p); }
+			if (p < toks.Count && toks[p].Is("ELSE")) { p++; s.Else = Statement(toks, ref p); }
 			return s;
 		}
 		var stmtToks = new List<Tok> { t };
 		p++;
 		stmtToks.AddRange(Collect(toks, ref p, t.T.ToUpperInvariant()));
-		string kind = t.K == TK.Ident ? t.T.ToUpperInvariant() : "SQL";
-		if (kind == "EXECUTE") kind = "EXEC";
-		if (kind is "COMMIT" or "ROLLBACK" or "PRINT" or "USE" or "GRANT" or "SAVE") kind = "NOOP";
+		string kind = t.T.ToUpperInvariant();
+		if (kind == "COMMIT") kind = "NOOP";
 		return new Stmt { Kind = kind, Toks = stmtToks };
 	}
 
@@ -458,7 +403,7 @@ public static class TSql
 	{
 		var res = new List<Tok>();
 		int depth = 0, caseDepth = 0;
-		bool sawSelect = false, sawSet = false;
+		bool sawSet = false;
 		while (p < toks.Count)
 		{
 			var t = toks[p];
@@ -467,14 +412,8 @@ public static class TSql
 				if (t.K == TK.Semi) break;
 				if (t.K == TK.Ident && StatementStarts.Contains(t.T))
 				{
-					var prev = res.Count > 0 ? res[^1] : null;
-					bool part = t.Is("SELECT") && (first == "INSERT" && !sawSelect && !res.Any(x => x.Is("VALUES")) || prev != null && (prev.Is("UNION") || prev.Is("ALL") || prev.Is("EXCEPT") || prev.Is("INTERSECT")))
-						|| t.Is("SET") && first == "UPDATE" && !sawSet
-						|| t.Is("SELECT") && first == "CREATE"
-						|| (t.Is("DELETE") || t.Is("UPDATE")) && prev != null && prev.Is("ON");
-					if (!part) break;
-					if (t.Is("SELECT")) sawSelect = true;
-					if (t.Is("SET")) sawSet = true;
+					if (!(t.Is("SET") && first == "UPDATE" && !sawSet)) break;
+					sawSet = true;
 				}
 			}
 			if (t.K == TK.LP) depth++;
@@ -508,7 +447,6 @@ public static class TSql
 	public static SqlType ReadType(List<Tok> toks, ref int i)
 	{
 		var sb = new StringBuilder(toks[i++].T);
-		if (i < toks.Count && toks[i].Is("PRECISION")) i++;
 		if (i < toks.Count && toks[i].K == TK.LP)
 		{
 			sb.Append('(');
@@ -516,15 +454,15 @@ public static class TSql
 			i++;
 			sb.Append(')');
 		}
-		return SqlType.Parse(sb.ToString().Replace("(max)", "", StringComparison.OrdinalIgnoreCase).Replace("(MAX)", ""));
+		return SqlType.Parse(sb.ToString().Replace("(max)", "", StringComparison.OrdinalIgnoreCase));
 	}
 }
 
 /// <summary>One parsed T-SQL statement.</summary>
 public sealed class Stmt
 {
-	public string Kind;           // BLOCK IF WHILE SELECT INSERT UPDATE DELETE DECLARE SET RETURN EXEC CREATE DROP ... NOOP
-	public List<Tok> Toks;        // the statement (for IF/WHILE: the condition)
+	public string Kind;           // BLOCK IF SELECT INSERT UPDATE DELETE DECLARE SET RETURN EXEC CREATE NOOP, or a procedure's name
+	public List<Tok> Toks;        // the statement (for IF: the condition)
 	public Stmt Then, Else;
 	public List<Stmt> Block;
 }

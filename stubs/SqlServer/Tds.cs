@@ -13,9 +13,8 @@ public sealed class SqlType
 	public int Length = -1;            // char length, -1 = max / not given
 	public byte Precision = 18, Scale;
 
-	public static readonly SqlType Int = new() { Name = "int" }, BigInt = new() { Name = "bigint" },
-		Float = new() { Name = "float" }, NVarChar = new() { Name = "nvarchar" }, VarBinary = new() { Name = "varbinary" },
-		DateTime = new() { Name = "datetime" }, Bit = new() { Name = "bit" };
+	public static readonly SqlType Int = new() { Name = "int" }, Float = new() { Name = "float" },
+		NVarChar = new() { Name = "nvarchar" }, DateTime = new() { Name = "datetime" }, Bit = new() { Name = "bit" };
 
 	public static SqlType Parse(string text)
 	{
@@ -23,30 +22,27 @@ public sealed class SqlType
 		var t = new SqlType();
 		int p = text.IndexOf('(');
 		t.Name = (p < 0 ? text : text[..p]).Trim();
-		if (t.Name == "integer") t.Name = "int";
-		if (t.Name == "numeric") t.Name = "decimal";
-		if (t.Name is "double" or "double precision") t.Name = "float";
+		if (t.Name == "integer") t.Name = "int";   // the declared type of an IDENTITY column in SQLite
 		if (p >= 0)
 		{
 			var args = text[(p + 1)..].TrimEnd(')').Split(',');
 			if (t.Name == "decimal") { t.Precision = byte.Parse(args[0].Trim()); t.Scale = args.Length > 1 ? byte.Parse(args[1].Trim()) : (byte)0; }
 			else if (int.TryParse(args[0].Trim(), out int n)) t.Length = n;
 		}
-		if (t.Name == "money" || t.Name == "smallmoney") { t.Precision = 19; t.Scale = 4; }
+		if (t.Name == "money") { t.Precision = 19; t.Scale = 4; }
 		return t;
 	}
 
-	public bool IsInteger => Name is "int" or "smallint" or "tinyint" or "bigint";
-	public bool IsNumeric => IsInteger || Name is "bit" or "money" or "smallmoney" or "decimal" or "float" or "real";
-	public bool IsDate => Name is "datetime" or "smalldatetime" or "date" or "datetime2" or "time" or "datetimeoffset";
-	public bool IsBinary => Name is "varbinary" or "binary" or "image" or "timestamp" or "rowversion";
-	public bool IsString => !IsNumeric && !IsDate && !IsBinary;
-	public bool Known => IsNumeric || IsDate || IsBinary || Name is "char" or "varchar" or "nchar" or "nvarchar" or "text" or "ntext" or "xml" or "uniqueidentifier" or "sysname";
+	public bool IsInteger => Name is "int" or "smallint" or "tinyint";
+	public bool IsNumeric => IsInteger || Name is "bit" or "money" or "decimal" or "float";
+	public bool IsDate => Name is "datetime" or "smalldatetime";
+	public bool IsString => !IsNumeric && !IsDate;
+	public bool Known => IsNumeric || IsDate || Name is "char" or "varchar" or "nchar" or "nvarchar" or "xml";
 
 	/// <summary>SQLite column type text that keeps the declaration readable through sqlite3_column_decltype.</summary>
 	public string Decl => Name == "decimal" ? $"decimal({Precision},{Scale})" : Length > 0 ? $"{Name}({Length})" : Name;
 
-	/// <summary>Converts an engine value (long, double, string, byte[], null) to this type's engine value.</summary>
+	/// <summary>Converts an engine value (long, double, string, null) to this type's engine value.</summary>
 	public object Coerce(object v)
 	{
 		if (v == null || v is DBNull) return null;
@@ -54,7 +50,7 @@ public sealed class SqlType
 		{
 			long n = v switch
 			{
-				long l => l, double d => (long)d, bool b => b ? 1 : 0,
+				long l => l, double d => (long)d,
 				string s => long.TryParse(s.Trim(), out var l) ? l : double.TryParse(s.Trim(), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var d) ? (long)d
 					: s.Trim().Equals("true", StringComparison.OrdinalIgnoreCase) ? 1 : s.Trim().Equals("false", StringComparison.OrdinalIgnoreCase) ? 0
 					: throw new SqlError(245, $"Conversion failed when converting the varchar value '{s}' to data type {Name}."),
@@ -71,17 +67,16 @@ public sealed class SqlType
 					: throw new SqlError(8114, $"Error converting data type varchar to {Name}."),
 				_ => Convert.ToDouble(v)
 			};
-			return Name == "decimal" || Name.EndsWith("money") ? Math.Round(d, Scale) : d;
+			return Name == "decimal" || Name == "money" ? Math.Round(d, Scale) : d;
 		}
 		if (IsDate)
 		{
 			var dt = Funcs.ParseDate(v);
 			if (dt == null) throw new SqlError(241, $"Conversion failed when converting date and/or time from character string.");
-			return Funcs.FormatDate(Name == "date" ? dt.Value.Date : dt.Value);
+			return Funcs.FormatDate(dt.Value);
 		}
-		if (IsBinary) return v is byte[] ? v : Encoding.UTF8.GetBytes(Funcs.ToText(v));
 		var str = Funcs.ToText(v);
-		return Length > 0 && str.Length > Length && Name != "text" && Name != "ntext" ? str[..Length] : str;
+		return Length > 0 && str.Length > Length ? str[..Length] : str;
 	}
 }
 
@@ -109,7 +104,6 @@ sealed class TdsReader
 	public bool AtEnd => Pos >= b.Length;
 	public byte U8() => b[Pos++];
 	public ushort U16() { var v = BitConverter.ToUInt16(b, Pos); Pos += 2; return v; }
-	public int I32() { var v = BitConverter.ToInt32(b, Pos); Pos += 4; return v; }
 	public uint U32() { var v = BitConverter.ToUInt32(b, Pos); Pos += 4; return v; }
 	public ulong U64() { var v = BitConverter.ToUInt64(b, Pos); Pos += 8; return v; }
 	public byte[] Bytes(int n) { var v = b[Pos..(Pos + n)]; Pos += n; return v; }
@@ -126,109 +120,45 @@ sealed class TdsReader
 		return ms.ToArray();
 	}
 
-	static object Scaled(byte[] mag, int scale, bool positive)
-	{
-		var v = new System.Numerics.BigInteger(mag, isUnsigned: true);
-		double d = (double)v / Math.Pow(10, scale);
-		return positive ? d : -d;
-	}
-
-	static DateTime Date3(byte[] x) => new DateTime(1, 1, 1).AddDays(x[0] | x[1] << 8 | x[2] << 16);
-
-	static TimeSpan Time(byte[] x, int scale)
-	{
-		long t = 0; for (int i = x.Length - 1; i >= 0; i--) t = t << 8 | x[i];
-		for (int i = scale; i < 7; i++) t *= 10;
-		return TimeSpan.FromTicks(t);
-	}
-
-	/// <summary>Reads TYPE_INFO and a value of an RPC parameter: returns its SQL type and an engine value.</summary>
+	/// <summary>Reads TYPE_INFO and a value of an RPC parameter: returns its SQL type and an engine value.
+	/// SqlClient sends the types that the code's SqlDbType values and AddWithValue give: int, tinyint, bit, money,
+	/// datetime, smalldatetime, char, varchar, nchar, nvarchar.</summary>
 	public (SqlType, object) TypedValue()
 	{
 		byte t = U8();
 		switch (t)
 		{
-			case 0x30: return (SqlType.Parse("tinyint"), (long)U8());
-			case 0x34: return (SqlType.Parse("smallint"), (long)(short)U16());
-			case 0x38: return (SqlType.Int, (long)I32());
-			case 0x7F: return (SqlType.BigInt, (long)U64());
-			case 0x32: return (SqlType.Bit, (long)U8());
-			case 0x3B: { var v = BitConverter.ToSingle(Bytes(4)); return (SqlType.Parse("real"), (double)v); }
-			case 0x3E: { var v = BitConverter.ToDouble(Bytes(8)); return (SqlType.Float, v); }
-			case 0x1F: return (SqlType.NVarChar, null);
-			case 0x26: case 0x68: case 0x6D: case 0x6E: case 0x6F: case 0x24:
+			case 0x26: case 0x68: case 0x6E: case 0x6F:
 			{
 				byte max = U8(); byte len = U8();
 				SqlType type = t switch
 				{
-					0x26 => SqlType.Parse(max switch { 1 => "tinyint", 2 => "smallint", 8 => "bigint", _ => "int" }),
-					0x68 => SqlType.Bit, 0x6D => SqlType.Parse(max == 4 ? "real" : "float"), 0x6E => SqlType.Parse("money"),
-					0x6F => SqlType.Parse(max == 4 ? "smalldatetime" : "datetime"), _ => SqlType.Parse("uniqueidentifier")
+					0x26 => SqlType.Parse(max == 1 ? "tinyint" : "int"), 0x68 => SqlType.Bit, 0x6E => SqlType.Parse("money"),
+					_ => SqlType.Parse(max == 4 ? "smalldatetime" : "datetime")
 				};
 				if (len == 0) return (type, null);
 				var x = Bytes(len);
 				object v = t switch
 				{
-					0x26 => len switch { 1 => (long)x[0], 2 => (long)BitConverter.ToInt16(x), 4 => (long)BitConverter.ToInt32(x), _ => BitConverter.ToInt64(x) },
+					0x26 => len == 1 ? x[0] : (long)BitConverter.ToInt32(x),
 					0x68 => (long)(x[0] != 0 ? 1 : 0),
-					0x6D => len == 4 ? (double)BitConverter.ToSingle(x) : BitConverter.ToDouble(x),
-					0x6E => len == 4 ? BitConverter.ToInt32(x) / 10000.0 : ((long)BitConverter.ToInt32(x, 0) << 32 | BitConverter.ToUInt32(x, 4)) / 10000.0,
-					0x6F => Funcs.FormatDate(len == 4
+					0x6E => ((long)BitConverter.ToInt32(x, 0) << 32 | BitConverter.ToUInt32(x, 4)) / 10000.0,
+					_ => Funcs.FormatDate(len == 4
 						? new DateTime(1900, 1, 1).AddDays(BitConverter.ToUInt16(x, 0)).AddMinutes(BitConverter.ToUInt16(x, 2))
-						: new DateTime(1900, 1, 1).AddDays(BitConverter.ToInt32(x, 0)).AddMilliseconds(Math.Round(BitConverter.ToUInt32(x, 4) * 10 / 3.0))),
-					_ => new Guid(x).ToString().ToUpperInvariant()
+						: new DateTime(1900, 1, 1).AddDays(BitConverter.ToInt32(x, 0)).AddMilliseconds(Math.Round(BitConverter.ToUInt32(x, 4) * 10 / 3.0)))
 				};
 				return (type, v);
 			}
-			case 0x6A: case 0x6C:
-			{
-				U8(); byte prec = U8(), scale = U8(); byte len = U8();
-				var type = new SqlType { Name = "decimal", Precision = prec, Scale = scale };
-				if (len == 0) return (type, null);
-				bool pos = U8() == 1;
-				return (type, Scaled(Bytes(len - 1), scale, pos));
-			}
-			case 0x28: { byte len = U8(); return (SqlType.Parse("date"), len == 0 ? null : Funcs.FormatDate(Date3(Bytes(3)))); }
-			case 0x29: case 0x2A: case 0x2B:
-			{
-				byte scale = U8(); byte len = U8();
-				var type = SqlType.Parse(t == 0x29 ? "time" : "datetime");
-				if (len == 0) return (type, null);
-				var x = Bytes(len);
-				int tl = scale <= 2 ? 3 : scale <= 4 ? 4 : 5;
-				var time = Time(x[..tl], scale);
-				if (t == 0x29) return (type, time.ToString());
-				var dt = Date3(x[tl..(tl + 3)]) + time;
-				if (t == 0x2B) dt = dt.AddMinutes(BitConverter.ToInt16(x, tl + 3));
-				return (type, Funcs.FormatDate(dt));
-			}
-			case 0xE7: case 0xA7: case 0xEF: case 0xAF: case 0xA5: case 0xAD:
+			case 0xE7: case 0xA7: case 0xEF: case 0xAF:
 			{
 				ushort max = U16();
-				bool chars = t != 0xA5 && t != 0xAD, unicode = t == 0xE7 || t == 0xEF;
-				if (chars) Bytes(5);
-				var type = SqlType.Parse(t switch { 0xE7 => "nvarchar", 0xA7 => "varchar", 0xEF => "nchar", 0xAF => "char", 0xA5 => "varbinary", _ => "binary" });
+				Bytes(5);
+				var type = SqlType.Parse(t switch { 0xE7 => "nvarchar", 0xA7 => "varchar", 0xEF => "nchar", _ => "char" });
 				byte[] x;
 				if (max == 0xFFFF) x = Plp();
 				else { ushort len = U16(); x = len == 0xFFFF ? null : Bytes(len); }
 				if (x == null) return (type, null);
-				return (type, !chars ? x : unicode ? Encoding.Unicode.GetString(x) : Encoding.Latin1.GetString(x));
-			}
-			case 0x63: case 0x23: case 0x22:
-			{
-				I32();
-				if (t != 0x22) Bytes(5);
-				var type = SqlType.Parse(t == 0x63 ? "ntext" : t == 0x23 ? "text" : "image");
-				int len = I32();
-				if (len < 0) return (type, null);
-				var x = Bytes(len);
-				return (type, t == 0x63 ? Encoding.Unicode.GetString(x) : t == 0x23 ? Encoding.Latin1.GetString(x) : x);
-			}
-			case 0xF1:
-			{
-				if (U8() != 0) { BVarChar(); BVarChar(); Unicode(U16()); }
-				var x = Plp();
-				return (SqlType.Parse("xml"), x == null ? null : Encoding.Unicode.GetString(x));
+				return (type, t is 0xE7 or 0xEF ? Encoding.Unicode.GetString(x) : Encoding.Latin1.GetString(x));
 			}
 			default: throw new SqlError(8009, $"The stand-in does not read TDS type 0x{t:X2}.");
 		}
@@ -296,7 +226,7 @@ sealed class TdsWriter
 	{
 		var plp = new bool[rs.Types.Count];
 		for (int c = 0; c < plp.Length; c++)
-			plp[c] = (rs.Types[c].IsString || rs.Types[c].IsBinary) && rs.Rows.Any(r => r[c] is string s && s.Length > 4000 || r[c] is byte[] b && b.Length > 8000);
+			plp[c] = rs.Types[c].IsString && rs.Rows.Any(r => r[c] is string s && s.Length > 4000);
 		U8(0x81); U16(rs.Names.Count);
 		for (int c = 0; c < rs.Names.Count; c++)
 		{
@@ -318,16 +248,13 @@ sealed class TdsWriter
 			case "tinyint": U8(0x26); U8(1); break;
 			case "smallint": U8(0x26); U8(2); break;
 			case "int": U8(0x26); U8(4); break;
-			case "bigint": U8(0x26); U8(8); break;
 			case "bit": U8(0x68); U8(1); break;
-			case "money": case "smallmoney": U8(0x6E); U8(8); break;
+			case "money": U8(0x6E); U8(8); break;
 			case "decimal": U8(0x6A); U8(17); U8(t.Precision); U8(t.Scale); break;
 			case "float": U8(0x6D); U8(8); break;
-			case "real": U8(0x6D); U8(4); break;
 			case "xml": U8(0xF1); U8(0); break;
 			default:
 				if (t.IsDate) { U8(0x6F); U8(8); }
-				else if (t.IsBinary) { U8(0xA5); U16(plp ? 0xFFFF : 8000); }
 				else { U8(0xE7); U16(plp ? 0xFFFF : 8000); Raw(Collation); }
 				break;
 		}
@@ -338,15 +265,15 @@ sealed class TdsWriter
 		v = v == null ? null : t.Coerce(v);
 		switch (t.Name)
 		{
-			case "tinyint": case "smallint": case "int": case "bigint":
+			case "tinyint": case "smallint": case "int":
 			{
-				int len = t.Name switch { "tinyint" => 1, "smallint" => 2, "int" => 4, _ => 8 };
+				int len = t.Name switch { "tinyint" => 1, "smallint" => 2, _ => 4 };
 				if (v == null) { U8(0); break; }
 				U8(len); Raw(BitConverter.GetBytes((long)v)[..len]);
 				break;
 			}
 			case "bit": if (v == null) U8(0); else { U8(1); U8((long)v != 0 ? 1 : 0); } break;
-			case "money": case "smallmoney":
+			case "money":
 			{
 				if (v == null) { U8(0); break; }
 				long m = (long)Math.Round((double)v * 10000);
@@ -363,7 +290,6 @@ sealed class TdsWriter
 				break;
 			}
 			case "float": if (v == null) U8(0); else { U8(8); Raw(BitConverter.GetBytes((double)v)); } break;
-			case "real": if (v == null) U8(0); else { U8(4); Raw(BitConverter.GetBytes((float)(double)v)); } break;
 			default:
 				if (t.IsDate)
 				{
@@ -374,7 +300,7 @@ sealed class TdsWriter
 				}
 				else
 				{
-					byte[] x = v == null ? null : v is byte[] b ? b : Encoding.Unicode.GetBytes((string)v);
+					byte[] x = v == null ? null : Encoding.Unicode.GetBytes((string)v);
 					if (plp || t.Name == "xml")
 					{
 						if (x == null) { I64(-1); break; }
@@ -484,7 +410,6 @@ sealed class TdsSession
 
 	byte[] Login(byte[] msg)
 	{
-		var r = new TdsReader(msg);
 		int requested = BitConverter.ToInt32(msg, 8);
 		if (requested >= 512 && requested <= 32767) packetSize = requested;
 		int dbOff = BitConverter.ToUInt16(msg, 68), dbLen = BitConverter.ToUInt16(msg, 70);

@@ -2692,7 +2692,6 @@ AS
 GO
 
 -- ==== 011 volunteers, contact information, next of kin, station profiles, parking stickers ====
--- Age is kept by the procedures that write DateOfBirth (a computed column may not use GETDATE() on the stand-in).
 CREATE TABLE VtkVolunteers (
 	Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	LastName varchar(30) NULL,
@@ -2710,7 +2709,7 @@ CREATE TABLE VtkVolunteers (
 	PreferredLanguageForLoginFK int NULL,
 	Ver int NULL,
 	D0 int NULL,
-	Age int NULL,
+	Age AS (DATEDIFF(year, DateOfBirth, GETDATE())),
 	LowercaseNameForDisplay AS (LOWER(ISNULL(LastName, '') + ', ' + ISNULL(FirstName, ''))),
 	UppercaseNameForDisplay AS (UPPER(ISNULL(LastName, '') + ', ' + ISNULL(FirstName, ''))),
 	IdentifyingCode AS (UPPER(LEFT(ISNULL(LastName, ''), 1)) + RIGHT(ISNULL(SocialSecurityNumber, ''), 4)),
@@ -2737,9 +2736,9 @@ CREATE PROCEDURE spI_VtkVolunteers
 	@D0 int
 AS
 	INSERT INTO VtkVolunteers (LastName, FirstName, MiddleName, NameSuffix, SocialSecurityNumber, Sex, DateOfBirth, DateOfBirthImprecision,
-		Remarks, IsVAEmployee, IsPseudoSSN, NickName, PreferredLanguageForLoginFK, Ver, D0, Age)
+		Remarks, IsVAEmployee, IsPseudoSSN, NickName, PreferredLanguageForLoginFK, Ver, D0)
 	VALUES (@LastName, @FirstName, @MiddleName, @NameSuffix, @SocialSecurityNumber, @Sex, @DateOfBirth, @DateOfBirthImprecision,
-		@Remarks, @IsVAEmployee, @IsPseudoSSN, @NickName, @PreferredLanguageForLoginFK, @Ver, @D0, DATEDIFF(year, @DateOfBirth, GETDATE()))
+		@Remarks, @IsVAEmployee, @IsPseudoSSN, @NickName, @PreferredLanguageForLoginFK, @Ver, @D0)
 	SET @Id = SCOPE_IDENTITY()
 GO
 
@@ -2770,7 +2769,6 @@ AS
 		SocialSecurityNumber = CASE WHEN @ConsiderNull = 1 THEN @SocialSecurityNumber ELSE ISNULL(@SocialSecurityNumber, SocialSecurityNumber) END,
 		Sex = CASE WHEN @ConsiderNull = 1 THEN @Sex ELSE ISNULL(@Sex, Sex) END,
 		DateOfBirth = CASE WHEN @ConsiderNull = 1 THEN @DateOfBirth ELSE ISNULL(@DateOfBirth, DateOfBirth) END,
-		Age = DATEDIFF(year, CASE WHEN @ConsiderNull = 1 THEN @DateOfBirth ELSE ISNULL(@DateOfBirth, DateOfBirth) END, GETDATE()),
 		DateOfBirthImprecision = CASE WHEN @ConsiderNull = 1 THEN @DateOfBirthImprecision ELSE ISNULL(@DateOfBirthImprecision, DateOfBirthImprecision) END,
 		Remarks = CASE WHEN @ConsiderNull = 1 THEN @Remarks ELSE ISNULL(@Remarks, Remarks) END,
 		IsVAEmployee = CASE WHEN @ConsiderNull = 1 THEN @IsVAEmployee ELSE ISNULL(@IsVAEmployee, IsVAEmployee) END,
@@ -3098,9 +3096,9 @@ BEGIN
 	END
 	BEGIN TRAN
 	INSERT INTO VtkVolunteers (LastName, FirstName, MiddleName, NickName, SocialSecurityNumber, Sex, DateOfBirth, IsVAEmployee,
-		IsPseudoSSN, PreferredLanguageForLoginFK, Ver, Age)
+		IsPseudoSSN, PreferredLanguageForLoginFK, Ver)
 	VALUES (@LastName, @FirstName, @MiddleName, @NickName, @SocialSecurityNumber, @Sex, @DateOfBirth, @IsVAEmployee,
-		@IsPseudoSSN, @PreferredLanguageForLoginFK, @Ver, DATEDIFF(year, @DateOfBirth, GETDATE()))
+		@IsPseudoSSN, @PreferredLanguageForLoginFK, @Ver)
 	SET @Id = SCOPE_IDENTITY()
 	INSERT INTO VtkVolunteerContactInformation (VolunteerFK, StreetAddress1, StreetAddress2, City, StateFK, ZipCode, Telephone,
 		AlternateTelephone, AlternateTelephone2, EMailAddress, Ver)

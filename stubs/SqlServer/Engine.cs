@@ -601,7 +601,7 @@ public static class Funcs
 		using (var cmd = conn.CreateCommand()) { cmd.CommandText = "select sqlite_version()"; SqliteVersion = (string)cmd.ExecuteScalar(); }
 		void F(string name, Func<object[], object> f, bool deterministic = true) => conn.CreateFunction(name, f, deterministic);
 		F("tsql_add", a => Add(a[0], a[1]));
-		F("tsql_now", a => FormatDate(DateTime.Now), false);
+		F("tsql_now", a => FormatDate(DateTime.Now));  // "deterministic" to SQLite, so that a computed column may use GETDATE(); a virtual column reads it anew
 		F("tsql_convert", a => ConvertTo((string)a[0], a[1], a.Length > 2 ? a[2] : null));
 		F("tsql_datepart", a => N(a[1]) == null ? null : (string)a[0] == "year" ? Date(a[1]).Year : (long)Date(a[1]).Month);
 		F("tsql_datediff", a => N(a[1]) == null || N(a[2]) == null ? null : (long)(Date(a[2]).Year - Date(a[1]).Year));  // DATEDIFF(year, ..)

@@ -2,54 +2,6 @@
 -- Batches are separated by GO. The SQL Server stand-in (stubs/SqlServer) loads this same script at its start.
 -- Keep to the T-SQL subset listed at the top of stubs/SqlServer/TSql.cs. Each part keeps its own section below.
 
--- ==== 006 kernel ====
--- ---------------------------------------------------------------------------------------------------------------
--- 006 kernel / 001 utilities: what the kernel's database jobs use (tests/KernelDatabaseTests.cs)
--- ---------------------------------------------------------------------------------------------------------------
-
-CREATE TABLE dbo.VtkKernelNote (
-	Id int IDENTITY(1,1) NOT NULL PRIMARY KEY CLUSTERED,
-	Title nvarchar(50) NOT NULL,
-	Priority smallint NULL,
-	Amount money NULL,
-	IsDone bit NOT NULL DEFAULT (0),
-	EnteredOn datetime NOT NULL DEFAULT (getdate())
-)
-GO
-
--- Adds a note and hands back its id; returns 1 when the title is empty
-CREATE PROCEDURE dbo.spI_VtkKernelNote
-	@Title nvarchar(50),
-	@Amount money = NULL,
-	@Id int OUTPUT
-AS
-BEGIN
-	SET NOCOUNT ON
-	IF LEN(ISNULL(@Title, '')) = 0
-		RETURN 1
-	INSERT INTO VtkKernelNote (Title, Amount) VALUES (@Title, @Amount)
-	SET @Id = SCOPE_IDENTITY()
-	RETURN 0
-END
-GO
-
--- The notes whose title starts with @Prefix, as one XML text
-CREATE PROCEDURE dbo.spS_VtkKernelNoteXml
-	@Prefix nvarchar(50),
-	@IsDone bit = 0
-AS
-	SELECT '<Notes>' + ISNULL(STRING_AGG('<Note Id="' + CONVERT(varchar(10), Id) + '">' + Title + '</Note>', ''), '') + '</Notes>'
-	FROM VtkKernelNote
-	WHERE Title LIKE @Prefix + '%' AND IsDone = @IsDone
-GO
-
--- Marks a note done
-CREATE PROCEDURE dbo.spU_VtkKernelNoteDone
-	@Id int
-AS
-	UPDATE VtkKernelNote SET IsDone = 1 WHERE Id = @Id
-GO
-
 -- ==== 007 system tables and users ====
 CREATE TABLE VtkAdministrativeUnits (
   Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
@@ -453,7 +405,7 @@ AS
     ClosedMonth = CASE WHEN @ConsiderNull = 1 THEN @ClosedMonth ELSE ISNULL(@ClosedMonth, ClosedMonth) END,
     RegularRowsInserted = CASE WHEN @ConsiderNull = 1 THEN @RegularRowsInserted ELSE ISNULL(@RegularRowsInserted, RegularRowsInserted) END,
     OccasionalRowsInserted = CASE WHEN @ConsiderNull = 1 THEN @OccasionalRowsInserted ELSE ISNULL(@OccasionalRowsInserted, OccasionalRowsInserted) END,
-    IsSuccessful = ISNULL(@IsSuccessful, IsSuccessful),
+    IsSuccessful = CASE WHEN @ConsiderNull = 1 THEN ISNULL(@IsSuccessful, 0) ELSE ISNULL(@IsSuccessful, IsSuccessful) END,
     History = CASE WHEN @ConsiderNull = 1 THEN @History ELSE ISNULL(@History, History) END,
     Ver = Ver + 1
   WHERE Id = @Id
@@ -1189,7 +1141,7 @@ GO
 
 -- Duplicates of another service: @Scope 'N' looks among the national ones, 'L' among the station's local ones.
 CREATE PROCEDURE VtkServiceExistsQuery
-	@ServiceId int, @ServiceName nvarchar(35), @Subdivision nvarchar(30), @Code nvarchar(4), @Abbreviation nvarchar(6),
+	@ServiceId int, @ServiceName nvarchar(35), @Subdivision nvarchar(30), @Code nvarchar(4), @Abbreviation nvarchar(7),
 	@Scope nvarchar(1), @StationFK int, @IsFullNameExisting bit OUTPUT, @IsCodeExisting bit OUTPUT, @IsAbbreviationExisting bit OUTPUT
 AS
 BEGIN
@@ -1990,7 +1942,7 @@ GO
 CREATE PROCEDURE spI_VtkDonGenPostFund
 	@ID int OUTPUT,
 	@InstitutionFK int = NULL,
-	@GeneralPostFund nvarchar(25) = NULL
+	@GeneralPostFund nvarchar(50) = NULL
 AS
 	INSERT INTO VtkDonGenPostFund (InstitutionFK, GeneralPostFund) VALUES (@InstitutionFK, @GeneralPostFund)
 	SET @ID = SCOPE_IDENTITY()
@@ -1999,7 +1951,7 @@ GO
 CREATE PROCEDURE spU_VtkDonGenPostFund
 	@ID int,
 	@InstitutionFK int = NULL,
-	@GeneralPostFund varchar(25) = NULL,
+	@GeneralPostFund varchar(50) = NULL,
 	@ConsiderNull bit = 0
 AS
 	UPDATE VtkDonGenPostFund SET
@@ -2541,7 +2493,7 @@ GO
 
 CREATE PROCEDURE spI_VtkShirtSizes
 	@Id int OUTPUT,
-	@SizeName varchar(3),
+	@SizeName varchar(15),
 	@Ver int
 AS
 	INSERT INTO VtkShirtSizes (SizeName, Ver)
@@ -2551,7 +2503,7 @@ GO
 
 CREATE PROCEDURE spU_VtkShirtSizes
 	@Id int,
-	@SizeName varchar(3),
+	@SizeName varchar(15),
 	@Ver int,
 	@ConsiderNull bit = 1
 AS

@@ -121,13 +121,14 @@ namespace Welneria.Vtk.Tests
 			int institution = NewInstitution();
 			DonGenPostFund g = DonGenPostFund.AddRecord(appCon);
 			g.InstitutionFK = institution;
-			g.GeneralPostFund = "Chapel fund";
+			// funds as long as the validation allows (50) come back whole
+			g.GeneralPostFund = "Chapel fund for the interfaith services of the VAM";
 			g.Save();
 			DonGenPostFund gl = new DonGenPostFund(g.ID, appCon);
-			Assert.Equal((institution, "Chapel fund"), (gl.InstitutionFK, gl.GeneralPostFund));
-			gl.GeneralPostFund = "Garden fund";
+			Assert.Equal((institution, "Chapel fund for the interfaith services of the VAM"), (gl.InstitutionFK, gl.GeneralPostFund));
+			gl.GeneralPostFund = "Garden fund for the patio and the courtyard plants";
 			gl.Save();
-			Assert.Equal("Garden fund", new DonGenPostFund(g.ID, appCon).GeneralPostFund);
+			Assert.Equal("Garden fund for the patio and the courtyard plants", new DonGenPostFund(g.ID, appCon).GeneralPostFund);
 			gl.Delete();
 			gl.Save();
 			Assert.Throws<Exception>(() => new DonGenPostFund(g.ID, appCon));

@@ -194,14 +194,15 @@ namespace Welneria.Vtk.Tests
 		[Fact]
 		public void ShirtSizeRoundTrip()
 		{
-			ShirtSize s = NewShirtSize("XL");
+			// names as long as the validation allows (15) come back whole
+			ShirtSize s = NewShirtSize("Extra large 2XL");
 			Assert.True(s.ID > 0);
 			ShirtSize loaded = new ShirtSize(s.ID, appCon);
-			Assert.Equal(("XL", 1), (loaded.SizeName, loaded.Version));
+			Assert.Equal(("Extra large 2XL", 1), (loaded.SizeName, loaded.Version));
 
-			loaded.SizeName = "XXL";
+			loaded.SizeName = "Extra large 3XL";
 			loaded.Save();
-			Assert.Equal("XXL", new ShirtSize(s.ID, appCon).SizeName);
+			Assert.Equal("Extra large 3XL", new ShirtSize(s.ID, appCon).SizeName);
 
 			loaded.Delete();
 			loaded.Save();

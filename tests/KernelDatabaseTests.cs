@@ -163,6 +163,14 @@ namespace Welneria.Vtk.Tests
 			string xml = "";
 			con.ExecuteSql(ref xml, "spS_VtkKernelNoteXml");
 			Assert.Equal("<Notes><Note Id=\"" + id + "\">" + title + "</Note></Notes>", xml);
+
+			// a negative int is sent as not supplied: the procedure's default (@IsDone = 0) applies
+			con = new WelneriaConnection(ApplicationConnection.GetConnectionString());
+			con.AddCommandParameter("@Prefix", 50, title, SqlDbType.NVarChar);
+			con.AddCommandParameter("@IsDone", -1, SqlDbType.Bit);
+			string defaulted = "";
+			con.ExecuteSql(ref defaulted, "spS_VtkKernelNoteXml");
+			Assert.Equal(xml, defaulted);
 		}
 
 		[Fact]

@@ -87,6 +87,10 @@ namespace Welneria.Vtk.Tests
 			log.Save();
 			DateTime closed = RollupLog.GetClosedMonth();
 			DataTable months = MealsProvided.GetMonthsList().Tables["MonthsList"];
+			// a rollup marked successful can be marked unsuccessful again
+			log.IsSuccessful = false;
+			log.Save();
+			Assert.False(new RollupLog(log.ID, appCon).IsSuccessful);
 			log.Delete();
 			log.Save();
 			DateTime first = closed.AddMonths(1);

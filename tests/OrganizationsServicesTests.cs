@@ -198,11 +198,16 @@ namespace Welneria.Vtk.Tests
 			Assert.Equal("ServiceName", s.Validate().PropertyName);
 
 			Service first = NewService(Code(100, 500) + "C", "N", int.MinValue);
+			first.Abbreviation = U(7);
 			first.Save();
 			s.ServiceName = first.ServiceName;
 			Assert.Equal("ServiceName", s.Validate().PropertyName);
 			s.ServiceName = Unique("Service ");
+			// abbreviations are compared on all their seven characters
+			s.Abbreviation = first.Abbreviation.Substring(0, 6) + "x";
 			Assert.Equal(ReturnStatusIndicator.Success, s.Validate().Status);
+			s.Abbreviation = first.Abbreviation;
+			Assert.Equal("Abbreviation", s.Validate().PropertyName);
 		}
 
 		static string FreeWorkdayCode()

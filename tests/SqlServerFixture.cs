@@ -7,8 +7,8 @@ using Xunit;
 
 namespace Welneria.Vtk.Tests
 {
-	/// <summary>Starts the SQL Server stand-in (stubs/SqlServer) on 127.0.0.1:14330, the port of tests/App.config, with Database/Vtk.sql,
-	/// for every test marked [Collection("Database")].</summary>
+	/// <summary>Starts the SQL Server stand-in (stubs/SqlServer) on 127.0.0.1:14330, the port of tests/App.config, with Database/Vtk.sql
+	/// and the tests' own data/KernelNote.sql, for every test marked [Collection("Database")].</summary>
 	[CollectionDefinition("Database")]
 	public class DatabaseCollection : ICollectionFixture<SqlServerFixture>
 	{
@@ -26,7 +26,8 @@ namespace Welneria.Vtk.Tests
 				root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
 			string dll = Path.Combine(root, "stubs", "SqlServer", "bin", "Debug", "net10.0", "SqlServer.dll");
 			string script = Path.Combine(root, "Database", "Vtk.sql");
-			var info = new ProcessStartInfo("dotnet", "\"" + dll + "\" --port " + Port + " \"" + script + "\"")
+			string testScript = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "KernelNote.sql");
+			var info = new ProcessStartInfo("dotnet", "\"" + dll + "\" --port " + Port + " \"" + script + "\" \"" + testScript + "\"")
 			{
 				UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true
 			};

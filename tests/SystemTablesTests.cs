@@ -249,6 +249,10 @@ namespace Welneria.Vtk.Tests
 			// saving a user again is no duplicate of itself
 			taken.Nickname = "Nick";
 			Assert.Equal(ReturnStatusIndicator.Valid, taken.Validate().Status);
+			// nor is a user whose id has four digits, as every installation's identity column reaches
+			int id = Math.Max(1000, Convert.ToInt32(Scalar("SELECT MAX(Id) FROM VtkUsers")) + 1);
+			Scalar("INSERT INTO VtkUsers (Id, NtUserName, LastName, FirstName, PrimaryInstitutionFK, Ver) VALUES (" + id + ", '" + Nt() + "', 'Four', 'Digits', " + inst.ID + ", 1)");
+			Assert.Equal(ReturnStatusIndicator.Valid, new User(id, Con()).Validate().Status);
 		}
 
 		[Fact]

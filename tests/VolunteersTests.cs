@@ -267,11 +267,11 @@ namespace Welneria.Vtk.Tests
 		{
 			int station = NewStation(), state = NewState();
 			Volunteer v = NewVolunteer(Unique("Contact"));
-			ContactInformation c = NewContact(v.ID, state);
-			c = new ContactInformation(c.ID);
-			Assert.Equal(v.ID, c.VolunteerId);
-			Assert.Equal("Springfield", c.City);
-			Assert.Equal(state, c.StateId);
+			ContactInformation c = NewContact(v.ID, state), loaded = new ContactInformation(c.ID);
+			Assert.Equal(v.ID, loaded.VolunteerId);
+			Assert.Equal("Springfield", loaded.City);
+			Assert.Equal(state, loaded.StateId);
+			// the just-saved object saves again
 			c.EMailAddress = "ann@example.org";
 			c.StreetAddress2 = "Apt 4";
 			c.Save();
@@ -314,9 +314,10 @@ namespace Welneria.Vtk.Tests
 			kin.Relationship = "Brother";
 			kin.Telephone = "555-0100";
 			kin.Save();
-			kin = new NextOfKin(kin.ID, appCon);
-			Assert.Equal("Carl Kin", kin.KinsName);
-			Assert.Equal("555-0100", kin.Telephone);
+			NextOfKin loaded = new NextOfKin(kin.ID, appCon);
+			Assert.Equal("Carl Kin", loaded.KinsName);
+			Assert.Equal("555-0100", loaded.Telephone);
+			// the just-saved object saves again
 			kin.Relationship = "Cousin";
 			kin.AlternateTelephone = "555-0101";
 			kin.Save();
@@ -437,8 +438,9 @@ namespace Welneria.Vtk.Tests
 			ParkingSticker loaded = new ParkingSticker(s.ID);
 			Assert.Equal(s.StickerNumber, loaded.StickerNumber);
 			Assert.Equal(p.ID, loaded.StationProfileId);
-			loaded.LicensePlate = "XYZ789";
-			loaded.Save();
+			// the just-saved object saves again
+			s.LicensePlate = "XYZ789";
+			s.Save();
 			loaded = new ParkingSticker(s.ID);
 			Assert.Equal("XYZ789", loaded.LicensePlate);
 

@@ -138,6 +138,9 @@ namespace Welneria.Vtk.Tests
 			string[] invalid = Check(browser.Post("date.aspx", html, lists[0], "2", lists[1], "31", lists[2], "2024")).Split('|');
 			Assert.Equal(DateTime.MinValue.ToString("yyyy-MM-dd"), invalid[0]);
 			Assert.NotEqual("", invalid[1]);
+
+			// Enabled="false" in a page's markup disables the three lists
+			Assert.Equal(3, Regex.Matches(new Browser(null).Get("dateoff.aspx"), "<select[^>]*disabled", RegexOptions.IgnoreCase).Count);
 		}
 
 		/// <summary>Mono's System.Design stubs the ControlDesigner constructor and Initialize (NotImplementedException):

@@ -9,7 +9,7 @@ using SQLitePCL;
 namespace SqlServerStandIn;
 
 public sealed class RowCount { public ushort Command; public long Rows; }
-public sealed class ProcArg { public string Name; public SqlType Type; public object Value; public bool Output; }
+public sealed class ProcArg { public string Name; public SqlType Type; public object Value; public bool Output, Default; }
 sealed class Var { public SqlType Type; public object Value; }
 sealed class ProcParam { public string Name; public SqlType Type; public List<Tok> Default; public bool Output; }
 sealed class Proc { public string Name; public List<ProcParam> Params = new(); public List<Stmt> Body; }
@@ -327,7 +327,7 @@ public sealed class Engine
 		foreach (var p in proc.Params)
 		{
 			object value;
-			if (bound.TryGetValue(p, out var a)) value = a.Value;
+			if (bound.TryGetValue(p, out var a) && !a.Default) value = a.Value;
 			else if (p.Default != null) value = Eval(p.Default, ctx);
 			else throw new SqlError(201, $"Procedure or function '{proc.Name}' expects parameter '{p.Name}', which was not supplied.");
 			ctx.Vars[p.Name] = new Var { Type = p.Type, Value = p.Type.Coerce(value) };

@@ -4,7 +4,7 @@
 //   Batches separated by GO lines (in script files). Comments -- and /* */. [brackets], dbo. prefixes, N'..'.
 //   CREATE TABLE with int, smallint, tinyint, bit, money, datetime, smalldatetime, char/varchar/nchar/nvarchar(n|max),
 //     IDENTITY(s,i), PRIMARY KEY [CLUSTERED], table-level CONSTRAINT .. PRIMARY KEY, NULL/NOT NULL, DEFAULT,
-//     REFERENCES (not enforced), computed columns `Col AS (expr)`; CREATE VIEW name AS SELECT ...
+//     REFERENCES (enforced), computed columns `Col AS (expr)`; CREATE VIEW name AS SELECT ...
 //   CREATE PROCEDURE name @p type [= default] [OUTPUT], ... AS [BEGIN] ... [END] with statements:
 //     SELECT (result sets), INSERT, UPDATE, DELETE, DECLARE @x type [= expr], SET @x = expr | (SELECT ...),
 //     SELECT @x = col, ... FROM ..., IF cond stmt|BEGIN..END [ELSE ...], RETURN [expr], EXEC proc arg, ...;
@@ -19,7 +19,8 @@
 //     money/decimal/varchar column in an arithmetic expression; else the type of the values (integer -> int,
 //     real -> float, text -> nvarchar). For ExecuteXmlReader return one column CAST(... AS xml) built with STRING_AGG.
 // Not supported: anything not listed (WHILE, TRY/CATCH, #temp tables, table variables, cursors, ALTER/DROP, functions ...).
-// Foreign keys are kept in the schema but not enforced. SQLite's message for a failing statement goes to stderr.
+// Foreign keys are enforced (SQLite as loaded checks REFERENCES: a row with a missing key fails).
+// SQLite's message for a failing statement goes to stderr.
 using System.Text;
 using System.Text.RegularExpressions;
 

@@ -487,7 +487,7 @@ sealed class TdsSession
 				string pname = r.BVarChar();
 				byte status = r.U8();
 				var (type, value) = r.TypedValue();
-				args.Add(new ProcArg { Name = pname, Type = type, Value = value, Output = (status & 1) != 0 });
+				args.Add(new ProcArg { Name = pname, Type = type, Value = value, Output = (status & 1) != 0, Default = (status & 2) != 0 });
 			}
 			var output = new List<object>();
 			try

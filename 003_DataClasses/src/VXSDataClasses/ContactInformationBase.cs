@@ -461,6 +461,7 @@ namespace Welneria.Vtk.DataClasses
 					dataSrv.Update();
 
 				isChanged = false;
+				this.Refresh();
 			}
 
 			return returnStatus;

@@ -265,6 +265,7 @@ namespace Welneria.Vtk.DataClasses
 				}
 				else
 					dataSrv.Update();
+				Refresh();
 			}
 
 			isChanged					= false;

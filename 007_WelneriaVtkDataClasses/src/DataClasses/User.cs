@@ -238,7 +238,7 @@ namespace Welneria.Vtk.Kernel.Data.SystemTables
       parameter.Direction = ParameterDirection.Input;
       parameter.Value = NtUserName;
       // --
-      parameter = cmd.Parameters.Add("@UserId", SqlDbType.VarChar, 3);
+      parameter = cmd.Parameters.Add("@UserId", SqlDbType.Int);
       parameter.Direction = ParameterDirection.Input;
       parameter.Value = ID;
       // --

@@ -91,7 +91,7 @@ namespace Welneria.Vtk.DataClasses.StoredProcedures{
 					oParam.Value = System.DBNull.Value;
 				}
 				SqlCommand.Parameters.Add(oParam);
-				oParam = new SqlParameter("@SizeName",SqlDbType.VarChar,3);
+				oParam = new SqlParameter("@SizeName",SqlDbType.VarChar,15);
 				oParam.SourceColumn = "SizeName";
 				oParam.Direction = ParameterDirection.Input;
 				if(Parameters._SizeName != null){

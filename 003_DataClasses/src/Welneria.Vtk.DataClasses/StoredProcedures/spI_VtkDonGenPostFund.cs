@@ -203,7 +203,7 @@ namespace Welneria.Vtk.DataClasses.StoredProcedures
                 
 				#region @GeneralPostFund
 				//Stored Procedure Parameters Setup
-				Sq = new SqlParameter("@GeneralPostFund", SqlDbType.NVarChar, 25);
+				Sq = new SqlParameter("@GeneralPostFund", SqlDbType.NVarChar, 50);
 				Sq.SourceColumn = "GeneralPostFund";
 				Sq.Direction = System.Data.ParameterDirection.Input;
 				if (Parameters._GeneralPostFund != null) Sq.Value = Parameters._GeneralPostFund;

@@ -185,9 +185,10 @@ namespace Welneria.Vtk.WebControlLibrary
 		[ReadOnly(false)]
 		public bool Enabled
 		{
-			get { return ((DropDownList)Controls[YearListPosition]).Enabled; }
+			get { EnsureChildControls(); return ((DropDownList)Controls[YearListPosition]).Enabled; }
 			set
 			{
+				EnsureChildControls();
 				((DropDownList)Controls[YearListPosition]).Enabled = value;
 				((DropDownList)Controls[DayListPosition]).Enabled = value;
 				((DropDownList)Controls[MonthListPosition]).Enabled = value;

@@ -225,7 +225,7 @@ namespace Welneria.Vtk.Common
 			parameter.Value = Code;
 
 			//IN: @Abbreviation
-			parameter = sqlCmd.Parameters.Add("@Abbreviation", System.Data.SqlDbType.NVarChar,6);
+			parameter = sqlCmd.Parameters.Add("@Abbreviation", System.Data.SqlDbType.NVarChar,7);
 			parameter.Direction = ParameterDirection.Input;
 			parameter.Value = Abbreviation;
 
@@ -330,7 +330,7 @@ namespace Welneria.Vtk.Common
 				parameter.Value = Code;
 
 				//IN: @Abbreviation
-				parameter = sqlCmd.Parameters.Add("@Abbreviation", System.Data.SqlDbType.NVarChar,6);
+				parameter = sqlCmd.Parameters.Add("@Abbreviation", System.Data.SqlDbType.NVarChar,7);
 				parameter.Direction = ParameterDirection.Input;
 				parameter.Value = Abbreviation;
 

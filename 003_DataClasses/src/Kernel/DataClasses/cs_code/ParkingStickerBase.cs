@@ -183,6 +183,7 @@ namespace Welneria.Vtk.DataClasses
                 else
                     dataSrv.Update();
                 isChanged = false;
+                Refresh();
             }
             return returnStatus;
         }

@@ -190,7 +190,7 @@ namespace Welneria.Vtk.DataClasses.StoredProcedures
                         
                 // SizeName, VarChar
                 
-                Parameter = new System.Data.SqlClient.SqlParameter( "@SizeName", System.Data.SqlDbType.VarChar, 3, "SizeName" );
+                Parameter = new System.Data.SqlClient.SqlParameter( "@SizeName", System.Data.SqlDbType.VarChar, 15, "SizeName" );
 
                 Parameter.Direction = System.Data.ParameterDirection.Input;
                 

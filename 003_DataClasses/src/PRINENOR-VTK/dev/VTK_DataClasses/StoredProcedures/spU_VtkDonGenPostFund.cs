@@ -156,7 +156,7 @@ namespace Welneria.Vtk.DataClasses.StoredProcedures
                         SqlCommand.Parameters.Add(dParam3);
 
                         // Input Parameter
-                        SqlParameter dParam4 = new SqlParameter("@GeneralPostFund", SqlDbType.VarChar, 25);
+                        SqlParameter dParam4 = new SqlParameter("@GeneralPostFund", SqlDbType.VarChar, 50);
                         dParam4.SourceColumn = "GeneralPostFund";
                         dParam4.Direction = ParameterDirection.Input;
                         if (Parameters._GeneralPostFund != null)

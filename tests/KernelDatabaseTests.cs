@@ -164,13 +164,13 @@ namespace Welneria.Vtk.Tests
 			con.ExecuteSql(ref xml, "spS_VtkKernelNoteXml");
 			Assert.Equal("<Notes><Note Id=\"" + id + "\">" + title + "</Note></Notes>", xml);
 
-			// a negative int is sent as not supplied: the procedure's default (@IsDone = 0) applies
+			// a negative int is sent as NULL, not left to the procedure's default (@IsDone = 0): no note is done NULL
 			con = new WelneriaConnection(ApplicationConnection.GetConnectionString());
 			con.AddCommandParameter("@Prefix", 50, title, SqlDbType.NVarChar);
 			con.AddCommandParameter("@IsDone", -1, SqlDbType.Bit);
-			string defaulted = "";
-			con.ExecuteSql(ref defaulted, "spS_VtkKernelNoteXml");
-			Assert.Equal(xml, defaulted);
+			string nulled = "";
+			con.ExecuteSql(ref nulled, "spS_VtkKernelNoteXml");
+			Assert.Equal("<Notes></Notes>", nulled);
 		}
 
 		[Fact]

@@ -200,7 +200,7 @@ namespace Welneria.Fennodex.Utility {
 
    if (value.Length == 0) {
 
-    Command.Parameters[name].Value = null;
+    Command.Parameters[name].Value = DBNull.Value;
 
    }
 
@@ -220,7 +220,7 @@ namespace Welneria.Fennodex.Utility {
 
    if (iValue < 0) {
 
-    Command.Parameters[name].Value = null;
+    Command.Parameters[name].Value = DBNull.Value;
 
    }
 

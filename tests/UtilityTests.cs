@@ -47,6 +47,7 @@ namespace Welneria.Vtk.Tests
 			Assert.Equal("Vtk", config.GetDBConfigData("FennodexConfiguration", "Vtk").Attributes["DBConnectionName"].Value);
 			Assert.Equal("1.0", config.GetAppConfigData("FennodexConfiguration", "Vtk").Attributes["Version"].Value);
 			Assert.Equal("North", config.GetCustomConfigData("FennodexConfiguration", "Station", "Id", "101").Attributes["Name"].Value);
+			Assert.Equal("North", config.GetCustomConfigData("FennodexConfiguration", "Station", "", "").Attributes["Name"].Value);
 		}
 
 		[Fact]

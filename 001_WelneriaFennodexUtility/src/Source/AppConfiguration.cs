@@ -460,7 +460,7 @@ namespace Welneria.Fennodex.Utility {
    XmlNode CustomNode;
    string XPath;    
 
-   if( ElementLocalName == string.Empty || ElementLocalName == null)
+   if( ElementAttributeName == string.Empty || ElementAttributeName == null)
    {
     XPath = "configuration/" + SectionGroupName + "/" + ElementLocalName;   
     CustomNode = GetConfigNode(XPath);
@@ -495,6 +495,7 @@ namespace Welneria.Fennodex.Utility {
      xmlFragament.InnerXml = "<Doc>" + xmlNode.OuterXml + "</Doc>";
      m_xmlDoc.AppendChild( xmlFragament );
     } else {
+     m_xmlDoc.LoadXml( oMergeconfigAllAppsInOnefileObject.XmlDoc.OuterXml );
      XmlDocumentFragment xmlFragament = m_xmlDoc.CreateDocumentFragment();
      xmlFragament.InnerXml = xmlNode.OuterXml;
      m_xmlDoc.DocumentElement.PrependChild( xmlFragament ); //XmlDeclaration causes fatal 

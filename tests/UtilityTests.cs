@@ -78,6 +78,7 @@ namespace Welneria.Vtk.Tests
 			security.Load(Data("Security.xml"));
 			Assert.True(Welneria.Fennodex.Security.Security.IsInRole("Donations", divisions, security, "1"));
 			Assert.False(Welneria.Fennodex.Security.Security.IsInRole("Donations", divisions, security, "2"));
+			Assert.True(Welneria.Fennodex.Security.Security.IsInRole("Donor's List", divisions, security, "1"));
 		}
 
 		[Fact]

@@ -45,11 +45,11 @@ namespace Welneria.Fennodex.Security {
     return true;
    else{
     //Verify that some XML exists at this node.
-    if( XmlSecurity.SelectSingleNode("Security/Menu//*[@Name='" + PageName + "']/Roles") == null)
+    if( XmlSecurity.SelectSingleNode("Security/Menu//*[@Name=" + XPathLiteral(PageName) + "]/Roles") == null)
      return false;
     else
     {
-     XmlSecurityList = XmlSecurity.SelectSingleNode("Security/Menu//*[@Name='" + PageName + "']/Roles").ChildNodes;
+     XmlSecurityList = XmlSecurity.SelectSingleNode("Security/Menu//*[@Name=" + XPathLiteral(PageName) + "]/Roles").ChildNodes;
      //... only allow content if they have a division selected.
 
 
@@ -58,7 +58,7 @@ namespace Welneria.Fennodex.Security {
       return false;
      else
      {
-      XmlNode divisionNode = XmlDivisionList.SelectSingleNode("DivisionList/Division[@Id='" + SelectedDivision + "']");
+      XmlNode divisionNode = XmlDivisionList.SelectSingleNode("DivisionList/Division[@Id=" + XPathLiteral(SelectedDivision) + "]");
       if (divisionNode == null)
        return false;
       XmlDivision = divisionNode.ChildNodes;		
@@ -81,6 +81,16 @@ namespace Welneria.Fennodex.Security {
      }
     }
    }
+  }
+
+  //Builds an XPath string literal that matches the given value exactly
+  private static string XPathLiteral(string value){
+   value = value ?? String.Empty;
+   if(value.IndexOf('\'') < 0)
+    return "'" + value + "'";
+   if(value.IndexOf('"') < 0)
+    return "\"" + value + "\"";
+   return "concat('" + value.Replace("'", "',\"'\",'") + "')";
   }
 
   //Write to Event Log

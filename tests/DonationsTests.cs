@@ -139,6 +139,10 @@ namespace Welneria.Vtk.Tests
 			rl.DonationReference = "REF-2";
 			rl.Save();
 			Assert.Equal("REF-2", new DonReference(r.ID, appCon).DonationReference);
+			// the procedure class run with neither a connection nor a connection string falls back to the configured one
+			var p = new Welneria.Vtk.DataClasses.Parameters.spU_VtkDonReference { _ID = r.ID, _DonationReference = "REF-3", _ConsiderNull = false };
+			Assert.True(new Welneria.Vtk.DataClasses.StoredProcedures.spU_VtkDonReference().Execute(ref p));
+			Assert.Equal("REF-3", new DonReference(r.ID, appCon).DonationReference);
 			rl.Delete();
 			rl.Save();
 			Assert.False(Welneria.Vtk.DataClasses.DonReferenceBase.DoesExist(r.ID));

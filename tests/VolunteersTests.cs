@@ -99,6 +99,9 @@ namespace Welneria.Vtk.Tests
 			v.LastName = "Doe";
 			v.Sex = "X";
 			Assert.Contains("'Sex' is not valid", v.Validate().ErrorText);
+			v.Sex = "F";
+			v.SocialSecurityNumber = NewSsn() + "1";
+			Assert.Contains("is greater than 9 characters", v.Validate().ErrorText);
 
 			Volunteer taken = NewVolunteer(Unique("Taken"));
 			v.Sex = "F";

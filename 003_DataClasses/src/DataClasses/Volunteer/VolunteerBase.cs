@@ -486,7 +486,7 @@ namespace Welneria.Vtk.DataClasses
 
 			if (results.Status == ReturnStatusIndicator.Valid)
 			{
-				if (!System.Text.RegularExpressions.Regex.IsMatch(value, @"(\d{9})")) //Regular expression - 9 digits
+				if (!System.Text.RegularExpressions.Regex.IsMatch(value, @"\A(\d{9})\z")) //Regular expression - 9 digits
 				{
 					results.Status = ReturnStatusIndicator.Invalid;
 					results.ErrorText = "'SocialSecurityNumber' length (" + value.Length + ") is greater than 9 characters.";

@@ -18,11 +18,11 @@ namespace Welneria.Vtk.DataClasses
         {
             string ex =  ie.ErrorSource.ToString();
 
-            string msg = ie.SqlException.ToString();
+            string msg = ie.SqlException != null ? ie.SqlException.ToString() : ex;
             string msg2 = ie.StoredProcedureName;
             // Ensure user friendly messages, while adding additional development information as necessary
             WelneriaMsSqlServerSaveException ne = new WelneriaMsSqlServerSaveException(
-                ie.SqlException.ToString(),
+                msg,
                 className, transactionType, ie.StoredProcedureName, 
                 ie.ErrorSource.ToString());
             throw ne;

@@ -146,6 +146,8 @@ namespace Welneria.Vtk.Tests
 
 			GamesSchedule.DeleteRecord(id);
 			Assert.False(GamesSchedule.DoesExist(id));
+			// a schedule of a game type that doesn't exist is not added
+			Assert.Throws<Exception>(() => GamesSchedule.AddRecord(host, -g.ID, opens, closes));
 		}
 
 		[Fact]

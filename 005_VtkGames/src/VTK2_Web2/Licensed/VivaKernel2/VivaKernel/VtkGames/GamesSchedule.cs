@@ -73,7 +73,9 @@ namespace Welneria.Vtk.Games
 			gameSchedule.GameTypeFk = GameTypeId;
 			gameSchedule.StartDate = StartDate;
 			gameSchedule.EndDate = EndDate;
-			gameSchedule.Validate();
+			ReturnStatus tmpStatus = gameSchedule.Validate();
+			if (tmpStatus.Status != ReturnStatusIndicator.Success)
+				throw new Exception("The Games Schedule data is not valid.");
 			
 			SqlConnection conn = new SqlConnection(ApplicationConnection.GetConnectionString());
 			SqlCommand cmd = new SqlCommand("spI_VtkGamesSchedule", conn);

@@ -79,6 +79,8 @@ namespace Welneria.Vtk.Tests
 			prams.Add("@Id", SqlDbType.Int).Value = -1;
 			Assert.Equal(0, ApplicationConnection.ExecuteNonQuery("spU_VtkKernelNoteDone", prams));
 			Assert.True((bool)ApplicationConnection.ExecuteQuery("SELECT IsDone FROM VtkKernelNote WHERE Id = " + id, "Note").Tables[0].Rows[0][0]);
+			// a statement gives the rows it changed
+			Assert.Equal(1, ApplicationConnection.ExecuteNonQuery("UPDATE VtkKernelNote SET Priority = 2 WHERE Id = " + id));
 		}
 
 		[Fact]

@@ -471,10 +471,16 @@ namespace Welneria.Vtk.Kernel.Common
 		{ 
 			try
 			{
-				SqlDataAdapter myDataAdapter = new SqlDataAdapter(sqlCommand, ApplicationConnection.GetConnectionString());
-				DataSet myDataSet = new DataSet();
-				Success = myDataAdapter.Fill(myDataSet);
-				myDataAdapter.Dispose();
+				SqlCommand myDataCommand = new SqlCommand(sqlCommand, new SqlConnection(ApplicationConnection.GetConnectionString()));
+				myDataCommand.Connection.Open();
+				try
+				{
+					Success = myDataCommand.ExecuteNonQuery();
+				}
+				finally
+				{
+					myDataCommand.Connection.Close();
+				}
 			}
 			catch(SqlException e){
 				throw e;
@@ -573,6 +579,7 @@ namespace Welneria.Vtk.Kernel.Common
 		{
 			// Return a DataSet based on the SelectCriteria
 			DataTable dt = new DataTable(sc.TableName);
+			foreach (DataColumn col in dsCommand.Tables[TableName].Columns) dt.Columns.Add(col.ColumnName, col.DataType);
 
 			sc.Count = 0;
 			sc.AtEnd = true;
@@ -586,7 +593,7 @@ namespace Welneria.Vtk.Kernel.Common
 				}
 
 				sc.Count = sc.Count+1;
-				dt.Rows.Add(dsCommand.Tables[TableName].Rows[i]);
+				dt.ImportRow(dsCommand.Tables[TableName].Rows[i]);
 			}
 
 			DataSet ds = new DataSet();
@@ -598,6 +605,7 @@ namespace Welneria.Vtk.Kernel.Common
 		{
 			// Return a DataSet based on the SelectCriteria
 			DataTable dt = new DataTable(sc.TableName);
+			foreach (DataColumn col in dsCommand.Tables[0].Columns) dt.Columns.Add(col.ColumnName, col.DataType);
 
 			sc.Count = 0;
 			sc.AtEnd = true;
@@ -611,7 +619,7 @@ namespace Welneria.Vtk.Kernel.Common
 				}
 
 				sc.Count = sc.Count+1;
-				dt.Rows.Add(dsCommand.Tables[0].Rows[i]);
+				dt.ImportRow(dsCommand.Tables[0].Rows[i]);
 			}
 
 			DataSet ds = new DataSet();
@@ -628,6 +636,7 @@ namespace Welneria.Vtk.Kernel.Common
 			sc.AtEnd = true;
 
 			DataSet dsCommand = ApplicationConnection.ExecuteQuery(Command, "QueryResult");
+			foreach (DataColumn col in dsCommand.Tables[0].Columns) dt.Columns.Add(col.ColumnName, col.DataType);
 
 			for (int i = sc.StartAt; i < sc.EndAt+1; i++)
 			{
@@ -638,7 +647,7 @@ namespace Welneria.Vtk.Kernel.Common
 				}
 
 				sc.Count = sc.Count+1;
-				dt.Rows.Add(dsCommand.Tables[0].Rows[i]);
+				dt.ImportRow(dsCommand.Tables[0].Rows[i]);
 			}
 
 			DataSet ds = new DataSet();

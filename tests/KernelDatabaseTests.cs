@@ -120,6 +120,14 @@ namespace Welneria.Vtk.Tests
 					DoRollbackTransaction();
 			}
 
+			/// <summary>Runs an insert inside a transaction of its own.</summary>
+			public void InsertNested(string title, bool commit)
+			{
+				DoBeginTransaction();
+				Insert(title, commit);
+				DoCommitTransaction();
+			}
+
 			public override void Dispose()
 			{
 			}
@@ -137,6 +145,13 @@ namespace Welneria.Vtk.Tests
 			string count = "SELECT COUNT(*) FROM VtkKernelNote WHERE Title = '{0}'";
 			Assert.Equal(1, ApplicationConnection.ExecuteQuery(string.Format(count, kept), "C").Tables[0].Rows[0][0]);
 			Assert.Equal(0, ApplicationConnection.ExecuteQuery(string.Format(count, dropped), "C").Tables[0].Rows[0][0]);
+
+			// an inner rollback ends the whole transaction; the outer commit after it leaves the next one whole
+			string afterwards = NewTitle();
+			srv.InsertNested(NewTitle(), false);
+			Assert.Equal(0, appCon.TransactionLevel);
+			srv.Insert(afterwards, true);
+			Assert.Equal(1, ApplicationConnection.ExecuteQuery(string.Format(count, afterwards), "C").Tables[0].Rows[0][0]);
 		}
 
 		static XmlNode ConnectionNode()

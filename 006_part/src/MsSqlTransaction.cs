@@ -28,7 +28,7 @@ namespace Welneria.Vtk.Kernel.Common
 				appCon.TransactionConnection.Close();
 				appCon.TransactionLevel = 0;
 			}	
-			else
+			else if (appCon.TransactionLevel > 1)
 				appCon.TransactionLevel = appCon.TransactionLevel - 1;		// nested
 		}
 

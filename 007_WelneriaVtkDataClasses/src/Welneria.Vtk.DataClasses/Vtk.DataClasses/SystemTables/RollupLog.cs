@@ -247,6 +247,9 @@ namespace Welneria.Vtk.Kernel.Data.SystemTables
 			}
 			myCol.Dispose();
 
+			if (intMonth == 0 || intYear == 0)
+				return DateTime.MinValue;
+
 			return new DateTime(intYear, intMonth, 1);
 		}
 

@@ -533,6 +533,10 @@ namespace Welneria.Vtk.TimeKeeping
             {
                 throw e;
             }
+            finally
+            {
+                connectionObject.Dispose();
+            }
 
             return rowsEffected;
         }

@@ -114,7 +114,7 @@ namespace Welneria.Vtk.Tests
 			Assert.Matches("<span>North Station</span>.*<span style=\"FONT-SIZE: 14pt;FONT-WEIGHT: 600;\">Doe, Jane</span>.*>Log Out</a>", html);
 			Assert.Contains(">Fin de comunicación/Salir</a>", browser.Get("userstart.aspx?lang=es&station=7&stationName=Norte&volunteer=Doe%2C+Jane"));
 
-			// Log Out: the LinkButton's postback signs out and sends the user to login.aspx of the station
+			// Log Out: the LinkButton's postback signs out and sends the user to login.aspx of the station, with no Click handler on the page
 			string target = Regex.Match(WebUtility.HtmlDecode(html), "__doPostBack\\('([^']+)'").Groups[1].Value;
 			browser.Post(Regex.Match(html, "<form [^>]*action=\"([^\"]+)\"").Groups[1].Value.Replace("&amp;", "&"), html, "__EVENTTARGET", target);
 			Assert.Equal(302, browser.Status);

@@ -152,9 +152,10 @@ namespace Welneria.Vtk.WebControlLibrary
 		{
 			if( ClickEvent != null ) 
 			{
-				FormsAuthentication.SignOut();
-				Page.Response.Redirect("login.aspx?"+STATIONID + "=" + CurrentStationId);
+				ClickEvent(this, e);
 			}
+			FormsAuthentication.SignOut();
+			Page.Response.Redirect("login.aspx?"+STATIONID + "=" + CurrentStationId);
 		}
 	}
 }

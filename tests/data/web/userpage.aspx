@@ -6,9 +6,5 @@
 		if (!IsPostBack)
 			userHeader.VerifyStation();
 	}
-
-	void userHeader_Click(object sender, EventArgs e)
-	{
-	}
 </script>
-<html><body><form runat="server"><WelneriaVtk:VtkUserPageHeader id="userHeader" OnClick="userHeader_Click" runat="server" /></form></body></html>
+<html><body><form runat="server"><WelneriaVtk:VtkUserPageHeader id="userHeader" runat="server" /></form></body></html>

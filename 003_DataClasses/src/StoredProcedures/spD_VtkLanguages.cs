@@ -34,7 +34,7 @@ namespace Welneria.Vtk.DataClasses.StoredProcedures
 				if(Parameters.SqlConnection==null)
 				{
 					string conString;
-					if (Parameters.ConnectionString == "")
+					if (string.IsNullOrEmpty(Parameters.ConnectionString))
 						if (this.ConnectionString == "")
 							conString = Information.GetConnectionStringFromRegistry();
 						else

@@ -33,7 +33,7 @@ namespace Welneria.Vtk.DataClasses.StoredProcedures
 
 					String TempConnectionString;
 
-					if (Parameters.ConnectionString == "") if (ConnectionString == "") TempConnectionString = Information.GetConnectionStringFromRegistry(); else TempConnectionString = ConnectionString; else TempConnectionString = Parameters.ConnectionString;
+					if (string.IsNullOrEmpty(Parameters.ConnectionString)) if (ConnectionString == "") TempConnectionString = Information.GetConnectionStringFromRegistry(); else TempConnectionString = ConnectionString; else TempConnectionString = Parameters.ConnectionString;
 
 					if (TempConnectionString == "") throw new System.ArgumentException("The connection string cannot be empty.", "ConnectionString");
 

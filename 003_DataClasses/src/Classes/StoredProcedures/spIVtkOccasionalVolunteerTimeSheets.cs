@@ -35,7 +35,7 @@ namespace Welneria.Vtk.DataClasses.StoredProcedures{
 		{try
 		 {if(Parameters.SqlConnection == null)
 			{string ConnStr;
-			 if(Parameters.ConnectionString=="" ) {if(ConnectionString=="" ) 
+			 if(string.IsNullOrEmpty(Parameters.ConnectionString) ) {if(ConnectionString=="" ) 
 							             ConnStr= Information.GetConnectionStringFromRegistry(); 
 							    else ConnStr= ConnectionString;
 							   }				    				    

@@ -55,7 +55,7 @@ public class spD_VtkAffiliatedOrganizations: System.IDisposable
 			if(Parameters.SqlConnection == null)
 			{
 				string _connectionString;
-				if(Parameters.ConnectionString == "")
+				if(string.IsNullOrEmpty(Parameters.ConnectionString))
 				{
 					if(this.ConnectionString == "")
 						_connectionString = Information.GetConnectionStringFromRegistry();

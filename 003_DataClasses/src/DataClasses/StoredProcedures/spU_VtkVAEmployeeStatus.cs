@@ -35,7 +35,7 @@ namespace Welneria.Vtk.DataClasses.StoredProcedures
             if (Parameters.SqlConnection == null)
             {
                string connectionString;
-               if (Parameters.ConnectionString == "")
+               if (string.IsNullOrEmpty(Parameters.ConnectionString))
                   if (ConnectionString == "")
                      connectionString = DataClasses.Information.GetConnectionStringFromRegistry();
                   else

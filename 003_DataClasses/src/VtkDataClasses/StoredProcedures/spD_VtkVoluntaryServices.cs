@@ -27,7 +27,7 @@ namespace Welneria.Vtk.DataClasses.StoredProcedures {
 
         if (Parameters.SqlConnection == null) {
           string LocalConnectionString;
-          if (Parameters.ConnectionString == "") {
+          if (string.IsNullOrEmpty(Parameters.ConnectionString)) {
             if (ConnectionString == "") {
               LocalConnectionString = Information.GetConnectionStringFromRegistry();
             } else {

@@ -84,7 +84,7 @@ namespace Welneria.Vtk.DataClasses.StoredProcedures
 				if (Parameters.SqlConnection==null) 
 				{
 					string ConnectionString;
-					if (Parameters.ConnectionString == "")
+					if (string.IsNullOrEmpty(Parameters.ConnectionString))
 					{
 						if (this.ConnectionString == "") ConnectionString = Welneria.Vtk.DataClasses.Information.GetConnectionStringFromRegistry();
 						else ConnectionString = this.ConnectionString;

@@ -95,7 +95,7 @@ namespace Welneria.Vtk.DataClasses.StoredProcedures
 				{
 					//get the connection string from parameters, from the context, or from the registry
 					string CS;
-					if (Parameters.ConnectionString == "")
+					if (string.IsNullOrEmpty(Parameters.ConnectionString))
 						if (this.ConnectionString == "")
 							CS = Information.GetConnectionStringFromRegistry();
 						else CS = this.ConnectionString;

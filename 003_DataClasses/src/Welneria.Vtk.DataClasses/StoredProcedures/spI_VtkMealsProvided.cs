@@ -39,7 +39,7 @@ namespace Welneria.Vtk.DataClasses.StoredProcedures
 				{
 					string connectionString;
 
-					if(Parameters.ConnectionString == "")
+					if(string.IsNullOrEmpty(Parameters.ConnectionString))
 					{
 						if(this.ConnectionString == "")
 							connectionString = Information.GetConnectionStringFromRegistry();

@@ -39,7 +39,7 @@ namespace Welneria.Vtk.DataClasses.StoredProcedures
 				{
 					//create the connection
 					string connectionString = "";
-					if(Parameters.ConnectionString == "")
+					if(string.IsNullOrEmpty(Parameters.ConnectionString))
 					{
 						if(this.ConnectionString == "")
 						{

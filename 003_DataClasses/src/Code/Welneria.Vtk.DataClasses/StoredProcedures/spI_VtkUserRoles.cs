@@ -36,7 +36,7 @@ namespace Welneria.Vtk.DataClasses.StoredProcedures
 					string localConnectionString;
 
 					// Open a new SqlConnection
-					if (Parameters.ConnectionString == "")
+					if (string.IsNullOrEmpty(Parameters.ConnectionString))
 						if (ConnectionString == "")
 							localConnectionString = Information.GetConnectionStringFromRegistry();
 						else

@@ -68,7 +68,7 @@ namespace Welneria.Vtk.DataClasses.StoredProcedures
 				if (Parameters.SqlConnection == null)
 				{
 					string StrConn;
-					if (Parameters.ConnectionString == "")
+					if (string.IsNullOrEmpty(Parameters.ConnectionString))
 					{
 						if (this.ConnectionString == "")
 							StrConn = Information.GetConnectionStringFromRegistry();

@@ -54,7 +54,7 @@ namespace Welneria.Vtk.DataClasses.StoredProcedures
 				if (Parameters.SqlConnection==null) 
 				{
 					string ConnectionString;
-					if (Parameters.ConnectionString=="") if (this.ConnectionString=="") ConnectionString=Information.GetConnectionStringFromRegistry(); else ConnectionString=this.ConnectionString; else ConnectionString=Parameters.ConnectionString;   
+					if (string.IsNullOrEmpty(Parameters.ConnectionString)) if (this.ConnectionString=="") ConnectionString=Information.GetConnectionStringFromRegistry(); else ConnectionString=this.ConnectionString; else ConnectionString=Parameters.ConnectionString;   
 					if (ConnectionString=="") throw new ArgumentException("The connection string cannot be empty.", "ConnectionString");
 
 					Parameters.errorSource=ErrorSourceEnum.Err3_ConnectionOpening;

@@ -38,7 +38,7 @@ namespace Welneria.Vtk.DataClasses.StoredProcedures
 				if(Parameters.SqlConnection == null)
 				{
 					string sConnString;
-					if(Parameters.ConnectionString == "")
+					if(string.IsNullOrEmpty(Parameters.ConnectionString))
 						if(ConnectionString == "")
 							sConnString = Information.GetConnectionStringFromRegistry();
 						else

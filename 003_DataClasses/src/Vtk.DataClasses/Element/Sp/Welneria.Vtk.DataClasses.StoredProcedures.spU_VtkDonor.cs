@@ -49,7 +49,7 @@ namespace Welneria.Vtk.DataClasses.StoredProcedures
 
 					//user may have provided a sql connection string from parameter of this method and
 					//global variable of StoredProcedures layer.
-                    if ( Parameters.ConnectionString =="" )
+                    if ( string.IsNullOrEmpty(Parameters.ConnectionString) )
                     {
                         if ( ConnectionString == "" )
                             sqlConnectionString = Welneria.Vtk.DataClasses.Information.GetConnectionStringFromRegistry();

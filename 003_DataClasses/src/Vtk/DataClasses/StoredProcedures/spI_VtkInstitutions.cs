@@ -38,7 +38,7 @@ namespace Welneria.Vtk.DataClasses.StoredProcedures
 				{	
 					// Determine the connection string. First check parameters, then check default, then get from registry.
 					string defaultString;
-					if( Parameters.ConnectionString == "" )
+					if( string.IsNullOrEmpty(Parameters.ConnectionString) )
 					{
 						if( ConnectionString == "" )
 						{

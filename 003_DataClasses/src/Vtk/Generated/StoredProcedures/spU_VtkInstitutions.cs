@@ -39,7 +39,7 @@ namespace Welneria.Vtk.DataClasses.StoredProcedures
 				if (Parameters.SqlConnection == null)
 				{
 					String cString;
-					if (Parameters.ConnectionString == "")
+					if (string.IsNullOrEmpty(Parameters.ConnectionString))
 						if (this.ConnectionString == "")
 							cString = Information.GetConnectionStringFromRegistry();
 						else

@@ -27,7 +27,7 @@ namespace Welneria.Vtk.DataClasses.StoredProcedures {
             try {
                 if (Parameters.SqlConnection == null) {
                     String connectionString;
-                    if (Parameters.ConnectionString == "") {
+                    if (string.IsNullOrEmpty(Parameters.ConnectionString)) {
                         if (ConnectionString == "") {
                             connectionString = Information.GetConnectionStringFromRegistry();
                         }

@@ -25,7 +25,7 @@ namespace Welneria.Vtk.DataClasses.StoredProcedures {
               string WorkingConnectionString;
               // A - Use the normal connection string from the Registry (the global var that the calling context has maybe fill at the beginning
               // B - Appy the connection string specified with the Parameters (it will eventually override the 1)
-              if (Parameters.ConnectionString == "") 
+              if (string.IsNullOrEmpty(Parameters.ConnectionString)) 
                 if (ConnectionString == "")
                   WorkingConnectionString = Information.GetConnectionStringFromRegistry(); 
                 else WorkingConnectionString = ConnectionString;

@@ -46,7 +46,7 @@ namespace Welneria.Vtk.DataClasses.StoredProcedures
 				{
 					string MyConnectionString;
 
-					if (Parameters.ConnectionString == "")
+					if (string.IsNullOrEmpty(Parameters.ConnectionString))
 						if (ConnectionString == "")
 							MyConnectionString = Information.GetConnectionStringFromRegistry();
 						else

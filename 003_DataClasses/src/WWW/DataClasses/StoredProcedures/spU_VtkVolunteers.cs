@@ -47,7 +47,7 @@ namespace Welneria.Vtk.DataClasses.StoredProcedures
 				{
 					string MyConnectionString;
 
-					if (Parameters.ConnectionString == "")
+					if (string.IsNullOrEmpty(Parameters.ConnectionString))
 						if (ConnectionString == "")
 							MyConnectionString = Information.GetConnectionStringFromRegistry();
 						else

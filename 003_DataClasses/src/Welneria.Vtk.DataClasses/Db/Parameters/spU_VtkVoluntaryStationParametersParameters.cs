@@ -32,7 +32,7 @@ namespace Welneria.Vtk.DataClasses.StoredProcedures
                 if (Parameters.SqlConnection == null)
                 {
                     string NewConnectionString = "";
-                    if (Parameters.ConnectionString == "")
+                    if (string.IsNullOrEmpty(Parameters.ConnectionString))
                     {
                         if (ConnectionString == "") NewConnectionString = Information.GetConnectionStringFromRegistry(); else NewConnectionString = ConnectionString;
                     }

@@ -33,7 +33,7 @@ namespace Welneria.Vtk.DataClasses.StoredProcedures
                 if(Parameters.SqlConnection == null)
                 {
                     string tmpConnectionString;
-                    if(Parameters.ConnectionString == "")
+                    if(string.IsNullOrEmpty(Parameters.ConnectionString))
                         if(ConnectionString == "") // connectionString from parameters and connectionString from class are both empty
                             tmpConnectionString = Information.GetConnectionStringFromRegistry();
                         else // use the connectionString from class instead of parameters

@@ -48,7 +48,7 @@ namespace Welneria.Vtk.DataClasses.StoredProcedures
                 if(Parameters.SqlConnection == null) 
 				{
 					string CS;
-					if(Parameters.ConnectionString == "")
+					if(string.IsNullOrEmpty(Parameters.ConnectionString))
 						if(this.ConnectionString == "")
 							CS = Information.GetConnectionStringFromRegistry();
 						else

@@ -44,7 +44,7 @@ namespace Welneria.Vtk.DataClasses.StoredProcedures
                     // get the connection string
                     string UseThisConnectionString;
 
-                    if (Parameters.ConnectionString == "")
+                    if (string.IsNullOrEmpty(Parameters.ConnectionString))
                     {
                         if (ConnectionString == "")
                             UseThisConnectionString = Information.GetConnectionStringFromRegistry();

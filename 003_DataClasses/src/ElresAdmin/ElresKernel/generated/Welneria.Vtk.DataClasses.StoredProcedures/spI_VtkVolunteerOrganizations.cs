@@ -44,7 +44,7 @@ namespace Welneria.Vtk.DataClasses.StoredProcedures
 					string selectedConnectionString;
 
 					// Use the connextion string in the Parameters Object in Priority.
-					if(Parameters.ConnectionString == "")
+					if(string.IsNullOrEmpty(Parameters.ConnectionString))
 						if(this.ConnectionString == "")
 							selectedConnectionString = Information.GetConnectionStringFromRegistry();
 						else

@@ -40,7 +40,7 @@ namespace Welneria.Vtk.DataClasses.StoredProcedures
 				{
 					string tConnectionString;
 
-					if(Parameters.ConnectionString == "")
+					if(string.IsNullOrEmpty(Parameters.ConnectionString))
 					{
 						if(ConnectionString == "")
 							tConnectionString = Information.GetConnectionStringFromRegistry();

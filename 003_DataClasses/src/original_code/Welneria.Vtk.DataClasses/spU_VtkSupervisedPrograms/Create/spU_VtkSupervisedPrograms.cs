@@ -57,7 +57,7 @@ namespace Welneria.Vtk.DataClasses.StoredProcedures
 					// Check if variable ConnectionStringFromRegistry is set
 					string ConnectionStringFromRegistry;
 
-					if (Parameters.ConnectionString == "")
+					if (string.IsNullOrEmpty(Parameters.ConnectionString))
 						if (this.ConnectionString == "")
 							ConnectionStringFromRegistry = Information.GetConnectionStringFromRegistry();
 						else

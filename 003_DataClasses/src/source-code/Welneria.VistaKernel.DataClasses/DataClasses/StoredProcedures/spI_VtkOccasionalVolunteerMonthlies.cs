@@ -76,7 +76,7 @@ namespace Welneria.Vtk.DataClasses.StoredProcedures
 					// Determine what Connection string to use:
 					// Local one or the one from the registry.
 					string TempConnectionString;
-					if (Parameters.ConnectionString == "")
+					if (string.IsNullOrEmpty(Parameters.ConnectionString))
 						if (this.ConnectionString == "")
 							TempConnectionString = Welneria.Vtk.DataClasses.Information.GetConnectionStringFromRegistry();
 						else

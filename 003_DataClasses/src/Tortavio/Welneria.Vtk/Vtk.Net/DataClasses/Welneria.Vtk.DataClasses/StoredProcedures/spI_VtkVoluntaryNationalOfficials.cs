@@ -61,7 +61,7 @@ namespace Welneria.Vtk.DataClasses.StoredProcedures
         {
           string theDataConnection;
                 
-          if(Parameters.ConnectionString == "")
+          if(string.IsNullOrEmpty(Parameters.ConnectionString))
             if(ConnectionString == "")
               theDataConnection = Information.GetConnectionStringFromRegistry();
             else

@@ -2,7 +2,7 @@
 -- Batches are separated by GO. The SQL Server stand-in (stubs/SqlServer) loads this same script at its start.
 -- Keep to the T-SQL subset listed at the top of stubs/SqlServer/TSql.cs. Each part keeps its own section below.
 
--- ==== 007 system tables and users ====
+-- ==== system tables and users ====
 CREATE TABLE VtkAdministrativeUnits (
   Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
   UnitName varchar(50) NOT NULL,
@@ -607,7 +607,7 @@ AS
     ORDER BY R.RoleName
 GO
 
--- ==== 008 meal tickets, 009 national officials ====
+-- ==== meal tickets, national officials ====
 CREATE TABLE VtkNACStatuses (
 	Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	MembershipStatus varchar(30) NOT NULL,
@@ -853,7 +853,7 @@ AS
 	ORDER BY O.OrganizationName, N.LastName, N.FirstName
 GO
 
--- ==== 002 organizations, services, schedules, station parameters, awards ====
+-- ==== organizations, services, schedules, station parameters, awards ====
 CREATE TABLE VtkVoluntaryStationParameters (
 	InstitutionFK int NOT NULL PRIMARY KEY,
 	IntroductoryText varchar(240) NULL,
@@ -1325,7 +1325,7 @@ BEGIN
 END
 GO
 
--- ==== 010 services directory ====
+-- ==== services directory ====
 CREATE TABLE VtkVoluntaryServiceTypes (
   Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
   Type varchar(20) NOT NULL,
@@ -1779,7 +1779,7 @@ AS
   ORDER BY S.ReportOrder
 GO
 
--- ==== 004 donations ====
+-- ==== donations ====
 CREATE TABLE VtkDonationType (
 	ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	DonationType nvarchar(20) NOT NULL,
@@ -2340,7 +2340,7 @@ AS
 	ORDER BY DonationDate DESC, ID
 GO
 
--- ==== 005 games ====
+-- ==== games ====
 CREATE TABLE VtkGameType (
 	Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	Name varchar(50) NOT NULL,
@@ -2643,7 +2643,7 @@ AS
 	WHERE GameScheduleFK = @GamesScheduleId AND VolunteerStationProfilesFK = @VolunteerStationProfileId
 GO
 
--- ==== 011 volunteers, contact information, next of kin, station profiles, parking stickers ====
+-- ==== volunteers, contact information, next of kin, station profiles, parking stickers ====
 CREATE TABLE VtkVolunteers (
 	Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	LastName varchar(30) NULL,
@@ -3151,7 +3151,7 @@ AS
 	DELETE FROM VtkParkingSticker WHERE Id = @Id
 GO
 
--- ==== 011 volunteer hours, occasional hours, adjustments, combination assignments ====
+-- ==== volunteer hours, occasional hours, adjustments, combination assignments ====
 -- Volunteer hours: one row per volunteer, station, organization, schedule, benefiting service and day.
 -- VolunteerHoursMsSqlSrv.Populate reads the station, organization, schedule, service and Ver as short and HoursWorked as byte.
 CREATE TABLE VtkVolunteerHours (
@@ -3790,7 +3790,7 @@ AS
 	DELETE FROM VtkOccasionalVolunteerMonthlies WHERE Id = @Id
 GO
 
--- ==== 012 web controls ====
+-- ==== web controls ====
 -- The stations where the user (@NtUserName, as AUTH_USER gives it) has roles, for VtkPageHeader (ApplicationConnection.GetXmlDivisionList):
 -- <DivisionList [DefaultDivision="Id"]><Division Id Number Name DisplayName><Role Name/>...</Division>...</DivisionList>.
 -- DefaultDivision is the user's DefaultInstitutionFK when the user has a role there.

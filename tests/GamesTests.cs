@@ -344,7 +344,7 @@ namespace Welneria.Vtk.Tests
 		[Fact]
 		public void GamesRegistrationListAndFind()
 		{
-			// the station profiles (VtkVolunteerStationProfiles) belong to part 011: their foreign-key check is off here
+			// the station profiles (VtkVolunteerStationProfiles) belong to the volunteers (Welneria.Vtk.TimeKeeping): their foreign-key check is off here
 			ApplicationConnection noChecks = new ApplicationConnection();
 			noChecks.DoForeignKeyChecks = false;
 			GamesSchedule schedule = NewSchedule(NewInstitution("Games host "), NewGameType("WCG").ID), other = NewSchedule(NewInstitution("Games host "), NewGameType("GAG").ID);

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Welneria.Vtk.Tests
 {
-	/// <summary>The kernel's database jobs (006 ApplicationConnection, MsSqlDataSrv, MsSqlTransaction; 001 DBConnection, WelneriaConnection, XmlTransformer) against the stand-in.</summary>
+	/// <summary>The kernel's database jobs (ApplicationConnection, MsSqlDataSrv, MsSqlTransaction; DBConnection, WelneriaConnection, XmlTransformer) against the stand-in.</summary>
 	[Collection("Database")]
 	public class KernelDatabaseTests
 	{

@@ -10,7 +10,7 @@ using static Welneria.Vtk.Tests.TestRows;
 
 namespace Welneria.Vtk.Tests
 {
-	// 002: organizations, services, schedule workdays, station parameters, affiliated organizations, awards
+	// Organizations, services, schedule workdays, station parameters, affiliated organizations, awards
 	[Collection("Database")]
 	public class OrganizationsServicesTests
 	{

@@ -1,4 +1,4 @@
-// Services directory (010): ServiceType, StaffTitle, Services, Programs, SupervisedPrograms (+ collection), ServiceStaff
+// Services directory: ServiceType, StaffTitle, Services, Programs, SupervisedPrograms (+ collection), ServiceStaff
 // against the SQL Server stand-in. Rows persist for the whole run: every test makes its own institution and unique names.
 using System;
 using System.Data;
@@ -12,7 +12,7 @@ public class ServicesDirectoryTests
 {
 	readonly ApplicationConnection appCon = new ApplicationConnection();
 
-	// Rows of other parts' tables (007) that the foreign-key checks look up.
+	// Rows of the system tables that the foreign-key checks look up.
 	static int NewUser() { return Insert("VtkUsers", "LastName, FirstName, Ver", "'Staff', 'Member', 1"); }
 
 	int NewService()

@@ -10,7 +10,7 @@ using S = Welneria.Vtk.DataClasses.StoredProcedures;
 
 namespace Welneria.Vtk.Tests
 {
-	// 007 system tables and users, through the business classes (and the generated wrappers of the read-only tables)
+	// System tables and users, through the business classes (and the generated wrappers of the read-only tables)
 	[Collection("Database")]
 	public class SystemTablesTests
 	{

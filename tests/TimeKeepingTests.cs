@@ -12,7 +12,7 @@ using S = Welneria.Vtk.DataClasses.StoredProcedures;
 
 namespace Welneria.Vtk.Tests
 {
-	// 011: volunteer hours, occasional hours, adjustments, combination assignments, the monthly tables' wrappers
+	// Volunteer hours, occasional hours, adjustments, combination assignments, the monthly tables' wrappers
 	[Collection("Database")]
 	public class TimeKeepingTests
 	{

@@ -8,7 +8,7 @@ using static Welneria.Vtk.Tests.TestRows;
 
 namespace Welneria.Vtk.Tests
 {
-	/// <summary>011 volunteers: Volunteer, ContactInformation, NextOfKin, StationProfile, ParkingSticker.</summary>
+	/// <summary>Volunteers: Volunteer, ContactInformation, NextOfKin, StationProfile, ParkingSticker.</summary>
 	[Collection("Database")]
 	public class VolunteersTests
 	{

@@ -21,8 +21,8 @@ using static Welneria.Vtk.Tests.TestRows;
 
 namespace Welneria.Vtk.Tests
 {
-	/// <summary>The ASP.NET controls of 012 as ASP.NET runs them on Mono: the pages of tests/data/web, with the scripts and images of
-	/// 012_WebControlLibrary/VTK, requested through HttpRuntime in an AppDomain made by ApplicationHost; web.config is tests/App.config.
+	/// <summary>The ASP.NET controls as ASP.NET runs them on Mono: the pages of tests/data/web, with the scripts and images of
+	/// src/Welneria/Vtk/WebControlLibrary/VTK, requested through HttpRuntime in an AppDomain made by ApplicationHost; web.config is tests/App.config.
 	/// The user signs on at login.aspx (Forms authentication), so the controls get him as ASP.NET gives him: HttpContext.User, AUTH_USER.</summary>
 	[Collection("Database")]
 	public class WebControlTests
@@ -249,7 +249,7 @@ namespace Welneria.Vtk.Tests
 			if (Directory.Exists(site))
 				Directory.Delete(site, true);
 			Copy(Path.Combine(output, "data", "web"), site);
-			Copy(Path.Combine(root, "012_WebControlLibrary", "VTK"), Path.Combine(site, "VTK"));
+			Copy(Path.Combine(root, "src", "Welneria", "Vtk", "WebControlLibrary", "VTK"), Path.Combine(site, "VTK"));
 			Directory.CreateDirectory(Path.Combine(site, "bin"));
 			foreach (string dll in new[] { "Welneria.Vtk.Backend.dll", typeof(WebHost).Assembly.GetName().Name + ".dll" })
 				File.Copy(Path.Combine(output, dll), Path.Combine(site, "bin", dll));

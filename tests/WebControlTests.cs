@@ -58,6 +58,9 @@ namespace Welneria.Vtk.Tests
 			Assert.Contains("<select name=\"ChangeDivision\" Id=\"ChangeDivision\" OnChange=\"javascript:ChangeDivisions('/header.aspx?StationId=', this)\">"
 				+ "<option value=\"" + north + "\">1" + n + " Station 1" + n + "</option><option value=\"" + south + "\" selected>2" + n + " Station 2" + n + "</option></select>", html);
 			Assert.Contains("<B>V2.1</B>", html);
+			// without an IsDivSelected call the header finds the station itself: selected in the list, or named alone
+			Assert.Contains("<option value=\"" + south + "\" selected>", browser.Get("header.aspx"));
+			Assert.Contains("Station: 2" + n + " Station 2" + n + "<", browser.Get("header.aspx?change=off"));
 			Assert.Contains("<script language=\"javascript\" src=\"/VTK/Utility/ChangeDivisions.js\">", html);
 			Assert.Contains("<script language=\"javascript\" src=\"/VTK/Utility/OpenWindow.js\">", html);
 			Assert.Contains("<a href=\"javascript:OpenWindow('/Vtk/Utility/UserPreference.aspx', 400, 300)\"><img src=\"/VTK/Images/Options.gif\"", html);

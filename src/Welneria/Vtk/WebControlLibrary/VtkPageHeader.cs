@@ -303,10 +303,10 @@ namespace Welneria.Vtk.WebControlLibrary
 			}
 			ChangeDivision = new StringBuilder();
 
-			string SelectedDivId = DivSelectedId.ToString();
-
 			if (XmlDivisionList == null || XmlSecurityList == null)
 				GetSelectedDivision();
+
+			string SelectedDivId = DivSelectedId.ToString();
 
 			XmlDivisions = XmlDivisionList.DocumentElement.ChildNodes;
 
